@@ -209,8 +209,8 @@ public class BackfillForm : Form
         if (chkNcdex.Checked == true)
         {
             int NCDEXCASHInterval = interval;
-            if (txtSpotIndexInterval.Text.Length > 0)
-                NCDEXCASHInterval = Convert.ToInt32(txtSpotIndexInterval.Text);
+            if (txtNcdexInterval.Text.Length > 0)
+                NCDEXCASHInterval = Convert.ToInt32(txtNcdexInterval.Text);
             if (NCDEXCASHInterval > MaxInterval)
             {
                 MessageBox.Show("Maximum allowed Time interval for this segment is " + MaxInterval.ToString() + ". Please adjust the interval.", "Alert", MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -258,7 +258,7 @@ public partial class MainForm : Form
         catch (Exception ex)
         {
 
-            Config.Logger.WriteLog("error in saving ami database " + ex.Message, LogSeverity.LogSeverityError);
+            Config.Logger.Log("error in saving ami database " + ex.Message, LogSeverity.LogSeverityError);
         }
 
     }
@@ -380,10 +380,10 @@ public partial class MainForm : Form
 
             string rowKey = exchArr + "_" + symbol1;
 
-            if (symbolRowIndex.Contains(rowKey))
+            if (rowIndexes.Contains(rowKey))
             {
 
-                int rowIndex = (int)symbolRowIndex[rowKey];
+                int rowIndex = (int)rowIndexes[rowKey];
                 double lastPrice = Convert.ToDouble(symbolGrid.Rows[rowIndex].Cells[2].Value);
                 if (ltp > lastPrice)
                 {
@@ -441,8 +441,8 @@ public partial class MainForm : Form
 
     void StartRefreshTimer()
     {
-        refreshTimer.Enabled = true;
-        refreshTimer.Interval = 1000;
+        mainTimer.Enabled = true;
+        mainTimer.Interval = 1000;
     }
 
 
@@ -678,11 +678,11 @@ public partial class MainForm : Form
         ReportUrlFormat = "";
         ArrayList checkedEntries = new ArrayList();
         int selectedCount = 0;
-        for (int i = 0; i < symbolCheckedListBox.Items.Count; i++)
+        for (int i = 0; i < symbolListBox.Items.Count; i++)
         {
-            bool isChecked = symbolCheckedListBox.GetItemChecked(i);
-            string symbol = (string)symbolCheckedListBox.Items[i];
-            string tabName = exchangeTabControl.TabPages[0].Text;
+            bool isChecked = symbolListBox.GetItemChecked(i);
+            string symbol = (string)symbolListBox.Items[i];
+            string tabName = hiddenTabControl.TabPages[0].Text;
             tabName = tabName == TextValues.TabAlias ? TextValues.TabAliasTarget : tabName;
 
             if (tabName.ToUpper() == TextValues.TabCash)
@@ -701,6 +701,7 @@ public partial class MainForm : Form
                             }
                             int token = (int)DateToFormat[symbol];
                             cashSymbolList = cashSymbolList + "'" + symbol + TextValues.CashListSuffix;
+                            CashEnabled = true;
                             UpdateSubscription(ref cashSubscriptions, token, symbol, 1, TextValues.CashSubscribeTag);
                         }
                     }
@@ -791,6 +792,7 @@ public partial class MainForm : Form
                                 break;
                             }
                             mcxSymbolList = mcxSymbolList + "'" + symbol.ToString() + TextValues.McxListSuffix;
+                            McxEnabled = true;
                             UpdateSubscription(ref mcxSubscriptions, 0, symbol, 1, TextValues.McxSubscribeTag);
                         }
                     }
@@ -820,6 +822,7 @@ public partial class MainForm : Form
                             }
 
                             int token = (int)optionTokens[symbol];
+                            OptionsEnabled = true;
                             if ((symbol.IndexOf(TextValues.OptionMarkerCall) > -1) || (symbol.IndexOf(TextValues.OptionMarkerPut) > -1))
                             {
                                 if (ReportUrlFormat.Length > 0)
@@ -860,6 +863,7 @@ public partial class MainForm : Form
                         {
                             int token = (int)currencyTokens[symbol];
                             currencySymbolList = currencySymbolList + "'" + symbol + TextValues.CurrencyListSuffix;
+                            CurrencyEnabled = true;
                             UpdateSubscription(ref currencySubscriptions, token, symbol, 1, TextValues.CurrencySubscribeTag);
                         }
                     }
@@ -997,9 +1001,9 @@ public partial class MainForm : Form
 
     private void UncheckAllItems(object sender, EventArgs e)
     {
-        for (int i = 0; i < symbolCheckedListBox.Items.Count; i++)
+        for (int i = 0; i < symbolListBox.Items.Count; i++)
         {
-            symbolCheckedListBox.SetItemCheckState(i, CheckState.Unchecked);
+            symbolListBox.SetItemCheckState(i, CheckState.Unchecked);
         }
     }
 

@@ -147,7 +147,7 @@ public class RegistrationForm : Form
 
                             try
                             {
-                                ActiveConnection = new SqlConnection(feedConfig.TertiaryConnectionString);
+                                ActiveConnection = new SqlConnection(ConfigConnection.ConnectionString);
                                 ActiveConnection.Open();
 
                                 using (SqlCommand command = new SqlCommand(c2cMsg_Save, ActiveConnection))
@@ -189,7 +189,7 @@ public class RegistrationForm : Form
                                 {
                                     try
                                     {
-                                        ActiveConnection = new SqlConnection(feedConfig.TertiaryConnectionString);
+                                        ActiveConnection = new SqlConnection(ConfigConnection.ConnectionString);
                                         ActiveConnection.Open();
 
                                         using (SqlCommand command = new SqlCommand(c2cMsg_winNotification, ActiveConnection))
@@ -234,7 +234,7 @@ public class RegistrationForm : Form
                             String cmdTxt = TextValues.ᢧᙃ;
                             try
                             {
-                                ActiveConnection = new SqlConnection(feedConfig.TertiaryConnectionString);
+                                ActiveConnection = new SqlConnection(ConfigConnection.ConnectionString);
                                 ActiveConnection.Open();
 
                                 using (SqlCommand command = new SqlCommand(tName, ActiveConnection))

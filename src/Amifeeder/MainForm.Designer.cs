@@ -728,4 +728,56 @@ public partial class MainForm : Form
         this.PerformLayout();
 
     }
+
+    private System.ComponentModel.IContainer components;
+    private System.Windows.Forms.TabControl hiddenTabControl;
+    private System.Windows.Forms.TabPage hiddenTabPage;
+    private System.Windows.Forms.Button importButton;
+    private System.Windows.Forms.Button exportButton;
+    private System.Windows.Forms.CheckBox saveCheckBox;
+    private System.Windows.Forms.GroupBox monitoringGroupBox;
+    private System.Windows.Forms.Label monitoringLabel;
+    private System.Windows.Forms.CheckBox appendCheckBox;
+    private System.Windows.Forms.CheckBox hiddenOptionCheckBox;
+    private System.Windows.Forms.Button checkSymbolsButton;
+    private System.Windows.Forms.Label hiddenLabel;
+    private System.Windows.Forms.Label statusCaptionLabel;
+    private System.Windows.Forms.Label statusValueLabel;
+    private System.Windows.Forms.Button detailsButton;
+    private System.Windows.Forms.Timer mainTimer;
+    private System.Windows.Forms.Timer statusTimer;
+    private System.Windows.Forms.ComboBox feedComboBox;
+    private System.Windows.Forms.ListBox ActivityListBox;
+    private System.Windows.Forms.GroupBox feedGroupBox;
+    private System.Windows.Forms.Button orderButton;
+    private System.Windows.Forms.Button updateButton;
+    private System.Windows.Forms.RadioButton thirdViewRadioButton;
+    private System.Windows.Forms.RadioButton fourthViewRadioButton;
+    private System.Windows.Forms.RadioButton fifthViewRadioButton;
+    private System.Windows.Forms.RadioButton sixthViewRadioButton;
+    private System.Windows.Forms.RadioButton secondViewRadioButton;
+    private System.Windows.Forms.RadioButton defaultViewRadioButton;
+    private System.Windows.Forms.GroupBox viewGroupBox;
+    private System.Windows.Forms.RadioButton seventhViewRadioButton;
+    private System.Windows.Forms.DataGridView symbolGrid;
+    private System.Windows.Forms.DataGridViewTextBoxColumn hiddenColumn;
+    private System.Windows.Forms.DataGridViewTextBoxColumn symbolColumn;
+    private System.Windows.Forms.DataGridViewTextBoxColumn lastColumn;
+    private System.Windows.Forms.DataGridViewTextBoxColumn nextColumn;
+    private System.Windows.Forms.DataGridViewTextBoxColumn statusColumn;
+    private System.Windows.Forms.DataGridViewButtonColumn actionColumn;
+    private System.Windows.Forms.Button uncheckAllButton;
+    private System.Windows.Forms.Label countLabel;
+    private System.Windows.Forms.Label modeLabel;
+    private System.Windows.Forms.TextBox timeTextBox;
+    private System.Windows.Forms.Label timeLabel;
+    private System.Windows.Forms.GroupBox toolsGroupBox;
+    private System.Windows.Forms.Button detailFormButton;
+    private System.Windows.Forms.Label symbolsLabel;
+    private System.Windows.Forms.CheckedListBox symbolListBox;
+    private System.Windows.Forms.Button homePageButton;
+    private System.Windows.Forms.Button removeRowsButton;
+    private System.Windows.Forms.Button helpButton;
+    private System.Windows.Forms.Label supportLabel;
+    private System.Windows.Forms.Button forumButton;
 }

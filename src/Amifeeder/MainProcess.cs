@@ -180,7 +180,7 @@ static class MachineInfo
                 FeedConfig feedConfig = new FeedConfig(logger);
 
                 //إذا كان البرنامج مفتوح - لا تفتحه مرة آخرى
-                Process[] runningProcesses = System.Diagnostics.Process.GetProcessesByName(TextValues.ProcessName);
+                Process[] runningProcesses = GetRunningInstances(TextValues.ProcessName);
 
                 if (runningProcesses.Length > 1)
                 {
@@ -405,5 +405,31 @@ static class MachineInfo
         }
 
         return result;
+    }
+    // Under Mono another instance is named after the runtime (mono-sgen), not after the program:
+    // those whose command line names the program's exe count as well.
+    private static Process[] GetRunningInstances(string processName)
+    {
+        List<Process> instances = new List<Process>(Process.GetProcessesByName(processName));
+        int currentId = Process.GetCurrentProcess().Id;
+        foreach (Process process in Process.GetProcessesByName(TextValues.HostProcessName))
+        {
+            if (process.Id == currentId)
+            {
+                continue;
+            }
+            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(TextValues.InstanceCommandLineQuery + process.Id))
+            {
+                foreach (ManagementBaseObject item in searcher.Get())
+                {
+                    string commandLine = (string)item[TextValues.InstanceCommandLineProperty];
+                    if (commandLine != null && commandLine.IndexOf(processName + TextValues.ProgramFileSuffix, StringComparison.OrdinalIgnoreCase) >= 0)
+                    {
+                        instances.Add(process);
+                    }
+                }
+            }
+        }
+        return instances.ToArray();
     }
 }

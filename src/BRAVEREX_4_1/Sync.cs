@@ -55,11 +55,11 @@ public partial class MainForm : Form
 
     private DataTable FetchHistory(string api, string script, DateTime dt_1, DateTime dt_2)
     {
-        string url = this.ReportUrlFormat;
+        string url = TextValues.HistoryUrlFormat;
         string obj;
-        if (object.Equals(api, this.SymbolPlaceholder))
+        if (object.Equals(api, TextValues.HistorySymbolPlaceholder))
         {
-            obj = this.DefaultSymbol;
+            obj = TextValues.DefaultSymbol;
         }
         else
         {
@@ -67,29 +67,30 @@ public partial class MainForm : Form
         }
         api = obj;
         string obj2;
-        if (object.Equals(api, this.ExchangePlaceholder))
+        if (object.Equals(api, TextValues.HistoryExchangePlaceholder))
         {
-            obj2 = this.ExchangeReplacement;
+            obj2 = TextValues.HistoryExchangeReplacement;
         }
         else
         {
             obj2 = api;
         }
         api = obj2;
-        script = script.Replace("&", this.AmpersandReplacement);
+        script = script.Replace("&", TextValues.HistoryAmpersandReplacement);
         try
         {
             HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(string.Format(url, (object)this.Config.PrimaryHost));
-            byte[] bytes = new ASCIIEncoding().GetBytes(this.SymbolKey + api + this.ValueKey + script + this.DateFromKey + dt_1.ToString(this.DateFromFormat) + this.DateToKey + dt_2.ToString(this.DateToFormat));
+            byte[] bytes = new ASCIIEncoding().GetBytes(TextValues.HistorySymbolKey + api + TextValues.HistoryValueKey + script + TextValues.HistoryDateFromKey + dt_1.ToString(TextValues.HistoryDateFromFormat) + TextValues.DateToKey + dt_2.ToString(TextValues.HistoryDateToFormat));
             ServicePointManager.Expect100Continue = false;
-            httpWebRequest.Method = this.RequestMethod;
-            httpWebRequest.ContentType = this.RequestContentType;
+            httpWebRequest.Method = TextValues.RequestMethod;
+            httpWebRequest.ContentType = TextValues.HistoryRequestContentType;
             httpWebRequest.ContentLength = (long)bytes.Length;
             using (Stream requestStream = httpWebRequest.GetRequestStream())
             {
                 requestStream.Write(bytes, 0, bytes.Length);
             }
-            return JsonConvert.DeserializeObject<DataTable>(JObject.Parse(new JsonSerializer().Deserialize(new JsonTextReader(new StringReader(new StreamReader(((HttpWebResponse)httpWebRequest.GetResponse()).GetResponseStream()).ReadToEnd()))).ToString())[this.DataJsonKey].ToString());
+            using (WebResponse response = httpWebRequest.GetResponse())
+            return JsonConvert.DeserializeObject<DataTable>(JObject.Parse(new JsonSerializer().Deserialize(new JsonTextReader(new StringReader(new StreamReader(response.GetResponseStream()).ReadToEnd()))).ToString())[TextValues.DataJsonKey].ToString());
         }
         catch
         {

@@ -20,7 +20,7 @@ public partial class MainForm : Form
              try
              {
 
-                 DataTable dt = DataAccess.GetDataTable(mcxquery, Config.PrimaryConnectionString);
+                 DataTable dt = DataAccess.GetTable(mcxquery, Config.PrimaryConnectionString);
                  foreach (DataRow dr in dt.Rows)
                  {
                      string tkn = dr[TextValues.TokenColumn].ToString();
@@ -61,6 +61,7 @@ public partial class MainForm : Form
              }
              HttpWebResponse response = (HttpWebResponse)request.GetResponse();
              string responseString = new StreamReader(response.GetResponseStream()).ReadToEnd();
+             response.Close();
          }
          catch (Exception e)
          {
@@ -368,8 +369,8 @@ public partial class MainForm : Form
                      for (int i = 0; i < symbolGrid.Rows.Count; i++)
                      {
                          string symbol = Convert.ToString(symbolGrid.Rows[i].Cells[TextValues.SymbolColumn].Value);
-                         string exppnn = Convert.ToString(symbolGrid.Rows[i].Cells[TextValues.ExpiryColumn].Value);
-                         string exper = symbol + "_" + exppnn;
+                         string exppnn = Convert.ToString(symbolGrid.Rows[i].Cells[TextValues.ExchangeColumn].Value);
+                         string exper = exppnn + "_" + symbol;
                          if (rowFlags.Contains(exper))
                          {
                              rowFlags[exper] = 0;

@@ -83,6 +83,7 @@ public partial class MainForm : System.Windows.Forms.Form
 
             System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)request.GetResponse();
             string responseText = new System.IO.StreamReader(response.GetResponseStream()).ReadToEnd();
+            response.Close();
 
             JObject json = JObject.Parse(new JsonSerializer().Deserialize(new JsonTextReader(new System.IO.StringReader(responseText))).ToString());
             records = JsonConvert.DeserializeObject<DataTable>(json[TextValues.FirstResponseDataKey].ToString());
@@ -111,6 +112,7 @@ public partial class MainForm : System.Windows.Forms.Form
 
             System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)request.GetResponse();
             string responseText = new System.IO.StreamReader(response.GetResponseStream()).ReadToEnd();
+            response.Close();
 
             JObject json = JObject.Parse(new JsonSerializer().Deserialize(new JsonTextReader(new System.IO.StringReader(responseText))).ToString());
             records.Merge(JsonConvert.DeserializeObject<DataTable>(json[TextValues.SecondResponseDataKey].ToString()));
@@ -137,7 +139,7 @@ public partial class MainForm : System.Windows.Forms.Form
 
                 if (row[TextValues.SegmentColumn].ToString() == TextValues.PreciseSegment)
                 {
-                    ProcessTick(Convert.ToInt32(row[TextValues.PreciseTokenColumn].ToString()), row[TextValues.PreciseSymbolColumn].ToString(), Convert.ToString(row[TextValues.PreciseExchangeColumn].ToString()), row[TextValues.PreciseSeriesColumn].ToString(), Math.Round(Convert.ToDouble(row[TextValues.PrecisePriceColumn].ToString()), 4), Convert.ToInt32(row[TextValues.PreciseQuantityColumn].ToString()), Convert.ToInt32(row[TextValues.PreciseInterestColumn].ToString()), timestamp, out tickResult);
+                    ProcessTick(Convert.ToInt32(row[TextValues.PreciseTokenColumn].ToString()), Convert.ToString(row[TextValues.PreciseExchangeColumn].ToString()), row[TextValues.PreciseSymbolColumn].ToString(), row[TextValues.PreciseSeriesColumn].ToString(), Math.Round(Convert.ToDouble(row[TextValues.PrecisePriceColumn].ToString()), 4), Convert.ToInt32(row[TextValues.PreciseQuantityColumn].ToString()), Convert.ToInt32(row[TextValues.PreciseInterestColumn].ToString()), timestamp, out tickResult);
                     if (saveCheckBox.Checked || appendCheckBox.Checked)
                     {
                         exportText = exportText + row[TextValues.PreciseExportSymbolColumn].ToString() + ","
@@ -153,7 +155,7 @@ public partial class MainForm : System.Windows.Forms.Form
                 }
                 else
                 {
-                    ProcessTick(Convert.ToInt32(row[TextValues.StandardTokenColumn].ToString()), row[TextValues.StandardSymbolColumn].ToString(), Convert.ToString(row[TextValues.StandardExchangeColumn].ToString()), row[TextValues.StandardSeriesColumn].ToString(), Math.Round(Convert.ToDouble(row[TextValues.StandardPriceColumn].ToString()), 2), Convert.ToInt32(row[TextValues.StandardQuantityColumn].ToString()), Convert.ToInt32(row[TextValues.StandardInterestColumn].ToString()), timestamp, out tickResult);
+                    ProcessTick(Convert.ToInt32(row[TextValues.StandardTokenColumn].ToString()), Convert.ToString(row[TextValues.StandardExchangeColumn].ToString()), row[TextValues.StandardSymbolColumn].ToString(), row[TextValues.StandardSeriesColumn].ToString(), Math.Round(Convert.ToDouble(row[TextValues.StandardPriceColumn].ToString()), 2), Convert.ToInt32(row[TextValues.StandardQuantityColumn].ToString()), Convert.ToInt32(row[TextValues.StandardInterestColumn].ToString()), timestamp, out tickResult);
                     if (saveCheckBox.Checked || appendCheckBox.Checked)
                     {
                         exportText = exportText + row[TextValues.StandardExportSymbolColumn].ToString() + ","
@@ -283,8 +285,8 @@ public partial class MainForm : System.Windows.Forms.Form
     private void OnDefaultViewChanged(object sender, System.EventArgs e)
     {
         viewGroupBox.Text = TextValues.DefaultViewTitle;
-        viewTabControl.TabPages[0].Text = TextValues.DefaultViewTabTitle;
-        symbolCheckedList.Items.Clear();
+        hiddenTabControl.TabPages[0].Text = TextValues.DefaultViewTabTitle;
+        symbolListBox.Items.Clear();
         int itemIndex = 0;
 
         if (symbolsByView.Contains(TextValues.DefaultViewKey))
@@ -295,7 +297,7 @@ public partial class MainForm : System.Windows.Forms.Form
             while (i < symbols.Count)
             {
                 string symbol = (string)symbols[i];
-                symbolCheckedList.Items.Add(symbol, false);
+                symbolListBox.Items.Add(symbol, false);
 
                 if (defaultViewSelections.Contains(symbol) == false)
                 {
@@ -306,7 +308,7 @@ public partial class MainForm : System.Windows.Forms.Form
                     int state = (int)defaultViewSelections[symbol];
                     if (state == 1)
                     {
-                        symbolCheckedList.SetItemChecked(itemIndex, true);
+                        symbolListBox.SetItemChecked(itemIndex, true);
                     }
                 }
 
@@ -318,11 +320,11 @@ public partial class MainForm : System.Windows.Forms.Form
     }
     private void OnSecondViewChanged(object sender, System.EventArgs e)
     {
-        if (secondViewRadio.Checked)
+        if (secondViewRadioButton.Checked)
         {
             viewGroupBox.Text = TextValues.SecondViewTitle;
-            viewTabControl.TabPages[0].Text = TextValues.SecondViewTabTitle;
-            symbolCheckedList.Items.Clear();
+            hiddenTabControl.TabPages[0].Text = TextValues.SecondViewTabTitle;
+            symbolListBox.Items.Clear();
             int itemIndex = 0;
 
             if (symbolsByView.Contains(TextValues.SecondViewKey))
@@ -333,7 +335,7 @@ public partial class MainForm : System.Windows.Forms.Form
                 while (i < symbols.Count)
                 {
                     string symbol = (string)symbols[i];
-                    symbolCheckedList.Items.Add(symbol, false);
+                    symbolListBox.Items.Add(symbol, false);
 
                     if (secondViewSelections.Contains(symbol) == false)
                     {
@@ -344,7 +346,7 @@ public partial class MainForm : System.Windows.Forms.Form
                         int state = (int)secondViewSelections[symbol];
                         if (state == 1)
                         {
-                            symbolCheckedList.SetItemChecked(itemIndex, true);
+                            symbolListBox.SetItemChecked(itemIndex, true);
                         }
                     }
 
@@ -357,12 +359,12 @@ public partial class MainForm : System.Windows.Forms.Form
     }
     private void OnThirdViewChanged(object sender, System.EventArgs e)
     {
-        if (thirdViewRadio.Checked)
+        if (thirdViewRadioButton.Checked)
         {
             viewGroupBox.Text = TextValues.ThirdViewTitle;
             int itemIndex = 0;
-            viewTabControl.TabPages[0].Text = TextValues.ThirdViewTabTitle;
-            symbolCheckedList.Items.Clear();
+            hiddenTabControl.TabPages[0].Text = TextValues.ThirdViewTabTitle;
+            symbolListBox.Items.Clear();
 
             if (symbolsByView.Contains(TextValues.ThirdViewKey))
             {
@@ -372,7 +374,7 @@ public partial class MainForm : System.Windows.Forms.Form
                 while (i < symbols.Count)
                 {
                     string symbol = (string)symbols[i];
-                    symbolCheckedList.Items.Add(symbol, false);
+                    symbolListBox.Items.Add(symbol, false);
 
                     if (thirdViewSelections.Contains(symbol) == false)
                     {
@@ -383,7 +385,7 @@ public partial class MainForm : System.Windows.Forms.Form
                         int state = (int)thirdViewSelections[symbol];
                         if (state == 1)
                         {
-                            symbolCheckedList.SetItemChecked(itemIndex, true);
+                            symbolListBox.SetItemChecked(itemIndex, true);
                         }
                     }
 
@@ -396,12 +398,12 @@ public partial class MainForm : System.Windows.Forms.Form
     }
     private void OnFourthViewChanged(object sender, System.EventArgs e)
     {
-        if (fourthViewRadio.Checked)
+        if (fourthViewRadioButton.Checked)
         {
             int itemIndex = 0;
             viewGroupBox.Text = TextValues.FourthViewTitle;
-            viewTabControl.TabPages[0].Text = TextValues.FourthViewTabTitle;
-            symbolCheckedList.Items.Clear();
+            hiddenTabControl.TabPages[0].Text = TextValues.FourthViewTabTitle;
+            symbolListBox.Items.Clear();
 
             if (symbolsByView.Contains(TextValues.FourthViewKey))
             {
@@ -411,7 +413,7 @@ public partial class MainForm : System.Windows.Forms.Form
                 while (i < symbols.Count)
                 {
                     string symbol = (string)symbols[i];
-                    symbolCheckedList.Items.Add(symbol, false);
+                    symbolListBox.Items.Add(symbol, false);
 
                     if (fourthViewSelections.Contains(symbol) == false)
                     {
@@ -422,7 +424,7 @@ public partial class MainForm : System.Windows.Forms.Form
                         int state = (int)fourthViewSelections[symbol];
                         if (state == 1)
                         {
-                            symbolCheckedList.SetItemChecked(itemIndex, true);
+                            symbolListBox.SetItemChecked(itemIndex, true);
                         }
                     }
 
@@ -435,11 +437,11 @@ public partial class MainForm : System.Windows.Forms.Form
     }
     private void OnFifthViewChanged(object sender, System.EventArgs e)
     {
-        if (fifthViewRadio.Checked)
+        if (fifthViewRadioButton.Checked)
         {
             viewGroupBox.Text = TextValues.FifthViewTitle;
-            viewTabControl.TabPages[0].Text = TextValues.FifthViewTabTitle;
-            symbolCheckedList.Items.Clear();
+            hiddenTabControl.TabPages[0].Text = TextValues.FifthViewTabTitle;
+            symbolListBox.Items.Clear();
             int itemIndex = 0;
 
             int i = 0;
@@ -451,7 +453,7 @@ public partial class MainForm : System.Windows.Forms.Form
                     int mappedValue = (int)firstSymbolMap[listedSymbol];
 
                     string symbol = listedSymbol;
-                    symbolCheckedList.Items.Add(symbol, false);
+                    symbolListBox.Items.Add(symbol, false);
 
                     if (fifthViewSelections.Contains(symbol) == false)
                     {
@@ -462,7 +464,7 @@ public partial class MainForm : System.Windows.Forms.Form
                         int state = (int)fifthViewSelections[symbol];
                         if (state == 1)
                         {
-                            symbolCheckedList.SetItemChecked(itemIndex, true);
+                            symbolListBox.SetItemChecked(itemIndex, true);
                         }
                     }
 
@@ -475,12 +477,12 @@ public partial class MainForm : System.Windows.Forms.Form
     }
     private void OnSixthViewChanged(object sender, System.EventArgs e)
     {
-        if (sixthViewRadio.Checked)
+        if (sixthViewRadioButton.Checked)
         {
             int itemIndex = 0;
             viewGroupBox.Text = TextValues.SixthViewTitle;
-            viewTabControl.TabPages[0].Text = TextValues.SixthViewTabTitle;
-            symbolCheckedList.Items.Clear();
+            hiddenTabControl.TabPages[0].Text = TextValues.SixthViewTabTitle;
+            symbolListBox.Items.Clear();
 
             if (symbolsByView.Contains(TextValues.SixthViewKey))
             {
@@ -490,7 +492,7 @@ public partial class MainForm : System.Windows.Forms.Form
                 while (i < symbols.Count)
                 {
                     string symbol = (string)symbols[i];
-                    symbolCheckedList.Items.Add(symbol, false);
+                    symbolListBox.Items.Add(symbol, false);
 
                     if (sixthViewSelections.Contains(symbol) == false)
                     {
@@ -501,7 +503,7 @@ public partial class MainForm : System.Windows.Forms.Form
                         int state = (int)sixthViewSelections[symbol];
                         if (state == 1)
                         {
-                            symbolCheckedList.SetItemChecked(itemIndex, true);
+                            symbolListBox.SetItemChecked(itemIndex, true);
                         }
                     }
 
@@ -514,12 +516,12 @@ public partial class MainForm : System.Windows.Forms.Form
     }
     private void OnSeventhViewChanged(object sender, System.EventArgs e)
     {
-        if (seventhViewRadio.Checked)
+        if (seventhViewRadioButton.Checked)
         {
             int itemIndex = 0;
             viewGroupBox.Text = TextValues.SeventhViewTitle;
-            viewTabControl.TabPages[0].Text = TextValues.SeventhViewTabTitle;
-            symbolCheckedList.Items.Clear();
+            hiddenTabControl.TabPages[0].Text = TextValues.SeventhViewTabTitle;
+            symbolListBox.Items.Clear();
 
             if (symbolsByView.Contains(TextValues.SeventhViewKey))
             {
@@ -529,7 +531,7 @@ public partial class MainForm : System.Windows.Forms.Form
                 while (i < symbols.Count)
                 {
                     string symbol = (string)symbols[i];
-                    symbolCheckedList.Items.Add(symbol, false);
+                    symbolListBox.Items.Add(symbol, false);
 
                     if (seventhViewSelections.Contains(symbol) == false)
                     {
@@ -540,7 +542,7 @@ public partial class MainForm : System.Windows.Forms.Form
                         int state = (int)seventhViewSelections[symbol];
                         if (state == 1)
                         {
-                            symbolCheckedList.SetItemChecked(itemIndex, true);
+                            symbolListBox.SetItemChecked(itemIndex, true);
                         }
                     }
 
@@ -702,7 +704,7 @@ public partial class MainForm : System.Windows.Forms.Form
         }
         catch (System.Exception ex)
         {
-            Config.Logger.Write(ex.Message, LogSeverity.LogSeverityError);
+            Config.Logger.Log(ex.Message, LogSeverity.LogSeverityError);
         }
     }
     private void WatchStatusForMessage(string profileName)

@@ -396,7 +396,7 @@ public class ActivationForm : Form
 	{
 		DateTime result = DateTime.Now;
 		string sQL = TextValues.ᥩᙄ;
-		DataTable dataTable = DataAccess.afy(sQL, Options.TertiaryConnectionString);
+		DataTable dataTable = DataAccess.GetTable(sQL, Options.TertiaryConnectionString);
 		foreach (DataRow item in dataTable.Rows)
 		{
 			result = Convert.ToDateTime(item[TextValues.ᥫᙄ]);
@@ -407,7 +407,7 @@ public class ActivationForm : Form
 	private void LoadRegistration(string hardwareId)
 	{
 		string sQL = TextValues.ᥭᙄ + hardwareId + TextValues.yc;
-		DataTable dataTable = DataAccess.afy(sQL, Options.TertiaryConnectionString);
+		DataTable dataTable = DataAccess.GetTable(sQL, Options.TertiaryConnectionString);
 		foreach (DataRow item in dataTable.Rows)
 		{
 			nameTextBox.Text = item[TextValues.ᥱᙄ].ToString();

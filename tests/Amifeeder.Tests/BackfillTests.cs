@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+public class BackfillTests
+{
+    static List<string> Activity(MainForm form)
+    {
+        List<string> lines = new List<string>();
+        foreach (object item in ((ListBox)TestSupport.Get(form, "ActivityListBox")).Items)
+        {
+            lines.Add((string)item);
+        }
+        return lines;
+    }
+
+    static BackfillForm OpenBackfill(MainForm form)
+    {
+        TestSupport.Call(form, "OpenDetailsWindow", null, EventArgs.Empty);
+        foreach (Form open in Application.OpenForms)
+        {
+            if (open is BackfillForm)
+            {
+                return (BackfillForm)open;
+            }
+        }
+        return null;
+    }
+
+    static void AssertImportedAndListed(MainForm form, FeedConfig config, string symbol)
+    {
+        string file = Path.Combine(config.DataFolderPath, symbol + ".txt");
+        Assert.True(File.Exists(file), symbol);
+        string[] bars = File.ReadAllLines(file);
+        Assert.NotEmpty(bars);
+        Assert.All(bars, delegate (string bar) { Assert.StartsWith(symbol + ",", bar); });
+        Assert.Contains(string.Format(TextValues.SymbolCountLine, symbol, bars.Length), Activity(form));
+    }
+
+    [Fact]
+    public void BackfillWritesEachWatchListSymbolsBarsAndListsThem()
+    {
+        FeedConfig config = TestSupport.NewConfig();
+        MainForm form = TestSupport.OpenMainForm(config);
+        try
+        {
+            string cash = TestSupport.AddFirst(form, "defaultViewRadioButton");
+            string mcx = TestSupport.AddFirst(form, "fifthViewRadioButton");
+            ComboBox days = (ComboBox)TestSupport.Get(form, "feedComboBox");
+            days.SelectedItem = "3";
+
+            BackfillForm backfill = OpenBackfill(form);
+            TestSupport.Call(backfill, "btnok_Click", null, EventArgs.Empty);
+            Assert.True(TestSupport.WaitFor(delegate { return Activity(form).Contains(TextValues.BackfillFinished); }));
+
+            Assert.Equal(TextValues.BackfillStarted, Activity(form)[0]);
+            AssertImportedAndListed(form, config, cash);
+            AssertImportedAndListed(form, config, mcx);
+            Assert.Equal(0, days.SelectedIndex);
+        }
+        finally
+        {
+            form.Close();
+        }
+    }
+
+    [Fact]
+    public void BackfillFormChecksIntervalsAndSegments()
+    {
+        MainForm form = TestSupport.OpenMainForm(TestSupport.NewConfig(), 1);
+        try
+        {
+            TestSupport.AddFirst(form, "defaultViewRadioButton");
+            BackfillForm backfill = OpenBackfill(form);
+            ((TextBox)TestSupport.Get(backfill, "txtNseCashInterval")).Text = "400";
+            List<string> shown = TestSupport.Dialogs(delegate { TestSupport.Call(backfill, "btnok_Click", null, EventArgs.Empty); });
+            Assert.StartsWith("Maximum allowed Time interval for this segment is 365", shown[0]);
+
+            ((TextBox)TestSupport.Get(backfill, "txtNseCashInterval")).Text = "20";
+            shown = TestSupport.Dialogs(delegate { TestSupport.Call(backfill, "btnok_Click", null, EventArgs.Empty); });
+            Assert.StartsWith("Maximum allowed Time interval for Trial License is 15", shown[0]);
+
+            foreach (string box in new[] { "chkMcx", "chkCurrency", "chkNseCash", "chkNseFuture", "chkSpotIndex", "chkNcdex", "chkOptions" })
+            {
+                ((CheckBox)TestSupport.Get(backfill, box)).Checked = false;
+            }
+            shown = TestSupport.Dialogs(delegate { TestSupport.Call(backfill, "btnok_Click", null, EventArgs.Empty); });
+            Assert.StartsWith("Please select at least one exchange segment", shown[0]);
+        }
+        finally
+        {
+            form.Close();
+        }
+    }
+
+    [Fact]
+    public void NcdexIntervalIsReadFromItsOwnBox()
+    {
+        MainForm form = TestSupport.OpenMainForm(TestSupport.NewConfig());
+        try
+        {
+            TestSupport.AddFirst(form, "defaultViewRadioButton");
+            BackfillForm backfill = OpenBackfill(form);
+            ((CheckBox)TestSupport.Get(backfill, "chkNcdex")).Checked = true;
+            ((TextBox)TestSupport.Get(backfill, "txtSpotIndexInterval")).Text = "1";
+            ((TextBox)TestSupport.Get(backfill, "txtNcdexInterval")).Text = "400";
+            List<string> shown = TestSupport.Dialogs(delegate { TestSupport.Call(backfill, "btnok_Click", null, EventArgs.Empty); });
+            Assert.StartsWith("Maximum allowed Time interval for this segment", shown[0]);
+        }
+        finally
+        {
+            form.Close();
+        }
+    }
+
+    [Fact]
+    public void RowButtonBackfillsThatRowAlone()
+    {
+        FeedConfig config = TestSupport.NewConfig();
+        MainForm form = TestSupport.OpenMainForm(config);
+        try
+        {
+            string cash = TestSupport.AddFirst(form, "defaultViewRadioButton");
+            string mcx = TestSupport.AddFirst(form, "fifthViewRadioButton");
+            ((ComboBox)TestSupport.Get(form, "feedComboBox")).SelectedItem = "3";
+            int button = ((DataGridViewColumn)TestSupport.Get(form, "actionColumn")).Index;
+
+            TestSupport.Call(form, "OnSymbolGridCellClick", null, new DataGridViewCellEventArgs(button, 1));
+            Assert.True(TestSupport.WaitFor(delegate { return Activity(form).Count == 2; }));
+
+            Assert.Equal(string.Format(TextValues.SymbolStarted, mcx), Activity(form)[0]);
+            AssertImportedAndListed(form, config, mcx);
+            Assert.False(File.Exists(Path.Combine(config.DataFolderPath, cash + ".txt")));
+        }
+        finally
+        {
+            form.Close();
+        }
+    }
+}
