@@ -6,16 +6,6 @@ using Xunit;
 
 public class BackfillTests
 {
-    static List<string> Activity(MainForm form)
-    {
-        List<string> lines = new List<string>();
-        foreach (object item in ((ListBox)TestSupport.Get(form, "ActivityListBox")).Items)
-        {
-            lines.Add((string)item);
-        }
-        return lines;
-    }
-
     static BackfillForm OpenBackfill(MainForm form)
     {
         TestSupport.Call(form, "OpenDetailsWindow", null, EventArgs.Empty);
@@ -27,16 +17,6 @@ public class BackfillTests
             }
         }
         return null;
-    }
-
-    static void AssertImportedAndListed(MainForm form, FeedConfig config, string symbol)
-    {
-        string file = Path.Combine(config.DataFolderPath, symbol + ".txt");
-        Assert.True(File.Exists(file), symbol);
-        string[] bars = File.ReadAllLines(file);
-        Assert.NotEmpty(bars);
-        Assert.All(bars, delegate (string bar) { Assert.StartsWith(symbol + ",", bar); });
-        Assert.Contains(string.Format(TextValues.SymbolCountLine, symbol, bars.Length), Activity(form));
     }
 
     [Fact]
@@ -53,11 +33,11 @@ public class BackfillTests
 
             BackfillForm backfill = OpenBackfill(form);
             TestSupport.Call(backfill, "btnok_Click", null, EventArgs.Empty);
-            Assert.True(TestSupport.WaitFor(delegate { return Activity(form).Contains(TextValues.BackfillFinished); }));
+            Assert.True(TestSupport.WaitFor(delegate { return TestSupport.Activity(form).Contains(TextValues.BackfillFinished); }));
 
-            Assert.Equal(TextValues.BackfillStarted, Activity(form)[0]);
-            AssertImportedAndListed(form, config, cash);
-            AssertImportedAndListed(form, config, mcx);
+            Assert.Equal(TextValues.BackfillStarted, TestSupport.Activity(form)[0]);
+            TestSupport.AssertImportedAndListed(form, config, cash);
+            TestSupport.AssertImportedAndListed(form, config, mcx);
             Assert.Equal(0, days.SelectedIndex);
         }
         finally
@@ -128,10 +108,10 @@ public class BackfillTests
             int button = ((DataGridViewColumn)TestSupport.Get(form, "actionColumn")).Index;
 
             TestSupport.Call(form, "OnSymbolGridCellClick", null, new DataGridViewCellEventArgs(button, 1));
-            Assert.True(TestSupport.WaitFor(delegate { return Activity(form).Count == 2; }));
+            Assert.True(TestSupport.WaitFor(delegate { return TestSupport.Activity(form).Count == 2; }));
 
-            Assert.Equal(string.Format(TextValues.SymbolStarted, mcx), Activity(form)[0]);
-            AssertImportedAndListed(form, config, mcx);
+            Assert.Equal(string.Format(TextValues.SymbolStarted, mcx), TestSupport.Activity(form)[0]);
+            TestSupport.AssertImportedAndListed(form, config, mcx);
             Assert.False(File.Exists(Path.Combine(config.DataFolderPath, cash + ".txt")));
         }
         finally

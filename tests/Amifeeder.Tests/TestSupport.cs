@@ -77,6 +77,27 @@ static class TestSupport
         return (string)list.Items[0];
     }
 
+    public static List<string> Activity(MainForm form)
+    {
+        List<string> lines = new List<string>();
+        foreach (object item in ((ListBox)Get(form, "ActivityListBox")).Items)
+        {
+            lines.Add((string)item);
+        }
+        return lines;
+    }
+
+    // The symbol's quotes are in the broker's database, and the activity list counts them
+    public static void AssertImportedAndListed(MainForm form, FeedConfig config, string symbol)
+    {
+        string file = Path.Combine(config.DataFolderPath, symbol + ".txt");
+        Assert.True(File.Exists(file), symbol);
+        string[] bars = File.ReadAllLines(file);
+        Assert.NotEmpty(bars);
+        Assert.All(bars, delegate (string bar) { Assert.StartsWith(symbol + ",", bar); });
+        Assert.Contains(string.Format(TextValues.SymbolCountLine, symbol, bars.Length), Activity(form));
+    }
+
     public static object Get(object target, string name)
     {
         Type type = target.GetType();
