@@ -58,8 +58,6 @@ public partial class TextValues
     public const string ProcessName = "Amifeeder";
     public const string ProgramFileSuffix = ".exe";
     public const string HostProcessName = "mono-sgen";
-    public const string InstanceCommandLineQuery = "SELECT CommandLine FROM Win32_Process WHERE ProcessId = ";
-    public const string InstanceCommandLineProperty = "CommandLine";
     public const string ErrorCaption = "Amifeeder - Error";
     public const string RunningCaption = "Amifeeder";
     public const string SameUserCaption = "Account in use [";

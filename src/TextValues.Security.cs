@@ -183,7 +183,7 @@ public partial class TextValues
     public const string ᣃᙃ = "@CreatedOn";
 
     // RegistrationForm: website, days label per type, clipboard message
-    public const string ᣅᙃ = "http://127.0.0.1:8088/";
+    public const string ᣅᙃ = "https://www.amifeeder.com/";
     public const string ᣇᙃ = "Days (30)";
     public const string ᣉᙃ = "Days (90)";
     public const string ᣋᙃ = "Days (180)";

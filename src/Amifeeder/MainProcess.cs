@@ -418,11 +418,11 @@ static class MachineInfo
             {
                 continue;
             }
-            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(TextValues.InstanceCommandLineQuery + process.Id))
+            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(TextValues.CommandLineQuery + process.Id))
             {
                 foreach (ManagementBaseObject item in searcher.Get())
                 {
-                    string commandLine = (string)item[TextValues.InstanceCommandLineProperty];
+                    string commandLine = (string)item[TextValues.CommandLineProperty];
                     if (commandLine != null && commandLine.IndexOf(processName + TextValues.ProgramFileSuffix, StringComparison.OrdinalIgnoreCase) >= 0)
                     {
                         instances.Add(process);

@@ -33,9 +33,10 @@ public class StartTests
             }
         };
         timer.Start();
-        MachineInfoType.GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+        List<string> shown = TestSupport.Dialogs(delegate { MachineInfoType.GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null); });
         timer.Stop();
 
+        Assert.Empty(shown);
         Assert.False(mainWindow);
         Assert.Equal(16, deviceId.Length);
         Assert.Equal(MachineInfoType.GetField("MachineCode").GetValue(null), deviceId);
