@@ -85,7 +85,7 @@ public class FilterForm : Form
         Controls.Add(daysRadioButton);
 
         daysUpDown = new NumericUpDown();
-        daysUpDown.Minimum = 1;
+        daysUpDown.Minimum = 2; // LoadQuotes fetches quotes for more than one day only
         daysUpDown.Maximum = 365;
         daysUpDown.Value = 5;
         daysUpDown.Location = new Point(122, 154);

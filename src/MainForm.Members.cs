@@ -180,6 +180,10 @@ public partial class MainForm : Form
         }
 
         LoadCheckboxSettings();
+        if (!isConnected && (appendCheckBox.Checked || saveCheckBox.Checked))
+        {
+            getHttpSession(null);
+        }
         InitializeCachesAndStartWorker();
         StartBackground(delegate { WatchStatusForMessage(machineCode); });
         StartBackground(RefreshRateCacheLoop);
@@ -208,7 +212,10 @@ public partial class MainForm : Form
     {
         isClosing = true;
         mainTimer.Enabled = false;
-        SaveCheckboxSettings();
+        if (!settingsLocked)
+        {
+            SaveCheckboxSettings();
+        }
         SaveDatabaseIfEnabled();
         Disconnect();
     }
@@ -356,7 +363,50 @@ public partial class MainForm : Form
             {
                 AddOrShowGridRow(parts[0], parts[1]);
                 UpdateSubscription(ref cashSubscriptions, 0, parts[1], 1, parts[0]);
+                AddToRealtimeList(parts[0], parts[1]);
             }
+        }
+    }
+
+    // An imported row joins its exchange's real-time list as the Add button puts it there
+    void AddToRealtimeList(string exchange, string symbol)
+    {
+        switch (exchange)
+        {
+            case TextValues.TabCash:
+                cashSymbolList = (cashSymbolList + "'" + symbol + TextValues.CashListSuffix).Trim(',');
+                CashEnabled = true;
+                break;
+            case TextValues.TabFno:
+                fnoSymbolList = (fnoSymbolList + "'" + symbol + TextValues.FnoListSuffix).Trim(',');
+                break;
+            case TextValues.TabNcdex:
+                ncdexSymbolList = (ncdexSymbolList + "'" + symbol + TextValues.NcdexListSuffix).Trim(',');
+                NcdexEnabled = true;
+                break;
+            case TextValues.TabMcx:
+                mcxSymbolList = (mcxSymbolList + "'" + symbol + TextValues.McxListSuffix).Trim(',');
+                McxEnabled = true;
+                break;
+            case TextValues.TabOptions:
+                OptionsEnabled = true;
+                if ((symbol.IndexOf(TextValues.OptionMarkerCall) > -1) || (symbol.IndexOf(TextValues.OptionMarkerPut) > -1))
+                {
+                    ReportUrlFormat = (ReportUrlFormat.Length > 0) ? ReportUrlFormat + TextValues.QuotedListSeparator + symbol + "'" : "'" + symbol + "'";
+                }
+                else
+                {
+                    optionSymbolList = (optionSymbolList + "'" + symbol + TextValues.OptionsListSuffix).Trim(',');
+                }
+                break;
+            case TextValues.TabCurrency:
+                currencySymbolList = (currencySymbolList + "'" + symbol + TextValues.CurrencyListSuffix).Trim(',');
+                CurrencyEnabled = true;
+                break;
+            case TextValues.TabSpotIndex:
+                spotIndexSymbolList = (spotIndexSymbolList + "'" + symbol + TextValues.SpotIndexListSuffix).Trim(',');
+                SpotIndexEnabled = true;
+                break;
         }
     }
 

@@ -675,7 +675,7 @@ public partial class MainForm : Form
 
     void OnSymbolCheckChanged(object sender, EventArgs e)
     {
-        ReportUrlFormat = "";
+        if (hiddenTabControl.TabPages[0].Text.ToUpper() == TextValues.TabOptions) ReportUrlFormat = "";
         ArrayList checkedEntries = new ArrayList();
         int selectedCount = 0;
         for (int i = 0; i < symbolListBox.Items.Count; i++)

@@ -280,7 +280,7 @@ public partial class MainForm : Form
                  string[] values;
                  if (res.Length < 5)
                      return 0;
-                 values = res.Split(new string[] { TextValues.FirstSymbolDelimiter, TextValues.SecondSymbolDelimiter, TextValues.ThirdSymbolDelimiter }, StringSplitOptions.None);
+                 values = res.Trim('\n').Split(new string[] { TextValues.FirstSymbolDelimiter, TextValues.SecondSymbolDelimiter, TextValues.ThirdSymbolDelimiter }, StringSplitOptions.None);
                  countNumber = values.Length;
                  if (saveCheckBox.Checked || appendCheckBox.Checked)
                  {

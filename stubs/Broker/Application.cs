@@ -1,6 +1,7 @@
 // Plain stand-in for AmiBroker's COM automation object "Broker.Application" (Mono has no COM).
 // It keeps a database as a folder: Import appends each quote line of a file to <DatabasePath>/<symbol>.txt
-// (the symbol is the line's first field), so an import can be read back; SaveDatabase writes saved.txt.
+// (the symbol is the line's first field), so an import can be read back; SaveDatabase writes saved.txt
+// into a loaded database.
 // Like AmiBroker, a format file given by name is looked up in the Formats folder beside the program.
 using System;
 using System.IO;
@@ -50,7 +51,8 @@ namespace Broker
 
         public void SaveDatabase()
         {
-            File.WriteAllText(Path.Combine(DatabasePath, "saved.txt"), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+            if (DatabasePath != "")
+                File.WriteAllText(Path.Combine(DatabasePath, "saved.txt"), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
         }
     }
 }

@@ -198,9 +198,10 @@ namespace FeedServer
                 {
                     continue;
                 }
-                foreach (string name in field.Value.Split(','))
+                // every quoted name, also where the program's lists run two together ('A''A','B')
+                foreach (Match name in Regex.Matches(field.Value, "'([^']*)'"))
                 {
-                    FeedSymbol symbol = Find(segment, name.Trim().Trim('\''));
+                    FeedSymbol symbol = Find(segment, name.Groups[1].Value);
                     if (symbol != null && !asked.Contains(symbol))
                     {
                         asked.Add(symbol);
@@ -247,13 +248,13 @@ namespace FeedServer
 
         private string Master(string name)
         {
+            // in symbol order, the order of the program's sorted symbol list
+            List<FeedSymbol> sorted = symbols.FindAll(delegate (FeedSymbol symbol) { return symbol.Segment == name; });
+            sorted.Sort(delegate (FeedSymbol a, FeedSymbol b) { return string.Compare(a.Name, b.Name); });
             List<object> rows = new List<object>();
-            foreach (FeedSymbol symbol in symbols)
+            foreach (FeedSymbol symbol in sorted)
             {
-                if (symbol.Segment == name)
-                {
-                    rows.Add(new { symbol = symbol.Name, token = symbol.Token });
-                }
+                rows.Add(new { symbol = symbol.Name, token = symbol.Token });
             }
             return (rows.Count == 0) ? null : JsonConvert.SerializeObject(rows);
         }

@@ -104,7 +104,7 @@ public class BackfillTests
         {
             string cash = TestSupport.AddFirst(form, "defaultViewRadioButton");
             string mcx = TestSupport.AddFirst(form, "fifthViewRadioButton");
-            ((ComboBox)TestSupport.Get(form, "feedComboBox")).SelectedItem = "3";
+            ((ComboBox)TestSupport.Get(form, "feedComboBox")).SelectedItem = "1";
             int button = ((DataGridViewColumn)TestSupport.Get(form, "actionColumn")).Index;
 
             TestSupport.Call(form, "OnSymbolGridCellClick", null, new DataGridViewCellEventArgs(button, 1));

@@ -28,7 +28,8 @@ public class EodTests
         ((RadioButton)TestSupport.Get(filter, days == 0 ? "dateRangeRadioButton" : "daysRadioButton")).Checked = true;
         ((DateTimePicker)TestSupport.Get(filter, "fromDatePicker")).Value = DateTime.Today.AddDays(-10);
         ((DateTimePicker)TestSupport.Get(filter, "toDatePicker")).Value = DateTime.Today;
-        ((NumericUpDown)TestSupport.Get(filter, "daysUpDown")).Value = Math.Max(days, 1);
+        NumericUpDown daysUpDown = (NumericUpDown)TestSupport.Get(filter, "daysUpDown");
+        daysUpDown.Value = Math.Max(days, daysUpDown.Minimum);
         Thread worker = (Thread)TestSupport.Call(filter, "RunExport");
         Assert.True(TestSupport.WaitFor(delegate { return !worker.IsAlive; }, 30));
         Application.DoEvents();
@@ -85,11 +86,11 @@ public class EodTests
         try
         {
             string cash = TestSupport.AddFirst(form, "defaultViewRadioButton");
-            RunFilter(form, "WatchList", 3, "CASH");
+            RunFilter(form, "WatchList", 1, "CASH"); // the fewest days the dialog offers
             Assert.Equal(TextValues.QuotesWatchListStarted, TestSupport.Activity(form)[0]);
             Assert.Equal(TextValues.QuotesFinished, TestSupport.Activity(form)[2]);
             TestSupport.AssertImportedAndListed(form, config, cash);
-            Assert.Equal(3, File.ReadAllLines(Path.Combine(config.DataFolderPath, cash + ".txt")).Length);
+            Assert.Equal(2, File.ReadAllLines(Path.Combine(config.DataFolderPath, cash + ".txt")).Length);
         }
         finally
         {

@@ -42,6 +42,46 @@ public class FeedTests
         }
     }
 
+    // One poll's export holds every symbol of the watch list: added in two Adds, an option before a cash Add, imported
+    [Fact]
+    public void RestoredSaveConnectsAndEveryWatchListSymbolIsPolledAndImported()
+    {
+        FeedConfig config = TestSupport.NewConfig();
+        File.WriteAllText(config.DataDirectory + TextValues.CheckboxSettingsFileName, TextValues.CheckboxSettingsSaveOnly);
+        string watchList = config.DataDirectory + "watch.txt";
+        File.WriteAllText(watchList, "NCDEX,DHANIYA25JANFUT");
+        MainForm form = TestSupport.OpenMainForm(config);
+        try
+        {
+            Assert.True((bool)TestSupport.Get(form, "isConnected"));
+            string option = TestSupport.AddFirst(form, "thirdViewRadioButton");
+            string cash = TestSupport.AddFirst(form, "defaultViewRadioButton");
+            TestSupport.AddFirst(form, "defaultViewRadioButton", 2);
+            string second = (string)((CheckedListBox)TestSupport.Get(form, "symbolListBox")).Items[1];
+            TestSupport.Call(form, "LoadWatchList", watchList);
+
+            string[] symbols = { option, cash, second, "DHANIYA25JANFUT" };
+            string export = config.DataDirectory + TextValues.ExportFileName;
+            Assert.True(TestSupport.WaitFor(delegate
+            {
+                try
+                {
+                    string polled = "\n" + File.ReadAllText(export);
+                    return Array.TrueForAll(symbols, delegate (string symbol) { return polled.Contains("\n" + symbol + ","); });
+                }
+                catch (IOException)
+                {
+                    return false;
+                }
+            }));
+            Assert.True(TestSupport.WaitFor(delegate { return Array.TrueForAll(symbols, delegate (string symbol) { return File.Exists(Path.Combine(config.DataFolderPath, symbol + ".txt")); }); }));
+        }
+        finally
+        {
+            form.Close();
+        }
+    }
+
     [Fact]
     public void SymbolListIsSentUrlEncoded()
     {
