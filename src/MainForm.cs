@@ -1015,6 +1015,10 @@ public partial class MainForm : Form
         {
             Disconnect();
         }
+        else if (!isConnected)
+        {
+            getHttpSession(null);
+        }
         appendCheckBox.Checked = !saveCheckBox.Checked;
     }
 

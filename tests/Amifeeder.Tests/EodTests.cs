@@ -90,7 +90,7 @@ public class EodTests
             Assert.Equal(TextValues.QuotesWatchListStarted, TestSupport.Activity(form)[0]);
             Assert.Equal(TextValues.QuotesFinished, TestSupport.Activity(form)[2]);
             TestSupport.AssertImportedAndListed(form, config, cash);
-            Assert.Equal(2, File.ReadAllLines(Path.Combine(config.DataFolderPath, cash + ".txt")).Length);
+            Assert.Equal(2, TestSupport.JobBars(config, cash).Count);
         }
         finally
         {

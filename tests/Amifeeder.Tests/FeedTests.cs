@@ -35,6 +35,9 @@ public class FeedTests
             append.Checked = false;
             Assert.False((bool)TestSupport.Get(form, "isConnected"));
             Assert.Equal("00", File.ReadAllText(config.DataDirectory + TextValues.CheckboxSettingsSaveFileName));
+
+            save.Checked = true; // Save alone feeds again
+            Assert.True((bool)TestSupport.Get(form, "isConnected"));
         }
         finally
         {

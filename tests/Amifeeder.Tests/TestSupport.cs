@@ -92,10 +92,34 @@ static class TestSupport
     {
         string file = Path.Combine(config.DataFolderPath, symbol + ".txt");
         Assert.True(File.Exists(file), symbol);
-        string[] bars = File.ReadAllLines(file);
+        Assert.All(File.ReadAllLines(file), delegate (string bar) { Assert.StartsWith(symbol + ",", bar); });
+        List<string> bars = JobBars(config, symbol);
         Assert.NotEmpty(bars);
-        Assert.All(bars, delegate (string bar) { Assert.StartsWith(symbol + ",", bar); });
-        Assert.Contains(string.Format(TextValues.SymbolCountLine, symbol, bars.Length), Activity(form));
+        Assert.Contains(string.Format(TextValues.SymbolCountLine, symbol, bars.Count), Activity(form));
+    }
+
+    // The symbol's imported lines that a job wrote: daily bars (no time) and the data file's minute bars,
+    // not the lines of the live feed's polls, which are stamped with the poll's own time
+    public static List<string> JobBars(FeedConfig config, string symbol)
+    {
+        List<string> minutes = new List<string>();
+        foreach (string line in File.ReadAllLines(Path.Combine(Path.GetDirectoryName(typeof(FeedServer.Server).Assembly.Location), "feeddata.csv")))
+        {
+            if (line.StartsWith("B,"))
+            {
+                minutes.Add(line.Split(',')[3] + ":00");
+            }
+        }
+        List<string> bars = new List<string>();
+        foreach (string bar in File.ReadAllLines(Path.Combine(config.DataFolderPath, symbol + ".txt")))
+        {
+            string time = bar.Split(',')[2];
+            if (time.IndexOf(':') < 0 || minutes.Contains(time))
+            {
+                bars.Add(bar);
+            }
+        }
+        return bars;
     }
 
     public static object Get(object target, string name)
