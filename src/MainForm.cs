@@ -316,6 +316,7 @@ public partial class MainForm : Form
             else
             {
                 isNewTick = true;
+                lastTickTimes[key] = tickTime;
             }
         }
         
@@ -351,7 +352,7 @@ public partial class MainForm : Form
                         low = ltp;
                     }
                     candle.Low = low;
-                    candle.Open = ltp;
+                    candle.Close = ltp;
                     candles[candleTime] = candle;
                     minuteCandles[key] = candles;
                 }

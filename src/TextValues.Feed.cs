@@ -234,7 +234,7 @@ public partial class TextValues
 	public const string UpdateInProgressMessage = "A backfill is already running. Please wait until it finishes.";
 	public const string NoSymbolsMessage = "The watch list is empty. Add symbols first.";
 	public const string EmptySymbolMessage = "The watch list is empty.";
-	public const string RemoveSymbolPrompt = "Remove all symbols from the watch list?";
+	public const string RemoveSymbolPrompt = "Remove the selected symbols from the watch list?";
 	public const string CautionCaption = "Caution";
 	public const string RowCountPrefix = "Symbols: ";
 	public const string TrialModeText = "Trial";

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Diagnostics;
+using System.Linq;
 using System.Management;
 using System.Text;
 using System.Windows.Forms;
@@ -368,6 +369,8 @@ public partial class MainForm : Form
                  {
                      for (int i = 0; i < symbolGrid.Rows.Count; i++)
                      {
+                         if (!symbolGrid.Rows[i].Cells.Cast<DataGridViewCell>().Any(cell => cell.Selected))
+                             continue;
                          string symbol = Convert.ToString(symbolGrid.Rows[i].Cells[TextValues.SymbolColumn].Value);
                          string exppnn = Convert.ToString(symbolGrid.Rows[i].Cells[TextValues.ExchangeColumn].Value);
                          string exper = exppnn + "_" + symbol;

@@ -118,7 +118,7 @@ public class FeedTests
     }
 
     [Fact]
-    public void TicksOfOneMinuteUpdateOneCandle()
+    public void TicksOfOneMinuteUpdateOneCandleAndARepeatedTickIsSkipped()
     {
         MainForm form = new MainForm(TestSupport.NewConfig(), DateTime.Now, TestSupport.AllMarkets, "", 1, "M", 2, false, null, true, true);
         DateTime minute = new DateTime(2026, 12, 10, 10, 15, 0);
@@ -126,10 +126,13 @@ public class FeedTests
         TestSupport.Call(form, "ProcessTick", new object[] { 1, "CASH", "ABC", "EQ", 104.0, 1300.0, 5, minute.AddSeconds(20), 0.0 });
         object[] last = { 1, "CASH", "ABC", "EQ", 97.0, 1500.0, 5, minute.AddSeconds(30), 0.0 };
         TestSupport.Call(form, "ProcessTick", last);
+        TestSupport.Call(form, "ProcessTick", new object[] { 1, "CASH", "ABC", "EQ", 90.0, 1600.0, 5, minute.AddSeconds(30), 0.0 }); // the last tick's time again
 
         Hashtable candles = (Hashtable)((Hashtable)TestSupport.Get(form, "minuteCandles"))["CASH_ABC"];
         Assert.Single(candles);
         Candle candle = (Candle)candles[minute.AddMinutes(1)];
+        Assert.Equal(100.0, candle.Open);
+        Assert.Equal(97.0, candle.Close);
         Assert.Equal(104.0, candle.High);
         Assert.Equal(97.0, candle.Low);
         Assert.Equal(500.0, (double)last[8]);

@@ -143,7 +143,7 @@ public class MainWindowTests
     }
 
     [Fact]
-    public void RemoveEmptiesTheListAfterConfirmingAndExportImportGivesTheRowsBack()
+    public void RemoveHidesTheSelectedRowsAfterConfirmingAndExportImportGivesTheRowsBack()
     {
         MainForm form = TestSupport.OpenMainForm(TestSupport.NewConfig());
         try
@@ -157,7 +157,13 @@ public class MainWindowTests
 
             TestSupport.Answering("Cancel", delegate { TestSupport.Call(form, "RemoveSelectedRows", null, EventArgs.Empty); });
             Assert.Equal(3, VisibleRows(form).Count);
+            DataGridView grid = (DataGridView)TestSupport.Get(form, "symbolGrid");
+            grid.ClearSelection();
+            grid.Rows[1].Cells[1].Selected = true;
             Assert.Equal(new[] { TextValues.RemoveSymbolPrompt }, TestSupport.Dialogs(delegate { TestSupport.Call(form, "RemoveSelectedRows", null, EventArgs.Empty); }));
+            Assert.Equal(new[] { before[0], before[2] }, VisibleRows(form));
+            grid.SelectAll();
+            TestSupport.Dialogs(delegate { TestSupport.Call(form, "RemoveSelectedRows", null, EventArgs.Empty); });
             Assert.Empty(VisibleRows(form));
             Assert.Equal("", (string)TestSupport.Call(form, "GetCheckedSymbols", "CASH"));
 
