@@ -714,7 +714,7 @@ public partial class MainForm : System.Windows.Forms.Form
                     + (profileName ?? string.Empty).Replace("'", "''")
                     + "'";
 
-        while (true)
+        while (statusWatchActive)
         {
             try
             {
