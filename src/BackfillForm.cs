@@ -106,7 +106,7 @@ public class BackfillForm : Form
     private void btnok_Click(object sender, EventArgs e)
     {
         Hashtable hsInstrument = new Hashtable();
-        if (chkMcx.Checked == true)
+        if (chkMcx.Checked == true && chkMcx.Enabled)
         {
             int MCXInterval = interval;
             if (txtMcxInterval.Text.Length > 0)
@@ -126,7 +126,7 @@ public class BackfillForm : Form
             }
             hsInstrument.Add(Instrument.MCX, MCXInterval);
         }
-        if (chkCurrency.Checked == true)
+        if (chkCurrency.Checked == true && chkCurrency.Enabled)
         {
             int CurrencyInterval = interval;
             if (txtCurrencyInterval.Text.Length > 0)
@@ -146,7 +146,7 @@ public class BackfillForm : Form
             }
             hsInstrument.Add(Instrument.CURRENCY, CurrencyInterval);
         }
-        if (chkNseCash.Checked == true)
+        if (chkNseCash.Checked == true && chkNseCash.Enabled)
         {
             int CashInterval = interval;
             if (txtNseCashInterval.Text.Length > 0)
@@ -166,7 +166,7 @@ public class BackfillForm : Form
             }
             hsInstrument.Add(Instrument.NSECASH, CashInterval);
         }
-        if (chkNseFuture.Checked == true)
+        if (chkNseFuture.Checked == true && chkNseFuture.Enabled)
         {
             int FuturesInterval = interval;
             if (txtNseFutureInterval.Text.Length > 0)
@@ -186,7 +186,7 @@ public class BackfillForm : Form
             }
             hsInstrument.Add(Instrument.NSEFUTURE, FuturesInterval);
         }
-        if (chkSpotIndex.Checked == true)
+        if (chkSpotIndex.Checked == true && chkSpotIndex.Enabled)
         {
             int SpotIndexInterval = interval;
             if (txtSpotIndexInterval.Text.Length > 0)
@@ -206,7 +206,7 @@ public class BackfillForm : Form
             }
             hsInstrument.Add(Instrument.SPOTINDEX, SpotIndexInterval);
         }
-        if (chkNcdex.Checked == true)
+        if (chkNcdex.Checked == true && chkNcdex.Enabled)
         {
             int NCDEXCASHInterval = interval;
             if (txtNcdexInterval.Text.Length > 0)
@@ -226,7 +226,7 @@ public class BackfillForm : Form
             }
             hsInstrument.Add(Instrument.NCDEXCASH, NCDEXCASHInterval);
         }
-        if (chkOptions.Checked == true)
+        if (chkOptions.Checked == true && chkOptions.Enabled)
         {
             int OptionsInterval = interval;
             if (txtOptionsInterval.Text.Length > 0)

@@ -92,8 +92,9 @@ public partial class MainForm : Form
             using (WebResponse response = httpWebRequest.GetResponse())
             return JsonConvert.DeserializeObject<DataTable>(JObject.Parse(new JsonSerializer().Deserialize(new JsonTextReader(new StringReader(new StreamReader(response.GetResponseStream()).ReadToEnd()))).ToString())[TextValues.DataJsonKey].ToString());
         }
-        catch
+        catch (Exception exception)
         {
+            this.Config.Logger.Log(exception.Message, LogSeverity.LogSeverityError);
         }
         return new DataTable();
     }
@@ -101,6 +102,8 @@ public partial class MainForm : Form
     public void ExportEodFiles(Hashtable ht_EOD, string symbolType)
     {
         this.isExporting = true;
+        try
+        {
         if (object.Equals(symbolType, "WatchList"))
         {
             base.Invoke(new MethodInvoker(this.AppendFirstStatus));
@@ -384,6 +387,11 @@ public partial class MainForm : Form
                     }
                 }
             }
+        }
+        }
+        catch (Exception exception)
+        {
+            this.Config.Logger.Log(exception.Message, LogSeverity.LogSeverityError);
         }
         base.Invoke(new MethodInvoker(this.AppendThirdStatus));
         this.isExporting = false;

@@ -75,6 +75,26 @@ public class BackfillTests
         }
     }
 
+    // The account's other segments stay checked in the form, but disabled: they are not backfilled
+    [Fact]
+    public void SegmentsTheAccountLacksAreLeftOut()
+    {
+        MainForm form = TestSupport.OpenMainForm(TestSupport.NewConfig(), markets: "NSECASH");
+        try
+        {
+            TestSupport.AddFirst(form, "defaultViewRadioButton");
+            BackfillForm backfill = OpenBackfill(form);
+            Assert.True(((CheckBox)TestSupport.Get(backfill, "chkMcx")).Checked);
+            ((CheckBox)TestSupport.Get(backfill, "chkNseCash")).Checked = false;
+            List<string> shown = TestSupport.Dialogs(delegate { TestSupport.Call(backfill, "btnok_Click", null, EventArgs.Empty); });
+            Assert.StartsWith("Please select at least one exchange segment", Assert.Single(shown));
+        }
+        finally
+        {
+            form.Close();
+        }
+    }
+
     [Fact]
     public void NcdexIntervalIsReadFromItsOwnBox()
     {

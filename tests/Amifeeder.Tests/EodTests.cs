@@ -2,6 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -33,6 +36,69 @@ public class EodTests
         Thread worker = (Thread)TestSupport.Call(filter, "RunExport");
         Assert.True(TestSupport.WaitFor(delegate { return !worker.IsAlive; }, 30));
         Application.DoEvents();
+    }
+
+    static string historyReply; // null answers 500
+    static string historyHost;
+
+    // A history server that answers every request with historyReply
+    static string HistoryHost()
+    {
+        if (historyHost == null)
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            historyHost = "127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            HttpListener listener = new HttpListener();
+            listener.Prefixes.Add("http://" + historyHost + "/");
+            listener.Start();
+            Thread server = new Thread(delegate ()
+            {
+                while (true)
+                {
+                    HttpListenerContext context = listener.GetContext();
+                    if (historyReply == null)
+                    {
+                        context.Response.StatusCode = 500;
+                    }
+                    else
+                    {
+                        byte[] body = Encoding.UTF8.GetBytes(historyReply);
+                        context.Response.OutputStream.Write(body, 0, body.Length);
+                    }
+                    context.Response.Close();
+                }
+            });
+            server.IsBackground = true;
+            server.Start();
+        }
+        return historyHost;
+    }
+
+    [Fact]
+    public void FailedHistoryIsLoggedAndABadRowStillEndsTheExport()
+    {
+        FeedConfig config = TestSupport.NewConfig();
+        config.PrimaryHost = HistoryHost();
+        MainForm form = TestSupport.OpenMainForm(config);
+        try
+        {
+            string cash = TestSupport.AddFirst(form, "defaultViewRadioButton");
+            historyReply = null;
+            RunFilter(form, "WatchList", 0, "CASH");
+            Assert.Contains(string.Format(TextValues.SymbolCountLine, cash, 0), TestSupport.Activity(form));
+            Assert.Contains(File.ReadAllLines(config.DataDirectory + "test.log"), delegate (string line) { return line.Contains(" ERROR ") && line.Contains("(500)"); });
+
+            historyReply = "{\"data\":[{\"FeedTime\":\"2026-12-10\",\"openPrice\":null,\"highPrice\":1,\"lowPrice\":1,\"closePrice\":1,\"volumne\":1}]}";
+            RunFilter(form, "WatchList", 0, "CASH");
+            Assert.Equal(TextValues.EodFinished, TestSupport.Activity(form)[TestSupport.Activity(form).Count - 1]);
+            Assert.False((bool)TestSupport.Get(form, "isExporting"));
+        }
+        finally
+        {
+            form.Close();
+        }
     }
 
     [Fact]

@@ -54,9 +54,9 @@ static class TestSupport
     }
 
     // MainForm as MachineInfo.Main builds it, shown so that its load runs
-    public static MainForm OpenMainForm(FeedConfig config, int measurementCount = 2, bool expired = false)
+    public static MainForm OpenMainForm(FeedConfig config, int measurementCount = 2, bool expired = false, string markets = AllMarkets)
     {
-        MainForm form = new MainForm(config, DateTime.Now.AddDays(30), AllMarkets, "", 30, "TESTMACHINE",
+        MainForm form = new MainForm(config, DateTime.Now.AddDays(30), markets, "", 30, "TESTMACHINE",
             measurementCount, expired, new SplashForm2(), true, true);
         form.Show();
         Application.DoEvents();
