@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -46,10 +45,7 @@ public class EodTests
     {
         if (historyHost == null)
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            historyHost = "127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            historyHost = "127.0.0.1:" + TestSupport.FreePort();
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add("http://" + historyHost + "/");
             listener.Start();

@@ -23,15 +23,21 @@ static class TestSupport
         {
             if (server == null)
             {
-                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
+                port = FreePort();
                 server = new FeedServer.Server(port);
                 server.Start();
             }
             return port;
         }
+    }
+
+    public static int FreePort()
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int free = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return free;
     }
 
     public static FeedConfig NewConfig()
