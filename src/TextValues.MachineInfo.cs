@@ -1,4 +1,4 @@
-// Strings read by MachineInfo (src/Amifeeder/MainProcess.cs: machine code, start checks) and by DataAccess.
+// Strings read by MachineInfo (src/MainProcess.cs: machine code, start checks) and by DataAccess.
 public partial class TextValues
 {
     // Machine code: WMI classes and properties (the same as ActivationForm's, so both give one code)
