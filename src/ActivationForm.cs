@@ -227,7 +227,7 @@ public class ActivationForm : Form
 				return;
 			}
 		}
-		bool flag = DataAccess.afz(AdminAccount, TextValues.ᣩᙄ + HardwareId + "'", Options.TertiaryConnectionString);
+		bool flag = DataAccess.RowExists(AdminAccount, TextValues.ᣩᙄ + HardwareId + "'", Options.TertiaryConnectionString);
 		if (flag)
 		{
 			MessageBox.Show(ConfigStrings.FooterKey, TextValues.ᣫᙄ, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -256,7 +256,7 @@ public class ActivationForm : Form
 		try
 		{
 			string commandText = TextValues.ᤃᙄ + AdminAccount + TextValues.ᤅᙄ;
-			using (SqlCommand sqlCommand = new SqlCommand(commandText, DataAccess.afw(Options.TertiaryConnectionString)))
+			using (SqlCommand sqlCommand = new SqlCommand(commandText, DataAccess.OpenConnection(Options.TertiaryConnectionString)))
 			{
 				sqlCommand.Parameters.AddWithValue(TextValues.ᤇᙄ, text);
 				sqlCommand.Parameters.AddWithValue(TextValues.ᤉᙄ, text2);
@@ -313,7 +313,7 @@ public class ActivationForm : Form
 				return;
 			}
 		}
-		bool flag = DataAccess.afz(AdminAccount, TextValues.xe + HardwareId + "'", Options.TertiaryConnectionString);
+		bool flag = DataAccess.RowExists(AdminAccount, TextValues.xe + HardwareId + "'", Options.TertiaryConnectionString);
 		if (flag)
 		{
 			MessageBox.Show(ConfigStrings.FooterKey, TextValues.xg, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -364,7 +364,7 @@ public class ActivationForm : Form
 		try
 		{
 			string commandText = TextValues.xs + AdminAccount + TextValues.xu;
-			using (SqlCommand sqlCommand = new SqlCommand(commandText, DataAccess.afw(Options.TertiaryConnectionString)))
+			using (SqlCommand sqlCommand = new SqlCommand(commandText, DataAccess.OpenConnection(Options.TertiaryConnectionString)))
 			{
 				sqlCommand.Parameters.AddWithValue(TextValues.xv, text);
 				sqlCommand.Parameters.AddWithValue(TextValues.xx, text2);

@@ -18,7 +18,7 @@ static class DataAccess
     }
 
     // Opens a connection for the caller's command; it is kept until CloseConnection or the next call.
-    public static SqlConnection afw(string connectionString)
+    public static SqlConnection OpenConnection(string connectionString)
     {
         SqlConnection connection = new SqlConnection(connectionString);
         connection.Open();
@@ -37,7 +37,7 @@ static class DataAccess
     }
 
     // True when a row of the table meets the condition.
-    public static bool afz(string table, string condition, string connectionString)
+    public static bool RowExists(string table, string condition, string connectionString)
     {
         try
         {

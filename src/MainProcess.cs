@@ -170,7 +170,7 @@ static class MachineInfo
         {
             if (!DataAccess.CheckEnvironment())
             {
-                MessageBox.Show(LabelStrings.SecondLabel, TextValues.ErrorCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(LabelStrings.EnvironmentCheckFailedMessage, TextValues.ErrorCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
             }
             else
@@ -184,7 +184,7 @@ static class MachineInfo
 
                 if (runningProcesses.Length > 1)
                 {
-                    MessageBox.Show(LabelStrings.ThirdLabel, TextValues.RunningCaption, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(LabelStrings.AlreadyRunningMessage, TextValues.RunningCaption, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     Application.Exit();
                 }
                 else
@@ -239,7 +239,7 @@ static class MachineInfo
                             }
                             else
                             {
-                                MessageBox.Show(LabelStrings.FourthLabel);
+                                MessageBox.Show(LabelStrings.AccountInactiveMessage);
                                 Application.Exit();
                                 return;
                             }
@@ -268,7 +268,7 @@ static class MachineInfo
                         if (sameUser)
                         {
                             loadingForm.Close();
-                            MessageBox.Show(LabelStrings.FifthLabel, TextValues.SameUserCaption + MachineCode + "]", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(LabelStrings.AccountInUseMessage, TextValues.SameUserCaption + MachineCode + "]", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                             Application.Exit();
 
@@ -285,7 +285,7 @@ static class MachineInfo
                             else
                             {
                                 loadingForm.Close();
-                                DialogResult dialogresult = MessageBox.Show(LabelStrings.FirstLabel, TextValues.ExpiredCaption + MachineCode + "]", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                DialogResult dialogresult = MessageBox.Show(LabelStrings.AccountExpiredMessage, TextValues.ExpiredCaption + MachineCode + "]", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                                 if (dialogresult == System.Windows.Forms.DialogResult.OK)
                                 {
