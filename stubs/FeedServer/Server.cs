@@ -246,10 +246,10 @@ namespace FeedServer
             return JsonConvert.SerializeObject(new { data = rows });
         }
 
-        private string Master(string name)
+        private string Master(string segment)
         {
             // in symbol order, the order of the program's sorted symbol list
-            List<FeedSymbol> sorted = symbols.FindAll(delegate (FeedSymbol symbol) { return symbol.Segment == name; });
+            List<FeedSymbol> sorted = symbols.FindAll(delegate (FeedSymbol symbol) { return symbol.Segment == segment; });
             sorted.Sort(delegate (FeedSymbol a, FeedSymbol b) { return string.Compare(a.Name, b.Name); });
             List<object> rows = new List<object>();
             foreach (FeedSymbol symbol in sorted)
