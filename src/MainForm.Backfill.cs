@@ -425,7 +425,7 @@ public partial class MainForm : Form
             if (ht_Symbol_Index.Count > 0)
             {
                 isUpdating = true;
-                MethodInvoker mi_dropdown = new MethodInvoker(AppendEighthStatus);
+                MethodInvoker mi_dropdown = new MethodInvoker(AppendBackfillStarted);
                 this.Invoke(mi_dropdown);
             }
 
@@ -582,7 +582,7 @@ public partial class MainForm : Form
             }
             try
             {
-                MethodInvoker mi_dropdown = new MethodInvoker(AppendNinthStatus);
+                MethodInvoker mi_dropdown = new MethodInvoker(AppendBackfillFinished);
                 this.Invoke(mi_dropdown);
                 isUpdating = false;
                 feedComboBox.SelectedIndex = 0;

@@ -106,7 +106,7 @@ public partial class MainForm : Form
         {
         if (object.Equals(symbolType, "WatchList"))
         {
-            base.Invoke(new MethodInvoker(this.AppendFirstStatus));
+            base.Invoke(new MethodInvoker(this.AppendEodWatchListStarted));
             for (int i = 0; i < this.symbolGrid.Rows.Count; i++)
             {
                 if (this.symbolGrid.Rows[i].Cells[1].Visible)
@@ -206,7 +206,7 @@ public partial class MainForm : Form
         }
         else if (object.Equals(symbolType, "Default"))
         {
-            base.Invoke(new MethodInvoker(this.AppendSecondStatus));
+            base.Invoke(new MethodInvoker(this.AppendEodDefaultStarted));
             DataTable symbols = DataAccess.GetSymbols(this.Config);
             if (symbols.Rows.Count > 0)
             {
@@ -318,7 +318,7 @@ public partial class MainForm : Form
                 {
                     if (method4 == null)
                     {
-                        method4 = new MethodInvoker(_base.AppendBackfillStarted);
+                        method4 = new MethodInvoker(_base.AppendSegmentStarted);
                     }
                     base.Invoke(method4);
                     ArrayList list = (ArrayList)this.watchListSymbols[key];
@@ -393,7 +393,7 @@ public partial class MainForm : Form
         {
             this.Config.Logger.Log(exception.Message, LogSeverity.LogSeverityError);
         }
-        base.Invoke(new MethodInvoker(this.AppendThirdStatus));
+        base.Invoke(new MethodInvoker(this.AppendEodFinished));
         this.isExporting = false;
     }
 }

@@ -67,61 +67,40 @@ public partial class MainForm : Form
     string optionSymbolList = "";
     string currencySymbolList = "";
     string spotIndexSymbolList = "";
-    string ReportUrlFormat = "";
-    int SymbolPlaceholder;
-    string firstMarketSymbols { get { return cashSymbolList; } }
-    string secondMarketSymbols { get { return mcxSymbolList; } }
-    string fourthMarketSymbols { get { return fnoSymbolList; } }
-    string fifthMarketSymbols { get { return optionSymbolList; } }
-    string sixthMarketSymbols { get { return currencySymbolList; } }
-    string seventhMarketSymbols { get { return ncdexSymbolList; } }
-    string eighthMarketSymbols { get { return spotIndexSymbolList; } }
+    string optionChainSymbolList = "";
+    int lastCheckedSymbolIndex;
 
     // Check states of the seven views
-    Hashtable defaultViewSelections = new Hashtable();
-    Hashtable secondViewSelections = new Hashtable();
-    Hashtable thirdViewSelections = new Hashtable();
-    Hashtable fourthViewSelections = new Hashtable();
-    Hashtable fifthViewSelections = new Hashtable();
-    Hashtable sixthViewSelections = new Hashtable();
-    Hashtable seventhViewSelections = new Hashtable();
-    Hashtable ExchangePlaceholder { get { return defaultViewSelections; } }
-    Hashtable DateFromKey { get { return secondViewSelections; } }
-    Hashtable SymbolKey { get { return thirdViewSelections; } }
-    Hashtable ValueKey { get { return fourthViewSelections; } }
-    Hashtable AmpersandReplacement { get { return fifthViewSelections; } }
-    Hashtable ExchangeReplacement { get { return sixthViewSelections; } }
-    Hashtable DateFromFormat { get { return seventhViewSelections; } }
+    Hashtable cashViewSelections = new Hashtable();
+    Hashtable futuresViewSelections = new Hashtable();
+    Hashtable optionsViewSelections = new Hashtable();
+    Hashtable currencyViewSelections = new Hashtable();
+    Hashtable mcxViewSelections = new Hashtable();
+    Hashtable ncdexViewSelections = new Hashtable();
+    Hashtable spotIndexViewSelections = new Hashtable();
 
     // Symbol masters: token by symbol, the symbols in order, symbol by token
-    Hashtable firstSymbolMap = new Hashtable();
-    Hashtable secondSymbolMap = new Hashtable();
-    Hashtable thirdSymbolMap = new Hashtable();
-    Hashtable fourthSymbolMap = new Hashtable();
-    Hashtable fifthSymbolMap = new Hashtable();
-    Hashtable sixthSymbolMap = new Hashtable();
-    Hashtable seventhSymbolMap = new Hashtable();
-    ArrayList firstSymbolList = new ArrayList();
-    ArrayList secondSymbolList = new ArrayList();
-    ArrayList thirdSymbolList = new ArrayList();
-    ArrayList fourthSymbolList = new ArrayList();
-    ArrayList fifthSymbolList = new ArrayList();
-    ArrayList sixthSymbolList = new ArrayList();
-    ArrayList seventhSymbolList = new ArrayList();
-    Hashtable firstMaster = new Hashtable();
-    Hashtable secondMaster = new Hashtable();
-    Hashtable thirdMaster = new Hashtable();
-    Hashtable fourthMaster = new Hashtable();
-    Hashtable fifthMaster = new Hashtable();
-    Hashtable sixthMaster = new Hashtable();
-    Hashtable seventhMaster = new Hashtable();
-    Hashtable mcxTokens { get { return firstSymbolMap; } }
-    Hashtable DateToFormat { get { return secondSymbolMap; } }
-    Hashtable fnoTokens { get { return thirdSymbolMap; } }
-    Hashtable optionTokens { get { return fourthSymbolMap; } }
-    Hashtable currencyTokens { get { return fifthSymbolMap; } }
-    Hashtable RequestContentType { get { return sixthSymbolMap; } }
-    Hashtable spotIndexTokens { get { return seventhSymbolMap; } }
+    Hashtable mcxTokens = new Hashtable();
+    Hashtable cashTokens = new Hashtable();
+    Hashtable fnoTokens = new Hashtable();
+    Hashtable optionTokens = new Hashtable();
+    Hashtable currencyTokens = new Hashtable();
+    Hashtable ncdexTokens = new Hashtable();
+    Hashtable spotIndexTokens = new Hashtable();
+    ArrayList mcxMasterSymbols = new ArrayList();
+    ArrayList cashMasterSymbols = new ArrayList();
+    ArrayList fnoMasterSymbols = new ArrayList();
+    ArrayList optionMasterSymbols = new ArrayList();
+    ArrayList currencyMasterSymbols = new ArrayList();
+    ArrayList ncdexMasterSymbols = new ArrayList();
+    ArrayList spotIndexMasterSymbols = new ArrayList();
+    Hashtable mcxSymbolsByToken = new Hashtable();
+    Hashtable cashSymbolsByToken = new Hashtable();
+    Hashtable fnoSymbolsByToken = new Hashtable();
+    Hashtable optionSymbolsByToken = new Hashtable();
+    Hashtable currencySymbolsByToken = new Hashtable();
+    Hashtable ncdexSymbolsByToken = new Hashtable();
+    Hashtable spotIndexSymbolsByToken = new Hashtable();
 
     [DllImport("ole32.dll")]
     static extern int CLSIDFromProgID([MarshalAs(UnmanagedType.LPWStr)] string progId, out Guid clsid);
@@ -150,13 +129,13 @@ public partial class MainForm : Form
 
     void MainFormLoad(object sender, EventArgs e)
     {
-        defaultViewRadioButton.Enabled = activeMarkets.IndexOf(TextValues.FirstMarketPermission) > -1;
-        secondViewRadioButton.Enabled = activeMarkets.IndexOf(TextValues.FourthMarketPermission) > -1;
-        thirdViewRadioButton.Enabled = activeMarkets.IndexOf(TextValues.FifthMarketPermission) > -1;
-        fourthViewRadioButton.Enabled = activeMarkets.IndexOf(TextValues.SixthMarketPermission) > -1 || activeMarkets.IndexOf(TextValues.SixthMarketAliasPermission) > -1;
-        fifthViewRadioButton.Enabled = activeMarkets.IndexOf(TextValues.SecondMarketPermission) > -1;
-        sixthViewRadioButton.Enabled = activeMarkets.IndexOf(TextValues.SeventhMarketPermission) > -1;
-        seventhViewRadioButton.Enabled = activeMarkets.IndexOf(TextValues.EighthMarketPermission) > -1;
+        cashViewRadioButton.Enabled = activeMarkets.IndexOf(TextValues.CashMarketPermission) > -1;
+        futuresViewRadioButton.Enabled = activeMarkets.IndexOf(TextValues.FuturesMarketPermission) > -1;
+        optionsViewRadioButton.Enabled = activeMarkets.IndexOf(TextValues.OptionsMarketPermission) > -1;
+        currencyViewRadioButton.Enabled = activeMarkets.IndexOf(TextValues.CurrencyMarketPermission) > -1 || activeMarkets.IndexOf(TextValues.CurrencyMarketAliasPermission) > -1;
+        mcxViewRadioButton.Enabled = activeMarkets.IndexOf(TextValues.McxMarketPermission) > -1;
+        ncdexViewRadioButton.Enabled = activeMarkets.IndexOf(TextValues.NcdexMarketPermission) > -1;
+        spotIndexViewRadioButton.Enabled = activeMarkets.IndexOf(TextValues.SpotIndexMarketPermission) > -1;
         appendCheckBox.Enabled = !settingsLocked;
         updateButton.Enabled = true;
         feedComboBox.SelectedIndex = 0;
@@ -259,8 +238,8 @@ public partial class MainForm : Form
     // The worker: polls the feed for the watch list while monitoring is on
     void DispatchPendingActivity()
     {
-        ArrayList markets = new ArrayList(new string[] { TextValues.FirstMarket, TextValues.SecondMarket, TextValues.ThirdMarket, TextValues.FourthMarket,
-            TextValues.FifthMarket, TextValues.SixthMarket, TextValues.SeventhMarket, TextValues.EighthMarket });
+        ArrayList markets = new ArrayList(new string[] { TextValues.CashMarket, TextValues.McxMarket, TextValues.ChainMarket, TextValues.FuturesMarket,
+            TextValues.OptionsMarket, TextValues.CurrencyMarket, TextValues.NcdexMarket, TextValues.SpotIndexMarket });
         while (!isClosing)
         {
             if (isConnected && (appendCheckBox.Checked || saveCheckBox.Checked))
@@ -392,7 +371,7 @@ public partial class MainForm : Form
                 OptionsEnabled = true;
                 if ((symbol.IndexOf(TextValues.OptionMarkerCall) > -1) || (symbol.IndexOf(TextValues.OptionMarkerPut) > -1))
                 {
-                    ReportUrlFormat = (ReportUrlFormat.Length > 0) ? ReportUrlFormat + TextValues.QuotedListSeparator + symbol + "'" : "'" + symbol + "'";
+                    optionChainSymbolList = (optionChainSymbolList.Length > 0) ? optionChainSymbolList + TextValues.QuotedListSeparator + symbol + "'" : "'" + symbol + "'";
                 }
                 else
                 {
@@ -416,15 +395,15 @@ public partial class MainForm : Form
         ActivityListBox.TopIndex = ActivityListBox.Items.Count - 1;
     }
 
-    void AppendFirstStatus() { AppendActivity(TextValues.EodWatchListStarted); }
-    void AppendSecondStatus() { AppendActivity(TextValues.EodDefaultStarted); }
-    void AppendThirdStatus() { AppendActivity(TextValues.EodFinished); }
-    void AppendFourthStatus() { AppendActivity(TextValues.QuotesWatchListStarted); }
-    void AppendFifthStatus() { AppendActivity(TextValues.QuotesDefaultStarted); }
-    void AppendSixthStatus() { AppendActivity(TextValues.QuotesAllStarted); }
-    void AppendSeventhStatus() { AppendActivity(TextValues.QuotesFinished); }
-    void AppendEighthStatus() { AppendActivity(TextValues.BackfillStarted); }
-    void AppendNinthStatus() { AppendActivity(TextValues.BackfillFinished); }
+    void AppendEodWatchListStarted() { AppendActivity(TextValues.EodWatchListStarted); }
+    void AppendEodDefaultStarted() { AppendActivity(TextValues.EodDefaultStarted); }
+    void AppendEodFinished() { AppendActivity(TextValues.EodFinished); }
+    void AppendQuotesWatchListStarted() { AppendActivity(TextValues.QuotesWatchListStarted); }
+    void AppendQuotesDefaultStarted() { AppendActivity(TextValues.QuotesDefaultStarted); }
+    void AppendQuotesAllStarted() { AppendActivity(TextValues.QuotesAllStarted); }
+    void AppendQuotesFinished() { AppendActivity(TextValues.QuotesFinished); }
+    void AppendBackfillStarted() { AppendActivity(TextValues.BackfillStarted); }
+    void AppendBackfillFinished() { AppendActivity(TextValues.BackfillFinished); }
 
     void AppendStatusLine(string symbol, int count)
     {
@@ -475,7 +454,7 @@ public partial class MainForm : Form
     {
         public MainForm Owner;
         public string Symbol;
-        public void AppendBackfillStarted() { Owner.AppendActivity(string.Format(TextValues.SegmentStarted, Symbol)); }
+        public void AppendSegmentStarted() { Owner.AppendActivity(string.Format(TextValues.SegmentStarted, Symbol)); }
     }
 
     class CompletedHelper

@@ -9,65 +9,65 @@ public partial class MainForm : System.Windows.Forms.Form
 {
     private void LoadAndExportRecords(System.Collections.ArrayList markets)
     {
-        string fourthSymbols = "";
-        string secondSymbols = "";
-        string firstSymbols = "";
-        string thirdSymbols = "";
-        string fifthSymbols = "";
-        string sixthSymbols = "";
-        string seventhSymbols = "";
-        string eighthSymbols = "";
+        string futuresSymbols = "";
+        string mcxSymbols = "";
+        string cashSymbols = "";
+        string chainSymbols = "";
+        string optionsSymbols = "";
+        string currencySymbols = "";
+        string ncdexSymbols = "";
+        string spotIndexSymbols = "";
 
         int index = 0;
         string market;
         while (index < markets.Count)
         {
             market = (string)markets[index];
-            if (market == TextValues.FirstMarket)
+            if (market == TextValues.CashMarket)
             {
-                firstSymbols += (activeMarkets.IndexOf(TextValues.FirstMarketPermission) != -1) ? firstMarketSymbols : "";
+                cashSymbols += (activeMarkets.IndexOf(TextValues.CashMarketPermission) != -1) ? cashSymbolList : "";
             }
-            else if (market == TextValues.SecondMarket)
+            else if (market == TextValues.McxMarket)
             {
-                secondSymbols += (activeMarkets.IndexOf(TextValues.SecondMarketPermission) != -1) ? secondMarketSymbols : "";
+                mcxSymbols += (activeMarkets.IndexOf(TextValues.McxMarketPermission) != -1) ? mcxSymbolList : "";
             }
-            else if (market == TextValues.ThirdMarket)
+            else if (market == TextValues.ChainMarket)
             {
-                thirdSymbols += (activeMarkets.IndexOf(TextValues.ThirdMarketPermission) != -1) ? ReportUrlFormat : "";
+                chainSymbols += (activeMarkets.IndexOf(TextValues.ChainMarketPermission) != -1) ? optionChainSymbolList : "";
             }
-            else if (market == TextValues.FourthMarket)
+            else if (market == TextValues.FuturesMarket)
             {
-                fourthSymbols += (activeMarkets.IndexOf(TextValues.FourthMarketPermission) != -1) ? fourthMarketSymbols : "";
+                futuresSymbols += (activeMarkets.IndexOf(TextValues.FuturesMarketPermission) != -1) ? fnoSymbolList : "";
             }
-            else if (market == TextValues.FifthMarket)
+            else if (market == TextValues.OptionsMarket)
             {
-                fifthSymbols += (activeMarkets.IndexOf(TextValues.FifthMarketPermission) != -1) ? fifthMarketSymbols : "";
+                optionsSymbols += (activeMarkets.IndexOf(TextValues.OptionsMarketPermission) != -1) ? optionSymbolList : "";
             }
-            else if (market == TextValues.SixthMarket || market == TextValues.SixthMarketAlias)
+            else if (market == TextValues.CurrencyMarket || market == TextValues.CurrencyMarketAlias)
             {
-                sixthSymbols += (activeMarkets.IndexOf(TextValues.SixthMarketPermission) > -1 || activeMarkets.IndexOf(TextValues.SixthMarketAliasPermission) > -1) ? sixthMarketSymbols : "";
+                currencySymbols += (activeMarkets.IndexOf(TextValues.CurrencyMarketPermission) > -1 || activeMarkets.IndexOf(TextValues.CurrencyMarketAliasPermission) > -1) ? currencySymbolList : "";
             }
-            else if (market == TextValues.SeventhMarket)
+            else if (market == TextValues.NcdexMarket)
             {
-                seventhSymbols += (activeMarkets.IndexOf(TextValues.SeventhMarketPermission) != -1) ? seventhMarketSymbols : "";
+                ncdexSymbols += (activeMarkets.IndexOf(TextValues.NcdexMarketPermission) != -1) ? ncdexSymbolList : "";
             }
-            else if (market == TextValues.EighthMarket)
+            else if (market == TextValues.SpotIndexMarket)
             {
-                eighthSymbols += (activeMarkets.IndexOf(TextValues.EighthMarketPermission) != -1) ? eighthMarketSymbols : "";
+                spotIndexSymbols += (activeMarkets.IndexOf(TextValues.SpotIndexMarketPermission) != -1) ? spotIndexSymbolList : "";
             }
 
             index = index + 1;
         }
 
         System.Data.DataTable records = new System.Data.DataTable();
-        if (fourthSymbols != "" || fifthSymbols != "" || firstSymbols != "" || sixthSymbols != "")
+        if (futuresSymbols != "" || optionsSymbols != "" || cashSymbols != "" || currencySymbols != "")
         {
             System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(string.Format(Config.DataServiceUrlFormat, Config.ServerAddress));
             System.Text.ASCIIEncoding encoding = new System.Text.ASCIIEncoding();
-            string body = (fourthSymbols != "") ? TextValues.FourthMarketParameter + EncodeSymbolList(fourthSymbols) : "";
-            body += (fifthSymbols != "") ? TextValues.FifthMarketParameter + EncodeSymbolList(fifthSymbols) : "";
-            body += (firstSymbols != "") ? TextValues.FirstMarketParameter + EncodeSymbolList(firstSymbols) : "";
-            body += (sixthSymbols != "") ? TextValues.SixthMarketParameter + EncodeSymbolList(sixthSymbols) : "";
+            string body = (futuresSymbols != "") ? TextValues.FuturesMarketParameter + EncodeSymbolList(futuresSymbols) : "";
+            body += (optionsSymbols != "") ? TextValues.OptionsMarketParameter + EncodeSymbolList(optionsSymbols) : "";
+            body += (cashSymbols != "") ? TextValues.CashMarketParameter + EncodeSymbolList(cashSymbols) : "";
+            body += (currencySymbols != "") ? TextValues.CurrencyMarketParameter + EncodeSymbolList(currencySymbols) : "";
             body += TextValues.FirstRequestTokenParameter + requestToken;
             byte[] payload = encoding.GetBytes(body);
 
@@ -89,14 +89,14 @@ public partial class MainForm : System.Windows.Forms.Form
             records = JsonConvert.DeserializeObject<DataTable>(json[TextValues.FirstResponseDataKey].ToString());
         }
 
-        if (thirdSymbols != "" || secondSymbols != "" || seventhSymbols != "" || eighthSymbols != "")
+        if (chainSymbols != "" || mcxSymbols != "" || ncdexSymbols != "" || spotIndexSymbols != "")
         {
             System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(string.Format(Config.DataServiceUrlFormat, Config.ServerAddress));
             System.Text.ASCIIEncoding encoding = new System.Text.ASCIIEncoding();
-            string body = (secondSymbols != "") ? TextValues.SecondMarketParameter + EncodeSymbolList(secondSymbols) : "";
-            body += (seventhSymbols != "") ? TextValues.SeventhMarketParameter + EncodeSymbolList(seventhSymbols) : "";
-            body += (eighthSymbols != "") ? TextValues.EighthMarketParameter + EncodeSymbolList(eighthSymbols) : "";
-            body += (thirdSymbols != "") ? TextValues.ThirdMarketParameter + EncodeSymbolList(thirdSymbols) : "";
+            string body = (mcxSymbols != "") ? TextValues.McxMarketParameter + EncodeSymbolList(mcxSymbols) : "";
+            body += (ncdexSymbols != "") ? TextValues.NcdexMarketParameter + EncodeSymbolList(ncdexSymbols) : "";
+            body += (spotIndexSymbols != "") ? TextValues.SpotIndexMarketParameter + EncodeSymbolList(spotIndexSymbols) : "";
+            body += (chainSymbols != "") ? TextValues.ChainMarketParameter + EncodeSymbolList(chainSymbols) : "";
             body += TextValues.SecondRequestTokenParameter + requestToken;
             byte[] payload = encoding.GetBytes(body);
 
@@ -282,16 +282,16 @@ public partial class MainForm : System.Windows.Forms.Form
             appendCheckBox.Enabled = false;
         }
     }
-    private void OnDefaultViewChanged(object sender, System.EventArgs e)
+    private void OnCashViewChanged(object sender, System.EventArgs e)
     {
-        viewGroupBox.Text = TextValues.DefaultViewTitle;
-        hiddenTabControl.TabPages[0].Text = TextValues.DefaultViewTabTitle;
+        viewGroupBox.Text = TextValues.CashViewTitle;
+        hiddenTabControl.TabPages[0].Text = TextValues.CashViewTabTitle;
         symbolListBox.Items.Clear();
         int itemIndex = 0;
 
-        if (symbolsByView.Contains(TextValues.DefaultViewKey))
+        if (symbolsByView.Contains(TextValues.CashViewKey))
         {
-            System.Collections.ArrayList symbols = (System.Collections.ArrayList)symbolsByView[TextValues.DefaultViewLookupKey];
+            System.Collections.ArrayList symbols = (System.Collections.ArrayList)symbolsByView[TextValues.CashViewLookupKey];
 
             int i = 0;
             while (i < symbols.Count)
@@ -299,13 +299,13 @@ public partial class MainForm : System.Windows.Forms.Form
                 string symbol = (string)symbols[i];
                 symbolListBox.Items.Add(symbol, false);
 
-                if (defaultViewSelections.Contains(symbol) == false)
+                if (cashViewSelections.Contains(symbol) == false)
                 {
-                    defaultViewSelections.Add(symbol, 0);
+                    cashViewSelections.Add(symbol, 0);
                 }
                 else
                 {
-                    int state = (int)defaultViewSelections[symbol];
+                    int state = (int)cashViewSelections[symbol];
                     if (state == 1)
                     {
                         symbolListBox.SetItemChecked(itemIndex, true);
@@ -318,18 +318,18 @@ public partial class MainForm : System.Windows.Forms.Form
             }
         }
     }
-    private void OnSecondViewChanged(object sender, System.EventArgs e)
+    private void OnFuturesViewChanged(object sender, System.EventArgs e)
     {
-        if (secondViewRadioButton.Checked)
+        if (futuresViewRadioButton.Checked)
         {
-            viewGroupBox.Text = TextValues.SecondViewTitle;
-            hiddenTabControl.TabPages[0].Text = TextValues.SecondViewTabTitle;
+            viewGroupBox.Text = TextValues.FuturesViewTitle;
+            hiddenTabControl.TabPages[0].Text = TextValues.FuturesViewTabTitle;
             symbolListBox.Items.Clear();
             int itemIndex = 0;
 
-            if (symbolsByView.Contains(TextValues.SecondViewKey))
+            if (symbolsByView.Contains(TextValues.FuturesViewKey))
             {
-                System.Collections.ArrayList symbols = (System.Collections.ArrayList)symbolsByView[TextValues.SecondViewLookupKey];
+                System.Collections.ArrayList symbols = (System.Collections.ArrayList)symbolsByView[TextValues.FuturesViewLookupKey];
 
                 int i = 0;
                 while (i < symbols.Count)
@@ -337,13 +337,13 @@ public partial class MainForm : System.Windows.Forms.Form
                     string symbol = (string)symbols[i];
                     symbolListBox.Items.Add(symbol, false);
 
-                    if (secondViewSelections.Contains(symbol) == false)
+                    if (futuresViewSelections.Contains(symbol) == false)
                     {
-                        secondViewSelections.Add(symbol, 0);
+                        futuresViewSelections.Add(symbol, 0);
                     }
                     else
                     {
-                        int state = (int)secondViewSelections[symbol];
+                        int state = (int)futuresViewSelections[symbol];
                         if (state == 1)
                         {
                             symbolListBox.SetItemChecked(itemIndex, true);
@@ -357,18 +357,18 @@ public partial class MainForm : System.Windows.Forms.Form
             }
         }
     }
-    private void OnThirdViewChanged(object sender, System.EventArgs e)
+    private void OnOptionsViewChanged(object sender, System.EventArgs e)
     {
-        if (thirdViewRadioButton.Checked)
+        if (optionsViewRadioButton.Checked)
         {
-            viewGroupBox.Text = TextValues.ThirdViewTitle;
+            viewGroupBox.Text = TextValues.OptionsViewTitle;
             int itemIndex = 0;
-            hiddenTabControl.TabPages[0].Text = TextValues.ThirdViewTabTitle;
+            hiddenTabControl.TabPages[0].Text = TextValues.OptionsViewTabTitle;
             symbolListBox.Items.Clear();
 
-            if (symbolsByView.Contains(TextValues.ThirdViewKey))
+            if (symbolsByView.Contains(TextValues.OptionsViewKey))
             {
-                System.Collections.ArrayList symbols = (System.Collections.ArrayList)symbolsByView[TextValues.ThirdViewLookupKey];
+                System.Collections.ArrayList symbols = (System.Collections.ArrayList)symbolsByView[TextValues.OptionsViewLookupKey];
 
                 int i = 0;
                 while (i < symbols.Count)
@@ -376,13 +376,13 @@ public partial class MainForm : System.Windows.Forms.Form
                     string symbol = (string)symbols[i];
                     symbolListBox.Items.Add(symbol, false);
 
-                    if (thirdViewSelections.Contains(symbol) == false)
+                    if (optionsViewSelections.Contains(symbol) == false)
                     {
-                        thirdViewSelections.Add(symbol, 0);
+                        optionsViewSelections.Add(symbol, 0);
                     }
                     else
                     {
-                        int state = (int)thirdViewSelections[symbol];
+                        int state = (int)optionsViewSelections[symbol];
                         if (state == 1)
                         {
                             symbolListBox.SetItemChecked(itemIndex, true);
@@ -396,18 +396,18 @@ public partial class MainForm : System.Windows.Forms.Form
             }
         }
     }
-    private void OnFourthViewChanged(object sender, System.EventArgs e)
+    private void OnCurrencyViewChanged(object sender, System.EventArgs e)
     {
-        if (fourthViewRadioButton.Checked)
+        if (currencyViewRadioButton.Checked)
         {
             int itemIndex = 0;
-            viewGroupBox.Text = TextValues.FourthViewTitle;
-            hiddenTabControl.TabPages[0].Text = TextValues.FourthViewTabTitle;
+            viewGroupBox.Text = TextValues.CurrencyViewTitle;
+            hiddenTabControl.TabPages[0].Text = TextValues.CurrencyViewTabTitle;
             symbolListBox.Items.Clear();
 
-            if (symbolsByView.Contains(TextValues.FourthViewKey))
+            if (symbolsByView.Contains(TextValues.CurrencyViewKey))
             {
-                System.Collections.ArrayList symbols = (System.Collections.ArrayList)symbolsByView[TextValues.FourthViewLookupKey];
+                System.Collections.ArrayList symbols = (System.Collections.ArrayList)symbolsByView[TextValues.CurrencyViewLookupKey];
 
                 int i = 0;
                 while (i < symbols.Count)
@@ -415,13 +415,13 @@ public partial class MainForm : System.Windows.Forms.Form
                     string symbol = (string)symbols[i];
                     symbolListBox.Items.Add(symbol, false);
 
-                    if (fourthViewSelections.Contains(symbol) == false)
+                    if (currencyViewSelections.Contains(symbol) == false)
                     {
-                        fourthViewSelections.Add(symbol, 0);
+                        currencyViewSelections.Add(symbol, 0);
                     }
                     else
                     {
-                        int state = (int)fourthViewSelections[symbol];
+                        int state = (int)currencyViewSelections[symbol];
                         if (state == 1)
                         {
                             symbolListBox.SetItemChecked(itemIndex, true);
@@ -435,33 +435,33 @@ public partial class MainForm : System.Windows.Forms.Form
             }
         }
     }
-    private void OnFifthViewChanged(object sender, System.EventArgs e)
+    private void OnMcxViewChanged(object sender, System.EventArgs e)
     {
-        if (fifthViewRadioButton.Checked)
+        if (mcxViewRadioButton.Checked)
         {
-            viewGroupBox.Text = TextValues.FifthViewTitle;
-            hiddenTabControl.TabPages[0].Text = TextValues.FifthViewTabTitle;
+            viewGroupBox.Text = TextValues.McxViewTitle;
+            hiddenTabControl.TabPages[0].Text = TextValues.McxViewTabTitle;
             symbolListBox.Items.Clear();
             int itemIndex = 0;
 
             int i = 0;
-            while (i < firstSymbolList.Count)
+            while (i < mcxMasterSymbols.Count)
             {
-                string listedSymbol = (string)firstSymbolList[i];
-                if (firstSymbolMap.Contains(listedSymbol))
+                string listedSymbol = (string)mcxMasterSymbols[i];
+                if (mcxTokens.Contains(listedSymbol))
                 {
-                    int mappedValue = (int)firstSymbolMap[listedSymbol];
+                    int mappedValue = (int)mcxTokens[listedSymbol];
 
                     string symbol = listedSymbol;
                     symbolListBox.Items.Add(symbol, false);
 
-                    if (fifthViewSelections.Contains(symbol) == false)
+                    if (mcxViewSelections.Contains(symbol) == false)
                     {
-                        fifthViewSelections.Add(symbol, 0);
+                        mcxViewSelections.Add(symbol, 0);
                     }
                     else
                     {
-                        int state = (int)fifthViewSelections[symbol];
+                        int state = (int)mcxViewSelections[symbol];
                         if (state == 1)
                         {
                             symbolListBox.SetItemChecked(itemIndex, true);
@@ -475,18 +475,18 @@ public partial class MainForm : System.Windows.Forms.Form
             }
         }
     }
-    private void OnSixthViewChanged(object sender, System.EventArgs e)
+    private void OnNcdexViewChanged(object sender, System.EventArgs e)
     {
-        if (sixthViewRadioButton.Checked)
+        if (ncdexViewRadioButton.Checked)
         {
             int itemIndex = 0;
-            viewGroupBox.Text = TextValues.SixthViewTitle;
-            hiddenTabControl.TabPages[0].Text = TextValues.SixthViewTabTitle;
+            viewGroupBox.Text = TextValues.NcdexViewTitle;
+            hiddenTabControl.TabPages[0].Text = TextValues.NcdexViewTabTitle;
             symbolListBox.Items.Clear();
 
-            if (symbolsByView.Contains(TextValues.SixthViewKey))
+            if (symbolsByView.Contains(TextValues.NcdexViewKey))
             {
-                System.Collections.ArrayList symbols = (System.Collections.ArrayList)symbolsByView[TextValues.SixthViewLookupKey];
+                System.Collections.ArrayList symbols = (System.Collections.ArrayList)symbolsByView[TextValues.NcdexViewLookupKey];
 
                 int i = 0;
                 while (i < symbols.Count)
@@ -494,13 +494,13 @@ public partial class MainForm : System.Windows.Forms.Form
                     string symbol = (string)symbols[i];
                     symbolListBox.Items.Add(symbol, false);
 
-                    if (sixthViewSelections.Contains(symbol) == false)
+                    if (ncdexViewSelections.Contains(symbol) == false)
                     {
-                        sixthViewSelections.Add(symbol, 0);
+                        ncdexViewSelections.Add(symbol, 0);
                     }
                     else
                     {
-                        int state = (int)sixthViewSelections[symbol];
+                        int state = (int)ncdexViewSelections[symbol];
                         if (state == 1)
                         {
                             symbolListBox.SetItemChecked(itemIndex, true);
@@ -514,18 +514,18 @@ public partial class MainForm : System.Windows.Forms.Form
             }
         }
     }
-    private void OnSeventhViewChanged(object sender, System.EventArgs e)
+    private void OnSpotIndexViewChanged(object sender, System.EventArgs e)
     {
-        if (seventhViewRadioButton.Checked)
+        if (spotIndexViewRadioButton.Checked)
         {
             int itemIndex = 0;
-            viewGroupBox.Text = TextValues.SeventhViewTitle;
-            hiddenTabControl.TabPages[0].Text = TextValues.SeventhViewTabTitle;
+            viewGroupBox.Text = TextValues.SpotIndexViewTitle;
+            hiddenTabControl.TabPages[0].Text = TextValues.SpotIndexViewTabTitle;
             symbolListBox.Items.Clear();
 
-            if (symbolsByView.Contains(TextValues.SeventhViewKey))
+            if (symbolsByView.Contains(TextValues.SpotIndexViewKey))
             {
-                System.Collections.ArrayList symbols = (System.Collections.ArrayList)symbolsByView[TextValues.SeventhViewLookupKey];
+                System.Collections.ArrayList symbols = (System.Collections.ArrayList)symbolsByView[TextValues.SpotIndexViewLookupKey];
 
                 int i = 0;
                 while (i < symbols.Count)
@@ -533,13 +533,13 @@ public partial class MainForm : System.Windows.Forms.Form
                     string symbol = (string)symbols[i];
                     symbolListBox.Items.Add(symbol, false);
 
-                    if (seventhViewSelections.Contains(symbol) == false)
+                    if (spotIndexViewSelections.Contains(symbol) == false)
                     {
-                        seventhViewSelections.Add(symbol, 0);
+                        spotIndexViewSelections.Add(symbol, 0);
                     }
                     else
                     {
-                        int state = (int)seventhViewSelections[symbol];
+                        int state = (int)spotIndexViewSelections[symbol];
                         if (state == 1)
                         {
                             symbolListBox.SetItemChecked(itemIndex, true);
@@ -555,39 +555,39 @@ public partial class MainForm : System.Windows.Forms.Form
     }
     private void InitializeCachesAndStartWorker()
     {
-        if (firstMaster.Count <= 0)
+        if (mcxSymbolsByToken.Count <= 0)
         {
-            firstMaster = LoadSymbolMaster(TextValues.FirstMasterName, ref firstSymbolMap, ref firstSymbolList);
+            mcxSymbolsByToken = LoadSymbolMaster(TextValues.McxMasterName, ref mcxTokens, ref mcxMasterSymbols);
         }
 
-        if (secondMaster.Count <= 0)
+        if (cashSymbolsByToken.Count <= 0)
         {
-            secondMaster = LoadSymbolMaster(TextValues.SecondMasterName, ref secondSymbolMap, ref secondSymbolList);
+            cashSymbolsByToken = LoadSymbolMaster(TextValues.CashMasterName, ref cashTokens, ref cashMasterSymbols);
         }
 
-        if (thirdMaster.Count <= 0)
+        if (fnoSymbolsByToken.Count <= 0)
         {
-            thirdMaster = LoadSymbolMaster(TextValues.ThirdMasterName, ref thirdSymbolMap, ref thirdSymbolList);
+            fnoSymbolsByToken = LoadSymbolMaster(TextValues.FnoMasterName, ref fnoTokens, ref fnoMasterSymbols);
         }
 
-        if (fourthMaster.Count <= 0)
+        if (optionSymbolsByToken.Count <= 0)
         {
-            fourthMaster = LoadSymbolMaster(TextValues.FourthMasterName, ref fourthSymbolMap, ref fourthSymbolList);
+            optionSymbolsByToken = LoadSymbolMaster(TextValues.OptionsMasterName, ref optionTokens, ref optionMasterSymbols);
         }
 
-        if (fifthMaster.Count <= 0)
+        if (currencySymbolsByToken.Count <= 0)
         {
-            fifthMaster = LoadSymbolMaster(TextValues.FifthMasterName, ref fifthSymbolMap, ref fifthSymbolList);
+            currencySymbolsByToken = LoadSymbolMaster(TextValues.CurrencyMasterName, ref currencyTokens, ref currencyMasterSymbols);
         }
 
-        if (sixthMaster.Count <= 0)
+        if (ncdexSymbolsByToken.Count <= 0)
         {
-            sixthMaster = LoadSymbolMaster(TextValues.SixthMasterName, ref sixthSymbolMap, ref sixthSymbolList);
+            ncdexSymbolsByToken = LoadSymbolMaster(TextValues.NcdexMasterName, ref ncdexTokens, ref ncdexMasterSymbols);
         }
 
-        if (seventhMaster.Count <= 0)
+        if (spotIndexSymbolsByToken.Count <= 0)
         {
-            seventhMaster = LoadSymbolMaster(TextValues.SeventhMasterName, ref seventhSymbolMap, ref seventhSymbolList);
+            spotIndexSymbolsByToken = LoadSymbolMaster(TextValues.SpotIndexMasterName, ref spotIndexTokens, ref spotIndexMasterSymbols);
         }
 
         StartRefreshTimer();
@@ -620,68 +620,68 @@ public partial class MainForm : System.Windows.Forms.Form
             return;
         }
 
-        if (notificationType == TextValues.FirstNotificationType)
+        if (notificationType == TextValues.CashNotificationType)
         {
-            if (activeMarkets.IndexOf(TextValues.FirstNotificationPermission) == -1)
+            if (activeMarkets.IndexOf(TextValues.CashNotificationPermission) == -1)
             {
                 return;
             }
 
-            notificationType = TextValues.FirstNotificationLabel;
+            notificationType = TextValues.CashNotificationLabel;
         }
-        else if (notificationType == TextValues.SecondNotificationType)
+        else if (notificationType == TextValues.FuturesNotificationType)
         {
-            if (activeMarkets.IndexOf(TextValues.SecondNotificationPermission) == -1)
+            if (activeMarkets.IndexOf(TextValues.FuturesNotificationPermission) == -1)
             {
                 return;
             }
 
-            notificationType = TextValues.SecondNotificationLabel;
+            notificationType = TextValues.FuturesNotificationLabel;
         }
-        else if (notificationType == TextValues.ThirdNotificationType)
+        else if (notificationType == TextValues.McxNotificationType)
         {
-            if (activeMarkets.IndexOf(TextValues.ThirdNotificationPermission) == -1)
+            if (activeMarkets.IndexOf(TextValues.McxNotificationPermission) == -1)
             {
                 return;
             }
         }
-        else if (notificationType == TextValues.FourthNotificationType)
+        else if (notificationType == TextValues.NcdexNotificationType)
         {
-            if (activeMarkets.IndexOf(TextValues.FourthNotificationPermission) == -1)
+            if (activeMarkets.IndexOf(TextValues.NcdexNotificationPermission) == -1)
             {
                 return;
             }
         }
-        else if (notificationType == TextValues.FifthNotificationType)
+        else if (notificationType == TextValues.CurrencyNotificationType)
         {
-            if (activeMarkets.IndexOf(TextValues.FifthNotificationPermission) > -1
-                || activeMarkets.IndexOf(TextValues.FifthNotificationAltPermission) > -1)
+            if (activeMarkets.IndexOf(TextValues.CurrencyNotificationPermission) > -1
+                || activeMarkets.IndexOf(TextValues.CurrencyNotificationAltPermission) > -1)
             {
-                notificationType = TextValues.FifthNotificationLabel;
+                notificationType = TextValues.CurrencyNotificationLabel;
             }
             else
             {
                 return;
             }
         }
-        else if (notificationType == TextValues.SixthNotificationType)
+        else if (notificationType == TextValues.OptionsNotificationType)
         {
-            if (activeMarkets.IndexOf(TextValues.SixthNotificationPermission) == -1)
+            if (activeMarkets.IndexOf(TextValues.OptionsNotificationPermission) == -1)
             {
                 return;
             }
 
-            notificationType = TextValues.SixthNotificationLabel;
+            notificationType = TextValues.OptionsNotificationLabel;
         }
-        else if (notificationType == TextValues.SeventhNotificationType)
+        else if (notificationType == TextValues.SpotIndexNotificationType)
         {
-            if (activeMarkets.IndexOf(TextValues.SeventhNotificationPermission) == -1)
+            if (activeMarkets.IndexOf(TextValues.SpotIndexNotificationPermission) == -1)
             {
                 return;
             }
         }
-        else if (notificationType == TextValues.EighthNotificationType
-            && activeMarkets.IndexOf(TextValues.EighthNotificationPermission) == -1)
+        else if (notificationType == TextValues.CurrencyAliasNotificationType
+            && activeMarkets.IndexOf(TextValues.CurrencyAliasNotificationPermission) == -1)
         {
             return;
         }

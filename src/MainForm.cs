@@ -32,7 +32,7 @@ public partial class MainForm : Form
         {
             case "WatchList":
 
-                this.Invoke(new MethodInvoker(AppendFourthStatus));
+                this.Invoke(new MethodInvoker(AppendQuotesWatchListStarted));
 
                 for (int i = 0; i < symbolGrid.Rows.Count; i++)
                 {
@@ -92,7 +92,7 @@ public partial class MainForm : Form
             case "Default":
 
 
-                this.Invoke(new MethodInvoker(AppendFifthStatus));
+                this.Invoke(new MethodInvoker(AppendQuotesDefaultStarted));
 
 
 
@@ -154,7 +154,7 @@ public partial class MainForm : Form
             case "All":
 
 
-                this.Invoke(new MethodInvoker(AppendSixthStatus));
+                this.Invoke(new MethodInvoker(AppendQuotesAllStarted));
                 foreach(DictionaryEntry item in ht_EOD)
                 {
                     string exchange = (string)item.Key;
@@ -230,7 +230,7 @@ public partial class MainForm : Form
         }
 
 
-        this.Invoke(new MethodInvoker(AppendSeventhStatus));
+        this.Invoke(new MethodInvoker(AppendQuotesFinished));
         isExporting = false;
 
     
@@ -461,7 +461,7 @@ public partial class MainForm : Form
         if (symbolCount > 0)
         {
             symbols.Sort();
-            SymbolPlaceholder = symbolCount - 1;
+            lastCheckedSymbolIndex = symbolCount - 1;
             for (int i = 0; i < symbols.Count; i++)
             {
                 try
@@ -676,7 +676,7 @@ public partial class MainForm : Form
 
     void OnSymbolCheckChanged(object sender, EventArgs e)
     {
-        if (hiddenTabControl.TabPages[0].Text.ToUpper() == TextValues.TabOptions) ReportUrlFormat = "";
+        if (hiddenTabControl.TabPages[0].Text.ToUpper() == TextValues.TabOptions) optionChainSymbolList = "";
         ArrayList checkedEntries = new ArrayList();
         int selectedCount = 0;
         for (int i = 0; i < symbolListBox.Items.Count; i++)
@@ -688,19 +688,19 @@ public partial class MainForm : Form
 
             if (tabName.ToUpper() == TextValues.TabCash)
             {
-                if (ExchangePlaceholder.Contains(symbol))
+                if (cashViewSelections.Contains(symbol))
                 {
                     if (isChecked)
                     {
-                        ExchangePlaceholder[symbol] = 1;
-                        if (DateToFormat.Contains(symbol))
+                        cashViewSelections[symbol] = 1;
+                        if (cashTokens.Contains(symbol))
                         {
                             selectedCount = selectedCount + 1;
                             if (selectedCount >= symbolLimit)
                             {
                                 break;
                             }
-                            int token = (int)DateToFormat[symbol];
+                            int token = (int)cashTokens[symbol];
                             cashSymbolList = cashSymbolList + "'" + symbol + TextValues.CashListSuffix;
                             CashEnabled = true;
                             UpdateSubscription(ref cashSubscriptions, token, symbol, 1, TextValues.CashSubscribeTag);
@@ -708,10 +708,10 @@ public partial class MainForm : Form
                     }
                     else
                     {
-                        ExchangePlaceholder[symbol] = 0;
-                        if (DateToFormat.Contains(symbol))
+                        cashViewSelections[symbol] = 0;
+                        if (cashTokens.Contains(symbol))
                         {
-                            int token = (int)DateToFormat[symbol];
+                            int token = (int)cashTokens[symbol];
                             UpdateSubscription(ref cashSubscriptions, token, symbol, 0, TextValues.CashUnsubscribeTag);
                         }
                     }
@@ -719,11 +719,11 @@ public partial class MainForm : Form
             }
             else if (tabName.ToUpper() == TextValues.TabFno)
             {
-                if (DateFromKey.Contains(symbol))
+                if (futuresViewSelections.Contains(symbol))
                 {
                     if (isChecked)
                     {
-                        DateFromKey[symbol] = 1;
+                        futuresViewSelections[symbol] = 1;
                         if (fnoTokens.Contains(symbol))
                         {
                             selectedCount = selectedCount + 1;
@@ -738,7 +738,7 @@ public partial class MainForm : Form
                     }
                     else
                     {
-                        DateFromKey[symbol] = 0;
+                        futuresViewSelections[symbol] = 0;
                         if (fnoTokens.Contains(symbol))
                         {
                             int token = (int)fnoTokens[symbol];
@@ -749,19 +749,19 @@ public partial class MainForm : Form
             }
             else if (tabName.ToUpper() == TextValues.TabNcdex)
             {
-                if (ExchangeReplacement.Contains(symbol))
+                if (ncdexViewSelections.Contains(symbol))
                 {
                     if (isChecked)
                     {
-                        ExchangeReplacement[symbol] = 1;
-                        if (RequestContentType.Contains(symbol))
+                        ncdexViewSelections[symbol] = 1;
+                        if (ncdexTokens.Contains(symbol))
                         {
                             selectedCount = selectedCount + 1;
                             if (selectedCount >= symbolLimit)
                             {
                                 break;
                             }
-                            int token = (int)RequestContentType[symbol];
+                            int token = (int)ncdexTokens[symbol];
                             ncdexSymbolList = ncdexSymbolList + "'" + symbol + TextValues.NcdexListSuffix;
                             NcdexEnabled = true;
                             UpdateSubscription(ref ncdexSubscriptions, token, symbol, 1, TextValues.NcdexSubscribeTag);
@@ -769,10 +769,10 @@ public partial class MainForm : Form
                     }
                     else
                     {
-                        ExchangeReplacement[symbol] = 0;
-                        if (RequestContentType.Contains(symbol))
+                        ncdexViewSelections[symbol] = 0;
+                        if (ncdexTokens.Contains(symbol))
                         {
-                            int token = (int)RequestContentType[symbol];
+                            int token = (int)ncdexTokens[symbol];
                             UpdateSubscription(ref ncdexSubscriptions, token, symbol, 0, TextValues.NcdexUnsubscribeTag);
                         }
                     }
@@ -780,11 +780,11 @@ public partial class MainForm : Form
             }
             else if (tabName.ToUpper() == TextValues.TabMcx)
             {
-                if (AmpersandReplacement.Contains(symbol))
+                if (mcxViewSelections.Contains(symbol))
                 {
                     if (isChecked)
                     {
-                        AmpersandReplacement[symbol] = 1;
+                        mcxViewSelections[symbol] = 1;
                         if (mcxTokens.Contains(symbol))
                         {
                             selectedCount = selectedCount + 1;
@@ -799,7 +799,7 @@ public partial class MainForm : Form
                     }
                     else
                     {
-                        AmpersandReplacement[symbol] = 0;
+                        mcxViewSelections[symbol] = 0;
                         if (mcxTokens.Contains(symbol))
                         {
                             UpdateSubscription(ref mcxSubscriptions, 0, symbol, 0, TextValues.McxUnsubscribeTag);
@@ -809,11 +809,11 @@ public partial class MainForm : Form
             }
             else if (tabName.ToUpper() == TextValues.TabOptions)
             {
-                if (SymbolKey.Contains(symbol))
+                if (optionsViewSelections.Contains(symbol))
                 {
                     if (isChecked)
                     {
-                        SymbolKey[symbol] = 1;
+                        optionsViewSelections[symbol] = 1;
                         if (optionTokens.Contains(symbol))
                         {
                             selectedCount = selectedCount + 1;
@@ -826,13 +826,13 @@ public partial class MainForm : Form
                             OptionsEnabled = true;
                             if ((symbol.IndexOf(TextValues.OptionMarkerCall) > -1) || (symbol.IndexOf(TextValues.OptionMarkerPut) > -1))
                             {
-                                if (ReportUrlFormat.Length > 0)
+                                if (optionChainSymbolList.Length > 0)
                                 {
-                                    ReportUrlFormat = ReportUrlFormat + TextValues.QuotedListSeparator + symbol + "'";
+                                    optionChainSymbolList = optionChainSymbolList + TextValues.QuotedListSeparator + symbol + "'";
                                 }
                                 else
                                 {
-                                    ReportUrlFormat = "'" + symbol + "'";
+                                    optionChainSymbolList = "'" + symbol + "'";
                                 }
                             }
                             else
@@ -844,7 +844,7 @@ public partial class MainForm : Form
                     }
                     else
                     {
-                        SymbolKey[symbol] = 0;
+                        optionsViewSelections[symbol] = 0;
                         if (optionTokens.Contains(symbol))
                         {
                             int token = (int)optionTokens[symbol];
@@ -855,11 +855,11 @@ public partial class MainForm : Form
             }
             else if (tabName.ToUpper() == TextValues.TabCurrency)
             {
-                if (ValueKey.Contains(symbol))
+                if (currencyViewSelections.Contains(symbol))
                 {
                     if (isChecked)
                     {
-                        ValueKey[symbol] = 1;
+                        currencyViewSelections[symbol] = 1;
                         if (currencyTokens.Contains(symbol))
                         {
                             int token = (int)currencyTokens[symbol];
@@ -870,7 +870,7 @@ public partial class MainForm : Form
                     }
                     else
                     {
-                        ValueKey[symbol] = 0;
+                        currencyViewSelections[symbol] = 0;
                         if (currencyTokens.Contains(symbol))
                         {
                             int token = (int)currencyTokens[symbol];
@@ -881,7 +881,7 @@ public partial class MainForm : Form
             }
             else if (tabName.ToUpper() == TextValues.TabSpotIndex)
             {
-                if (DateFromFormat.Contains(symbol))
+                if (spotIndexViewSelections.Contains(symbol))
                 {
                     if (isChecked)
                     {
@@ -890,7 +890,7 @@ public partial class MainForm : Form
                         {
                             break;
                         }
-                        DateFromFormat[symbol] = 1;
+                        spotIndexViewSelections[symbol] = 1;
                         if (spotIndexTokens.Contains(symbol))
                         {
                             SpotIndexEnabled = true;
@@ -900,7 +900,7 @@ public partial class MainForm : Form
                     }
                     else
                     {
-                        DateFromFormat[symbol] = 0;
+                        spotIndexViewSelections[symbol] = 0;
                         if (spotIndexTokens.Contains(symbol))
                         {
                             UpdateSubscription(ref currencySubscriptions, 0, symbol, 0, TextValues.SpotIndexUnsubscribeTag);

@@ -26,8 +26,8 @@ public class BackfillTests
         MainForm form = TestSupport.OpenMainForm(config);
         try
         {
-            string cash = TestSupport.AddFirst(form, "defaultViewRadioButton");
-            string mcx = TestSupport.AddFirst(form, "fifthViewRadioButton");
+            string cash = TestSupport.AddFirst(form, "cashViewRadioButton");
+            string mcx = TestSupport.AddFirst(form, "mcxViewRadioButton");
             ComboBox days = (ComboBox)TestSupport.Get(form, "feedComboBox");
             days.SelectedItem = "3";
 
@@ -52,7 +52,7 @@ public class BackfillTests
         MainForm form = TestSupport.OpenMainForm(TestSupport.NewConfig(), 1);
         try
         {
-            TestSupport.AddFirst(form, "defaultViewRadioButton");
+            TestSupport.AddFirst(form, "cashViewRadioButton");
             BackfillForm backfill = OpenBackfill(form);
             ((TextBox)TestSupport.Get(backfill, "txtNseCashInterval")).Text = "400";
             List<string> shown = TestSupport.Dialogs(delegate { TestSupport.Call(backfill, "btnok_Click", null, EventArgs.Empty); });
@@ -82,7 +82,7 @@ public class BackfillTests
         MainForm form = TestSupport.OpenMainForm(TestSupport.NewConfig(), markets: "NSECASH");
         try
         {
-            TestSupport.AddFirst(form, "defaultViewRadioButton");
+            TestSupport.AddFirst(form, "cashViewRadioButton");
             BackfillForm backfill = OpenBackfill(form);
             Assert.True(((CheckBox)TestSupport.Get(backfill, "chkMcx")).Checked);
             ((CheckBox)TestSupport.Get(backfill, "chkNseCash")).Checked = false;
@@ -101,7 +101,7 @@ public class BackfillTests
         MainForm form = TestSupport.OpenMainForm(TestSupport.NewConfig());
         try
         {
-            TestSupport.AddFirst(form, "defaultViewRadioButton");
+            TestSupport.AddFirst(form, "cashViewRadioButton");
             BackfillForm backfill = OpenBackfill(form);
             ((CheckBox)TestSupport.Get(backfill, "chkNcdex")).Checked = true;
             ((TextBox)TestSupport.Get(backfill, "txtSpotIndexInterval")).Text = "1";
@@ -122,8 +122,8 @@ public class BackfillTests
         MainForm form = TestSupport.OpenMainForm(config);
         try
         {
-            string cash = TestSupport.AddFirst(form, "defaultViewRadioButton");
-            string mcx = TestSupport.AddFirst(form, "fifthViewRadioButton");
+            string cash = TestSupport.AddFirst(form, "cashViewRadioButton");
+            string mcx = TestSupport.AddFirst(form, "mcxViewRadioButton");
             ((ComboBox)TestSupport.Get(form, "feedComboBox")).SelectedItem = "1";
             int button = ((DataGridViewColumn)TestSupport.Get(form, "actionColumn")).Index;
 

@@ -80,7 +80,7 @@ public class EodTests
         MainForm form = TestSupport.OpenMainForm(config);
         try
         {
-            string cash = TestSupport.AddFirst(form, "defaultViewRadioButton");
+            string cash = TestSupport.AddFirst(form, "cashViewRadioButton");
             historyReply = null;
             RunFilter(form, "WatchList", 0, "CASH");
             Assert.Contains(string.Format(TextValues.SymbolCountLine, cash, 0), TestSupport.Activity(form));
@@ -104,8 +104,8 @@ public class EodTests
         MainForm form = TestSupport.OpenMainForm(config);
         try
         {
-            string cash = TestSupport.AddFirst(form, "defaultViewRadioButton");
-            string future = TestSupport.AddFirst(form, "secondViewRadioButton");
+            string cash = TestSupport.AddFirst(form, "cashViewRadioButton");
+            string future = TestSupport.AddFirst(form, "futuresViewRadioButton");
             RunFilter(form, "WatchList", 0, "CASH", "FNO");
 
             Assert.Equal(TextValues.EodWatchListStarted, TestSupport.Activity(form)[0]);
@@ -129,7 +129,7 @@ public class EodTests
         {
             RunFilter(form, "All", 0, "MCX");
             Assert.Equal(string.Format(TextValues.SegmentStarted, "MCX"), TestSupport.Activity(form)[0]);
-            foreach (string symbol in (ArrayList)TestSupport.Get(form, "firstSymbolList"))
+            foreach (string symbol in (ArrayList)TestSupport.Get(form, "mcxMasterSymbols"))
             {
                 TestSupport.AssertImportedAndListed(form, config, symbol);
             }
@@ -147,7 +147,7 @@ public class EodTests
         MainForm form = TestSupport.OpenMainForm(config);
         try
         {
-            string cash = TestSupport.AddFirst(form, "defaultViewRadioButton");
+            string cash = TestSupport.AddFirst(form, "cashViewRadioButton");
             RunFilter(form, "WatchList", 1, "CASH"); // the fewest days the dialog offers
             Assert.Equal(TextValues.QuotesWatchListStarted, TestSupport.Activity(form)[0]);
             Assert.Equal(TextValues.QuotesFinished, TestSupport.Activity(form)[2]);

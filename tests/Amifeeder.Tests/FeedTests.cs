@@ -19,8 +19,8 @@ public class FeedTests
         MainForm form = TestSupport.OpenMainForm(config);
         try
         {
-            string cash = TestSupport.AddFirst(form, "defaultViewRadioButton");
-            string mcx = TestSupport.AddFirst(form, "fifthViewRadioButton");
+            string cash = TestSupport.AddFirst(form, "cashViewRadioButton");
+            string mcx = TestSupport.AddFirst(form, "mcxViewRadioButton");
             CheckBox append = (CheckBox)TestSupport.Get(form, "appendCheckBox");
             CheckBox save = (CheckBox)TestSupport.Get(form, "saveCheckBox");
             append.Checked = true;
@@ -57,9 +57,9 @@ public class FeedTests
         try
         {
             Assert.True((bool)TestSupport.Get(form, "isConnected"));
-            string option = TestSupport.AddFirst(form, "thirdViewRadioButton");
-            string cash = TestSupport.AddFirst(form, "defaultViewRadioButton");
-            TestSupport.AddFirst(form, "defaultViewRadioButton", 2);
+            string option = TestSupport.AddFirst(form, "optionsViewRadioButton");
+            string cash = TestSupport.AddFirst(form, "cashViewRadioButton");
+            TestSupport.AddFirst(form, "cashViewRadioButton", 2);
             string second = (string)((CheckedListBox)TestSupport.Get(form, "symbolListBox")).Items[1];
             TestSupport.Call(form, "LoadWatchList", watchList);
 

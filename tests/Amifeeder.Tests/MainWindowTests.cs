@@ -38,11 +38,11 @@ public class MainWindowTests
         MainForm form = TestSupport.OpenMainForm(TestSupport.NewConfig());
         try
         {
-            foreach (string list in new string[] { "firstSymbolList", "secondSymbolList", "thirdSymbolList", "fourthSymbolList", "fifthSymbolList", "sixthSymbolList", "seventhSymbolList" })
+            foreach (string list in new string[] { "mcxMasterSymbols", "cashMasterSymbols", "fnoMasterSymbols", "optionMasterSymbols", "currencyMasterSymbols", "ncdexMasterSymbols", "spotIndexMasterSymbols" })
             {
                 Assert.NotEmpty((ArrayList)TestSupport.Get(form, list));
             }
-            Assert.True(((RadioButton)TestSupport.Get(form, "seventhViewRadioButton")).Enabled);
+            Assert.True(((RadioButton)TestSupport.Get(form, "spotIndexViewRadioButton")).Enabled);
             Assert.True(((CheckBox)TestSupport.Get(form, "appendCheckBox")).Enabled);
             TextBox clock = (TextBox)TestSupport.Get(form, "timeTextBox");
             Assert.True(TestSupport.WaitFor(delegate { return clock.Text.Length > 0; }, 5));
@@ -75,8 +75,8 @@ public class MainWindowTests
         MainForm form = TestSupport.OpenMainForm(TestSupport.NewConfig());
         try
         {
-            string[] radios = { "defaultViewRadioButton", "secondViewRadioButton", "thirdViewRadioButton", "fourthViewRadioButton", "fifthViewRadioButton", "sixthViewRadioButton", "seventhViewRadioButton" };
-            string[] masters = { "secondSymbolList", "thirdSymbolList", "fourthSymbolList", "fifthSymbolList", "firstSymbolList", "sixthSymbolList", "seventhSymbolList" };
+            string[] radios = { "cashViewRadioButton", "futuresViewRadioButton", "optionsViewRadioButton", "currencyViewRadioButton", "mcxViewRadioButton", "ncdexViewRadioButton", "spotIndexViewRadioButton" };
+            string[] masters = { "cashMasterSymbols", "fnoMasterSymbols", "optionMasterSymbols", "currencyMasterSymbols", "mcxMasterSymbols", "ncdexMasterSymbols", "spotIndexMasterSymbols" };
             for (int i = 0; i < radios.Length; i++)
             {
                 ShowView(form, radios[i]);
@@ -85,12 +85,12 @@ public class MainWindowTests
                 Assert.Contains(master[0], SymbolList(form).Items.Cast());
             }
 
-            ShowView(form, "defaultViewRadioButton");
+            ShowView(form, "cashViewRadioButton");
             SymbolList(form).SetItemChecked(1, true);
             TestSupport.Call(form, "OnSymbolCheckChanged", null, EventArgs.Empty);
-            ShowView(form, "fifthViewRadioButton");
+            ShowView(form, "mcxViewRadioButton");
             Assert.Empty(SymbolList(form).CheckedItems);
-            ShowView(form, "defaultViewRadioButton");
+            ShowView(form, "cashViewRadioButton");
             Assert.True(SymbolList(form).GetItemChecked(1));
         }
         finally
@@ -105,8 +105,8 @@ public class MainWindowTests
         MainForm form = TestSupport.OpenMainForm(TestSupport.NewConfig());
         try
         {
-            string first = TestSupport.AddFirst(form, "defaultViewRadioButton", 2);
-            TestSupport.AddFirst(form, "fifthViewRadioButton", 1);
+            string first = TestSupport.AddFirst(form, "cashViewRadioButton", 2);
+            TestSupport.AddFirst(form, "mcxViewRadioButton", 1);
 
             List<string> rows = VisibleRows(form);
             Assert.Equal(3, rows.Count);
@@ -132,7 +132,7 @@ public class MainWindowTests
         try
         {
             TestSupport.Set(form, "symbolLimit", 2);
-            List<string> shown = TestSupport.Dialogs(delegate { TestSupport.AddFirst(form, "defaultViewRadioButton", 3); });
+            List<string> shown = TestSupport.Dialogs(delegate { TestSupport.AddFirst(form, "cashViewRadioButton", 3); });
             Assert.Equal(new[] { TextValues.SymbolLimitMessage }, shown);
             Assert.Empty(VisibleRows(form));
         }
@@ -149,8 +149,8 @@ public class MainWindowTests
         try
         {
             Assert.Equal(new[] { TextValues.EmptySymbolMessage }, TestSupport.Dialogs(delegate { TestSupport.Call(form, "RemoveSelectedRows", null, EventArgs.Empty); }));
-            TestSupport.AddFirst(form, "defaultViewRadioButton", 2);
-            TestSupport.AddFirst(form, "sixthViewRadioButton", 1);
+            TestSupport.AddFirst(form, "cashViewRadioButton", 2);
+            TestSupport.AddFirst(form, "ncdexViewRadioButton", 1);
             List<string> before = VisibleRows(form);
             string file = Path.GetTempFileName();
             TestSupport.Call(form, "SaveWatchList", file);
@@ -212,7 +212,7 @@ public class MainWindowTests
         MainForm form = TestSupport.OpenMainForm(TestSupport.NewConfig());
         try
         {
-            string symbol = TestSupport.AddFirst(form, "defaultViewRadioButton");
+            string symbol = TestSupport.AddFirst(form, "cashViewRadioButton");
             TestSupport.Call(form, "OnSymbolGridCellClick", null, new DataGridViewCellEventArgs(1, 0));
             TestSupport.Call(form, "OpenDetailForm", null, EventArgs.Empty);
             Form detail = null;
