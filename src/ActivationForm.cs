@@ -102,23 +102,23 @@ public class ActivationForm : Form
 
 	private static string GetBiosId()
 	{
-		return GetWmiValue(TextValues.ᢥᙄ, TextValues.ᢧᙄ) + GetWmiValue(TextValues.wh, TextValues.wj);
+		return GetWmiValue(TextValues.FingerprintBiosClass, TextValues.FingerprintBiosManufacturerProperty) + GetWmiValue(TextValues.FingerprintBiosClass, TextValues.FingerprintBiosSerialProperty);
 	}
 
 	private static string GetCpuId()
 	{
-		string text = GetWmiValue(TextValues.wl, TextValues.wm);
+		string text = GetWmiValue(TextValues.FingerprintCpuClass, TextValues.FingerprintCpuUniqueIdProperty);
 		if (text == "")
 		{
-			text = GetWmiValue(TextValues.ᢱᙄ, TextValues.ᣵᙄ);
+			text = GetWmiValue(TextValues.FingerprintCpuClass, TextValues.FingerprintCpuProcessorIdProperty);
 			if (text == "")
 			{
-				text = GetWmiValue(TextValues.ᣃᙄ, TextValues.ᣅᙄ);
+				text = GetWmiValue(TextValues.FingerprintCpuClass, TextValues.FingerprintCpuNameProperty);
 				if (text == "")
 				{
-					text = GetWmiValue(TextValues.ᣇᙄ, TextValues.ᣉᙄ);
+					text = GetWmiValue(TextValues.FingerprintCpuClass, TextValues.FingerprintCpuManufacturerProperty);
 				}
-				text += GetWmiValue(TextValues.ᣋᙄ, TextValues.ᣍᙄ);
+				text += GetWmiValue(TextValues.FingerprintCpuClass, TextValues.FingerprintCpuClockSpeedProperty);
 			}
 		}
 		return text;
@@ -126,24 +126,24 @@ public class ActivationForm : Form
 
 	private static string GetBaseBoardId()
 	{
-		return GetWmiValue(TextValues.ᣏᙄ, TextValues.ᣑᙄ);
+		return GetWmiValue(TextValues.FingerprintBaseBoardClass, TextValues.FingerprintBaseBoardSerialProperty);
 	}
 
 	private static string GetDiskSerial()
 	{
-		ManagementObject managementObject = new ManagementObject(TextValues.ᣓᙄ);
+		ManagementObject managementObject = new ManagementObject(TextValues.FingerprintDiskPath);
 		managementObject.Get();
-		string text = managementObject[TextValues.ᣕᙄ].ToString();
-		RegistryKey registryKey = Registry.CurrentUser.OpenSubKey(TextValues.ᣗᙄ, RegistryKeyPermissionCheck.ReadWriteSubTree);
-		object value = registryKey.GetValue(TextValues.ᣳᙄ);
+		string text = managementObject[TextValues.FingerprintDiskSerialProperty].ToString();
+		RegistryKey registryKey = Registry.CurrentUser.OpenSubKey(TextValues.FingerprintRegistryKeyPath, RegistryKeyPermissionCheck.ReadWriteSubTree);
+		object value = registryKey.GetValue(TextValues.FingerprintSerialValueName);
 		if (value != null)
 		{
 			registryKey.Close();
 			return value.ToString();
 		}
-		registryKey.CreateSubKey(TextValues.ᣛᙄ);
-		registryKey.SetValue(TextValues.ᣝᙄ, text, RegistryValueKind.String);
-		registryKey.GetValue(TextValues.ᣟᙄ);
+		registryKey.CreateSubKey(TextValues.FingerprintRegistrySubKey);
+		registryKey.SetValue(TextValues.FingerprintSerialValueName, text, RegistryValueKind.String);
+		registryKey.GetValue(TextValues.FingerprintSerialValueName);
 		registryKey.Close();
 		return text;
 	}
@@ -203,19 +203,19 @@ public class ActivationForm : Form
 		string text = nameTextBox.Text;
 		if (text.Length <= 0)
 		{
-			MessageBox.Show(ConfigStrings.TitleKey, TextValues.ᣡᙄ, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(ConfigStrings.NameMissingMessage, TextValues.ActivationNameCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		string text2 = emailTextBox.Text;
 		if (text2.IndexOf('@') == -1)
 		{
-			MessageBox.Show(ConfigStrings.SubtitleKey, TextValues.ᣣᙄ, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(ConfigStrings.InvalidEmailMessage, TextValues.ActivationEmailCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		string text3 = phoneTextBox.Text;
 		if (text3.Length <= 0 || text3.Length < 10 || text3.Length > 10 || text3[0] < '6')
 		{
-			MessageBox.Show(ConfigStrings.ColorKey, TextValues.ᣥᙄ, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+			MessageBox.Show(ConfigStrings.InvalidMobileMessage, TextValues.ActivationMobileCaption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			return;
 		}
 		foreach (char c in text3)
@@ -223,55 +223,55 @@ public class ActivationForm : Form
 			int num = Convert.ToInt32(c);
 			if (num < 48 || num > 57)
 			{
-				MessageBox.Show(ConfigStrings.ColorKey, TextValues.ᣧᙄ, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+				MessageBox.Show(ConfigStrings.InvalidMobileMessage, TextValues.ActivationMobileCaption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return;
 			}
 		}
-		bool flag = DataAccess.RowExists(AdminAccount, TextValues.ᣩᙄ + HardwareId + "'", Options.TertiaryConnectionString);
+		bool flag = DataAccess.RowExists(AdminAccount, TextValues.ActivationMachineIdFilter + HardwareId + "'", Options.TertiaryConnectionString);
 		if (flag)
 		{
-			MessageBox.Show(ConfigStrings.FooterKey, TextValues.ᣫᙄ, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(ConfigStrings.AlreadyRegisteredMessage, TextValues.DeviceRegistrationCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
-		string ld = TextValues.ᣭᙄ;
+		string accountType = TextValues.ActivationTrialType;
 		DateTime dateTime = GetServerDate();
 		DateTime dateTime3 = dateTime;
 		int days = Convert.ToInt32(2);
 		dateTime = dateTime.AddDays(days);
 		string text4 = "";
-		string b = text4 + TextValues.ᣯᙄ;
-		if (b.Length <= 0)
+		string markets = text4 + TextValues.ActivationTrialMarkets;
+		if (markets.Length <= 0)
 		{
-			MessageBox.Show(TextValues.wu);
+			MessageBox.Show(TextValues.ActivationNoMarketMessage);
 			return;
 		}
 		if (exitMode == 1)
 		{
-			MessageBox.Show(ConfigStrings.WidthKey);
+			MessageBox.Show(ConfigStrings.RegistrationAlreadySentMessage);
 			Application.Exit();
 			return;
 		}
-		b = b.Substring(0, b.Length - 1);
-		string text5 = TextValues.ᣱᙄ;
+		markets = markets.Substring(0, markets.Length - 1);
+		string text5 = TextValues.ActivationActiveStatus;
 		try
 		{
-			string commandText = TextValues.ᤃᙄ + AdminAccount + TextValues.ᤅᙄ;
+			string commandText = TextValues.ActivationInsertStart + AdminAccount + TextValues.ActivationInsertRest;
 			using (SqlCommand sqlCommand = new SqlCommand(commandText, DataAccess.OpenConnection(Options.TertiaryConnectionString)))
 			{
-				sqlCommand.Parameters.AddWithValue(TextValues.ᤇᙄ, text);
-				sqlCommand.Parameters.AddWithValue(TextValues.ᤉᙄ, text2);
-				sqlCommand.Parameters.AddWithValue(TextValues.ᤋᙄ, text3);
-				sqlCommand.Parameters.AddWithValue(TextValues.ᤍᙄ, b);
-				sqlCommand.Parameters.AddWithValue(TextValues.ᤏᙄ, text5);
-				sqlCommand.Parameters.AddWithValue(TextValues.ᤑᙄ, ld);
-				sqlCommand.Parameters.AddWithValue(TextValues.ᤓᙄ, dateTime3);
-				sqlCommand.Parameters.AddWithValue(TextValues.ᤕᙄ, dateTime);
-				sqlCommand.Parameters.AddWithValue(TextValues.ᤗᙄ, HardwareId);
-				sqlCommand.Parameters.AddWithValue(TextValues.wq, DateTime.Now);
-				sqlCommand.Parameters.AddWithValue(TextValues.ᤛᙄ, vendorCode);
+				sqlCommand.Parameters.AddWithValue(TextValues.ActivationNameParameter, text);
+				sqlCommand.Parameters.AddWithValue(TextValues.ActivationEmailParameter, text2);
+				sqlCommand.Parameters.AddWithValue(TextValues.ActivationMobileParameter, text3);
+				sqlCommand.Parameters.AddWithValue(TextValues.ActivationDetailParameter, markets);
+				sqlCommand.Parameters.AddWithValue(TextValues.ActivationStatusParameter, text5);
+				sqlCommand.Parameters.AddWithValue(TextValues.ActivationTypeParameter, accountType);
+				sqlCommand.Parameters.AddWithValue(TextValues.ActivationStartDateParameter, dateTime3);
+				sqlCommand.Parameters.AddWithValue(TextValues.ActivationExpiryDateParameter, dateTime);
+				sqlCommand.Parameters.AddWithValue(TextValues.ActivationMachineIdParameter, HardwareId);
+				sqlCommand.Parameters.AddWithValue(TextValues.ActivationCreatedOnParameter, DateTime.Now);
+				sqlCommand.Parameters.AddWithValue(TextValues.ActivationVendorCodeParameter, vendorCode);
 				sqlCommand.ExecuteNonQuery();
 				ClearFields();
-				DialogResult dialogResult = MessageBox.Show(ConfigStrings.HeightKey, TextValues.ᤝᙄ, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+				DialogResult dialogResult = MessageBox.Show(ConfigStrings.RegistrationSentMessage, TextValues.DeviceRegistrationCaption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				if (dialogResult == DialogResult.OK)
 				{
 					Application.Exit();
@@ -280,7 +280,7 @@ public class ActivationForm : Form
 		}
 		catch (Exception ex)
 		{
-			MessageBox.Show(TextValues.ws + ex.Message);
+			MessageBox.Show(TextValues.ActivationFailedMessage + ex.Message);
 		}
 	}
 
@@ -289,19 +289,19 @@ public class ActivationForm : Form
 		string text = nameTextBox.Text;
 		if (text.Length <= 0)
 		{
-			MessageBox.Show(ConfigStrings.TitleKey, TextValues.ww, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(ConfigStrings.NameMissingMessage, TextValues.ActivationNameCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		string text2 = emailTextBox.Text;
 		if (text2.IndexOf('@') == -1)
 		{
-			MessageBox.Show(ConfigStrings.SubtitleKey, TextValues.wy, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(ConfigStrings.InvalidEmailMessage, TextValues.ActivationEmailCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		string text3 = phoneTextBox.Text;
 		if (text3.Length <= 0 || text3.Length < 10 || text3[0] < '6')
 		{
-			MessageBox.Show(ConfigStrings.ColorKey, TextValues.xa, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+			MessageBox.Show(ConfigStrings.InvalidMobileMessage, TextValues.ActivationMobileCaption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			return;
 		}
 		foreach (char c in text3)
@@ -309,42 +309,42 @@ public class ActivationForm : Form
 			int num = Convert.ToInt32(c);
 			if (num < 48 || num > 57)
 			{
-				MessageBox.Show(ConfigStrings.ColorKey, TextValues.xc, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+				MessageBox.Show(ConfigStrings.InvalidMobileMessage, TextValues.ActivationMobileCaption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return;
 			}
 		}
-		bool flag = DataAccess.RowExists(AdminAccount, TextValues.xe + HardwareId + "'", Options.TertiaryConnectionString);
+		bool flag = DataAccess.RowExists(AdminAccount, TextValues.ActivationMachineIdFilter + HardwareId + "'", Options.TertiaryConnectionString);
 		if (flag)
 		{
-			MessageBox.Show(ConfigStrings.FooterKey, TextValues.xg, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(ConfigStrings.AlreadyRegisteredMessage, TextValues.DeviceRegistrationCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		RequestOtp();
-		if (tbOTPData.Rows.Count <= 0 || !Convert.ToBoolean(tbOTPData.Rows[0][TextValues.xi]))
+		if (tbOTPData.Rows.Count <= 0 || !Convert.ToBoolean(tbOTPData.Rows[0][TextValues.OtpSuccessColumn]))
 		{
-			MessageBox.Show(ConfigStrings.FontKey, TextValues.ᥧᙄ, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+			MessageBox.Show(ConfigStrings.OtpSendFailedMessage, TextValues.OtpSendFailedCaption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			return;
 		}
-		string ld = TextValues.xk;
+		string accountType = TextValues.ActivationTrialType;
 		DateTime dateTime = GetServerDate();
 		DateTime dateTime3 = dateTime;
 		int days = Convert.ToInt32(2);
 		dateTime = dateTime.AddDays(days);
 		string text4 = "";
-		string b = text4 + TextValues.xm;
-		if (b.Length <= 0)
+		string markets = text4 + TextValues.ActivationTrialMarkets;
+		if (markets.Length <= 0)
 		{
-			MessageBox.Show(TextValues.ᥥᙄ);
+			MessageBox.Show(TextValues.ActivationNoMarketMessage);
 			return;
 		}
 		if (exitMode == 1)
 		{
-			MessageBox.Show(ConfigStrings.WidthKey);
+			MessageBox.Show(ConfigStrings.RegistrationAlreadySentMessage);
 			Application.Exit();
 			return;
 		}
-		b = b.Substring(0, b.Length - 1);
-		string text5 = TextValues.xo;
+		markets = markets.Substring(0, markets.Length - 1);
+		string text5 = TextValues.ActivationActiveStatus;
 		bool flag2 = VerifyOtp(true, 0);
 		int num2 = 1;
 		while (!flag2)
@@ -356,30 +356,30 @@ public class ActivationForm : Form
 				break;
 			}
 		}
-		if (!flag2 && num2 == 5 && MessageBox.Show(ConfigStrings.IconKey, TextValues.xq, MessageBoxButtons.OK, MessageBoxIcon.Hand) == DialogResult.OK)
+		if (!flag2 && num2 == 5 && MessageBox.Show(ConfigStrings.OtpVerifyFailedMessage, TextValues.OtpVerifyFailedCaption, MessageBoxButtons.OK, MessageBoxIcon.Hand) == DialogResult.OK)
 		{
 			Application.Exit();
 			return;
 		}
 		try
 		{
-			string commandText = TextValues.xs + AdminAccount + TextValues.xu;
+			string commandText = TextValues.ActivationInsertStart + AdminAccount + TextValues.ActivationInsertRest;
 			using (SqlCommand sqlCommand = new SqlCommand(commandText, DataAccess.OpenConnection(Options.TertiaryConnectionString)))
 			{
-				sqlCommand.Parameters.AddWithValue(TextValues.xv, text);
-				sqlCommand.Parameters.AddWithValue(TextValues.xx, text2);
-				sqlCommand.Parameters.AddWithValue(TextValues.xz, text3);
-				sqlCommand.Parameters.AddWithValue(TextValues.ᥑᙄ, b);
-				sqlCommand.Parameters.AddWithValue(TextValues.ᥓᙄ, text5);
-				sqlCommand.Parameters.AddWithValue(TextValues.ᥕᙄ, ld);
-				sqlCommand.Parameters.AddWithValue(TextValues.ᥗᙄ, dateTime3);
-				sqlCommand.Parameters.AddWithValue(TextValues.ᥳᙄ, dateTime);
-				sqlCommand.Parameters.AddWithValue(TextValues.ᥛᙄ, HardwareId);
-				sqlCommand.Parameters.AddWithValue(TextValues.ᥝᙄ, DateTime.Now);
-				sqlCommand.Parameters.AddWithValue(TextValues.ᥟᙄ, vendorCode);
+				sqlCommand.Parameters.AddWithValue(TextValues.ActivationNameParameter, text);
+				sqlCommand.Parameters.AddWithValue(TextValues.ActivationEmailParameter, text2);
+				sqlCommand.Parameters.AddWithValue(TextValues.ActivationMobileParameter, text3);
+				sqlCommand.Parameters.AddWithValue(TextValues.ActivationDetailParameter, markets);
+				sqlCommand.Parameters.AddWithValue(TextValues.ActivationStatusParameter, text5);
+				sqlCommand.Parameters.AddWithValue(TextValues.ActivationTypeParameter, accountType);
+				sqlCommand.Parameters.AddWithValue(TextValues.ActivationStartDateParameter, dateTime3);
+				sqlCommand.Parameters.AddWithValue(TextValues.ActivationExpiryDateParameter, dateTime);
+				sqlCommand.Parameters.AddWithValue(TextValues.ActivationMachineIdParameter, HardwareId);
+				sqlCommand.Parameters.AddWithValue(TextValues.ActivationCreatedOnParameter, DateTime.Now);
+				sqlCommand.Parameters.AddWithValue(TextValues.ActivationVendorCodeParameter, vendorCode);
 				sqlCommand.ExecuteNonQuery();
 				ClearFields();
-				DialogResult dialogResult = MessageBox.Show(ConfigStrings.HeightKey, TextValues.ᥡᙄ, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+				DialogResult dialogResult = MessageBox.Show(ConfigStrings.RegistrationSentMessage, TextValues.DeviceRegistrationCaption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				if (dialogResult == DialogResult.OK)
 				{
 					Application.Exit();
@@ -388,31 +388,31 @@ public class ActivationForm : Form
 		}
 		catch (Exception ex)
 		{
-			MessageBox.Show(TextValues.ᥣᙄ + ex.Message);
+			MessageBox.Show(TextValues.ActivationFailedMessage + ex.Message);
 		}
 	}
 
 	private DateTime GetServerDate()
 	{
 		DateTime result = DateTime.Now;
-		string sQL = TextValues.ᥩᙄ;
+		string sQL = TextValues.ServerDateQuery;
 		DataTable dataTable = DataAccess.GetTable(sQL, Options.TertiaryConnectionString);
 		foreach (DataRow item in dataTable.Rows)
 		{
-			result = Convert.ToDateTime(item[TextValues.ᥫᙄ]);
+			result = Convert.ToDateTime(item[TextValues.ServerDateResultColumn]);
 		}
 		return result;
 	}
 
 	private void LoadRegistration(string hardwareId)
 	{
-		string sQL = TextValues.ᥭᙄ + hardwareId + TextValues.yc;
+		string sQL = TextValues.RegisteredDeviceQueryStart + hardwareId + TextValues.RegisteredDeviceQueryEnd;
 		DataTable dataTable = DataAccess.GetTable(sQL, Options.TertiaryConnectionString);
 		foreach (DataRow item in dataTable.Rows)
 		{
-			nameTextBox.Text = item[TextValues.ᥱᙄ].ToString();
-			emailTextBox.Text = item[TextValues.ᙵᙅ].ToString();
-			phoneTextBox.Text = item[TextValues.ᙃᙅ].ToString();
+			nameTextBox.Text = item[TextValues.RegisteredNameColumn].ToString();
+			emailTextBox.Text = item[TextValues.RegisteredEmailColumn].ToString();
+			phoneTextBox.Text = item[TextValues.RegisteredMobileColumn].ToString();
 		}
 	}
 
@@ -425,28 +425,28 @@ public class ActivationForm : Form
 
 	private static string GetBaseBoardIdAlt()
 	{
-		return GetWmiValue(TextValues.ᙅᙅ, TextValues.ᙇᙅ);
+		return GetWmiValue(TextValues.FingerprintBaseBoardClass, TextValues.FingerprintBaseBoardSerialProperty);
 	}
 
 	private static string GetBiosIdAlt()
 	{
-		return GetWmiValue(TextValues.ᙉᙅ, TextValues.ᙋᙅ) + GetWmiValue(TextValues.ᙍᙅ, TextValues.ᙏᙅ);
+		return GetWmiValue(TextValues.FingerprintBiosClass, TextValues.FingerprintBiosManufacturerProperty) + GetWmiValue(TextValues.FingerprintBiosClass, TextValues.FingerprintBiosSerialProperty);
 	}
 
 	private static string GetCpuIdAlt()
 	{
-		string text = GetWmiValue(TextValues.ᙑᙅ, TextValues.ᙓᙅ);
+		string text = GetWmiValue(TextValues.FingerprintCpuClass, TextValues.FingerprintCpuUniqueIdProperty);
 		if (text == "")
 		{
-			text = GetWmiValue(TextValues.ᙕᙅ, TextValues.ᙗᙅ);
+			text = GetWmiValue(TextValues.FingerprintCpuClass, TextValues.FingerprintCpuProcessorIdProperty);
 			if (text == "")
 			{
-				text = GetWmiValue(TextValues.ᙳᙅ, TextValues.ᙛᙅ);
+				text = GetWmiValue(TextValues.FingerprintCpuClass, TextValues.FingerprintCpuNameProperty);
 				if (text == "")
 				{
-					text = GetWmiValue(TextValues.ᙝᙅ, TextValues.ᙟᙅ);
+					text = GetWmiValue(TextValues.FingerprintCpuClass, TextValues.FingerprintCpuManufacturerProperty);
 				}
-				text += GetWmiValue(TextValues.ᙡᙅ, TextValues.ᙣᙅ);
+				text += GetWmiValue(TextValues.FingerprintCpuClass, TextValues.FingerprintCpuClockSpeedProperty);
 			}
 		}
 		return text;
@@ -454,19 +454,19 @@ public class ActivationForm : Form
 
 	private static string GetDiskSerialAlt()
 	{
-		ManagementObject managementObject = new ManagementObject(TextValues.ᙥᙅ);
+		ManagementObject managementObject = new ManagementObject(TextValues.FingerprintDiskPath);
 		managementObject.Get();
-		string text = managementObject[TextValues.ᙧᙅ].ToString();
-		RegistryKey registryKey = Registry.CurrentUser.OpenSubKey(TextValues.ᙩᙅ, RegistryKeyPermissionCheck.ReadWriteSubTree);
-		object value = registryKey.GetValue(TextValues.ᙫᙅ);
+		string text = managementObject[TextValues.FingerprintDiskSerialProperty].ToString();
+		RegistryKey registryKey = Registry.CurrentUser.OpenSubKey(TextValues.FingerprintRegistryKeyPath, RegistryKeyPermissionCheck.ReadWriteSubTree);
+		object value = registryKey.GetValue(TextValues.FingerprintSerialValueName);
 		if (value != null)
 		{
 			registryKey.Close();
 			return value.ToString();
 		}
-		registryKey.CreateSubKey(TextValues.ye);
-		registryKey.SetValue(TextValues.ᙯᙅ, text, RegistryValueKind.String);
-		registryKey.GetValue(TextValues.ᙱᙅ);
+		registryKey.CreateSubKey(TextValues.FingerprintRegistrySubKey);
+		registryKey.SetValue(TextValues.FingerprintSerialValueName, text, RegistryValueKind.String);
+		registryKey.GetValue(TextValues.FingerprintSerialValueName);
 		registryKey.Close();
 		return text;
 	}
@@ -479,7 +479,7 @@ public class ActivationForm : Form
 			while (enumerator.MoveNext())
 			{
 				ManagementObject managementObject = (ManagementObject)enumerator.Current;
-				if (!(managementObject[filterProperty].ToString() == TextValues.yf) || !(text == ""))
+				if (!(managementObject[filterProperty].ToString() == TextValues.WmiFilterMatchValue) || !(text == ""))
 				{
 					continue;
 				}
@@ -526,17 +526,17 @@ public class ActivationForm : Form
 		string text = nameTextBox.Text.Trim();
 		string text2 = emailTextBox.Text.Trim();
 		string text3 = phoneTextBox.Text.Trim();
-		string requestUriString = TextValues.ᝃᙅ + Options.PrimaryHost + TextValues.ᝅᙅ;
+		string requestUriString = TextValues.OtpUrlScheme + Options.PrimaryHost + TextValues.OtpRequestPath;
 		HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(requestUriString);
 		ASCIIEncoding aSCIIEncoding = new ASCIIEncoding();
-		string s = TextValues.ᝇᙅ + text;
-		s = s + TextValues.ᝉᙅ + text2;
-		s = s + TextValues.ᝋᙅ + text3;
-		s = s + TextValues.ᝍᙅ + HardwareId;
+		string s = TextValues.OtpNameField + text;
+		s = s + TextValues.OtpEmailField + text2;
+		s = s + TextValues.OtpMobileField + text3;
+		s = s + TextValues.OtpMachineCodeField + HardwareId;
 		byte[] bytes = aSCIIEncoding.GetBytes(s);
 		ServicePointManager.Expect100Continue = false;
-		httpWebRequest.Method = TextValues.ᝏᙅ;
-		httpWebRequest.ContentType = TextValues.ᝑᙅ;
+		httpWebRequest.Method = TextValues.OtpRequestMethod;
+		httpWebRequest.ContentType = TextValues.OtpContentType;
 		httpWebRequest.ContentLength = bytes.Length;
 		using (Stream stream = httpWebRequest.GetRequestStream())
 		{
@@ -544,7 +544,7 @@ public class ActivationForm : Form
 		}
 		string s2 = new StreamReader(((HttpWebResponse)httpWebRequest.GetResponse()).GetResponseStream()).ReadToEnd();
 		JObject jObject = JObject.Parse(new JsonSerializer().Deserialize(new JsonTextReader(new StringReader(s2))).ToString());
-		tbOTPData = JsonConvert.DeserializeObject<DataTable>(jObject[TextValues.yk].ToString());
+		tbOTPData = JsonConvert.DeserializeObject<DataTable>(jObject[TextValues.OtpDataKey].ToString());
 	}
 
 	private bool VerifyOtp(bool isNeedAddOtp, int attempt)
@@ -552,14 +552,14 @@ public class ActivationForm : Form
 		string prompt;
 		if (isNeedAddOtp)
 		{
-			prompt = TextValues.yp + emailTextBox.Text.Trim();
+			prompt = TextValues.OtpPrompt + emailTextBox.Text.Trim();
 		}
 		else
 		{
-			prompt = string.Concat(TextValues.ym, 5 - attempt, TextValues.yn);
+			prompt = string.Concat(TextValues.OtpWrongPrompt, 5 - attempt, TextValues.OtpAttemptsLeftPrompt);
 		}
-		string text = Interaction.InputBox(prompt, TextValues.yr, "", -1, -1).Trim();
-		if (text == tbOTPData.Rows[0][TextValues.yt].ToString())
+		string text = Interaction.InputBox(prompt, TextValues.OtpPromptTitle, "", -1, -1).Trim();
+		if (text == tbOTPData.Rows[0][TextValues.OtpColumn].ToString())
 		{
 			return true;
 		}

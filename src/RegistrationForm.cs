@@ -93,21 +93,21 @@ public class RegistrationForm : Form
         String pay_name = nameTextBox.Text;
         if (pay_name.Length <= 0)
         {
-            MessageBox.Show(TextValues.ᡝᙃ);
+            MessageBox.Show(TextValues.PaymentNameMissingMessage);
         }
         else
         {
             String pay_code = codeTextBox.Text;
             if (pay_code.Length <= 0)
             {
-                MessageBox.Show(TextValues.ᡟᙃ);
+                MessageBox.Show(TextValues.PaymentCodeMissingMessage);
             }
             else
             {
                 String cash = cashTextBox.Text;
                 if (cash.Length <= 0)
                 {
-                    System.Windows.Forms.MessageBox.Show(TextValues.ᡡᙃ);
+                    System.Windows.Forms.MessageBox.Show(TextValues.PaymentAmountMissingMessage);
                 }
                 else
                 {
@@ -117,7 +117,7 @@ public class RegistrationForm : Form
                     }
                     catch (Exception)
                     {
-                        System.Windows.Forms.MessageBox.Show(TextValues.ᡣᙃ);
+                        System.Windows.Forms.MessageBox.Show(TextValues.PaymentAmountNotWholeMessage);
                         return;
                     }
 
@@ -132,17 +132,17 @@ public class RegistrationForm : Form
                             pack = pack + Convert.ToString(packageCheckedListBox.CheckedItems[i]) + ",";
                             i++;
                         }
-                        pack += TextValues.ᡧᙃ;
+                        pack += TextValues.PaymentBasePackage;
 
                         String winNotification = "";
                         winNotification = notificationTextBox.Text;
 
                         if (MachineId.ToString().Length > 0)
                         {
-                            String c2cMsg = TextValues.ᡩᙃ + MachineId + TextValues.ᡫᙃ + cash + TextValues.ᡭᙃ + pack;
+                            String c2cMsg = TextValues.PaymentEventMessageStart + MachineId + TextValues.PaymentEventAmountText + cash + TextValues.PaymentEventPackagesText + pack;
 
-                            String c2cMsg_winNotification = TextValues.ᡯᙃ + DefaultUser + TextValues.ᡱᙃ;
-                            String c2cMsg_Save = TextValues.ᢵᙃ;
+                            String packageUpdateCommand = TextValues.PackageUpdateStart + DefaultUser + TextValues.PackageUpdateRest;
+                            String paymentInsertCommand = TextValues.PaymentInsertCommand;
                             Boolean returnB = false;
 
                             try
@@ -150,19 +150,19 @@ public class RegistrationForm : Form
                                 ActiveConnection = new SqlConnection(ConfigConnection.ConnectionString);
                                 ActiveConnection.Open();
 
-                                using (SqlCommand command = new SqlCommand(c2cMsg_Save, ActiveConnection))
+                                using (SqlCommand command = new SqlCommand(paymentInsertCommand, ActiveConnection))
                                 {
                                     String typee = typeComboBox.Text;
                                     int cash_get = Convert.ToInt32(cash);
                                     command.Parameters.Clear();
-                                    command.Parameters.AddWithValue(TextValues.ᢃᙃ, MachineId);
-                                    command.Parameters.AddWithValue(TextValues.ql, pay_name);
-                                    command.Parameters.AddWithValue(TextValues.ᢇᙃ, pay_code);
-                                    command.Parameters.AddWithValue(TextValues.ᢉᙃ, cash_get);
-                                    command.Parameters.AddWithValue(TextValues.ᢋᙃ, typee);
-                                    command.Parameters.AddWithValue(TextValues.ᢍᙃ, days);
-                                    command.Parameters.AddWithValue(TextValues.ᢏᙃ, vendorCode);
-                                    command.Parameters.AddWithValue(TextValues.ᢑᙃ, DateTime.Now);
+                                    command.Parameters.AddWithValue(TextValues.PaymentMachineIdParameter, MachineId);
+                                    command.Parameters.AddWithValue(TextValues.PaymentNameParameter, pay_name);
+                                    command.Parameters.AddWithValue(TextValues.PaymentCodeParameter, pay_code);
+                                    command.Parameters.AddWithValue(TextValues.PaymentAmountParameter, cash_get);
+                                    command.Parameters.AddWithValue(TextValues.PaymentTypeParameter, typee);
+                                    command.Parameters.AddWithValue(TextValues.PaymentDaysParameter, days);
+                                    command.Parameters.AddWithValue(TextValues.PaymentVendorCodeParameter, vendorCode);
+                                    command.Parameters.AddWithValue(TextValues.PaymentCreatedOnParameter, DateTime.Now);
                                     command.ExecuteNonQuery();
                                     codeTextBox.Text = "";
                                     nameTextBox.Text = "";
@@ -176,7 +176,7 @@ public class RegistrationForm : Form
                             }
                             catch (Exception)
                             {
-                                System.Windows.Forms.MessageBox.Show(TextValues.ᢓᙃ);
+                                System.Windows.Forms.MessageBox.Show(TextValues.PaymentSaveFailedMessage);
                             }
                             finally
                             {
@@ -192,12 +192,12 @@ public class RegistrationForm : Form
                                         ActiveConnection = new SqlConnection(ConfigConnection.ConnectionString);
                                         ActiveConnection.Open();
 
-                                        using (SqlCommand command = new SqlCommand(c2cMsg_winNotification, ActiveConnection))
+                                        using (SqlCommand command = new SqlCommand(packageUpdateCommand, ActiveConnection))
                                         {
-                                            command.Parameters.AddWithValue(TextValues.ᢕᙃ, pack);
-                                            command.Parameters.AddWithValue(TextValues.ᢗᙃ, pack);
-                                            command.Parameters.AddWithValue(TextValues.ᢳᙃ, winNotification);
-                                            command.Parameters.AddWithValue(TextValues.ᢛᙃ, MachineId);
+                                            command.Parameters.AddWithValue(TextValues.PackageUpdateDetailParameter, pack);
+                                            command.Parameters.AddWithValue(TextValues.PackageUpdatePackageParameter, pack);
+                                            command.Parameters.AddWithValue(TextValues.PackageUpdateNotificationParameter, winNotification);
+                                            command.Parameters.AddWithValue(TextValues.PackageUpdateMachineIdParameter, MachineId);
                                             try
                                             {
                                                 command.ExecuteNonQuery();
@@ -207,7 +207,7 @@ public class RegistrationForm : Form
 
                                             }
 
-                                            System.Windows.Forms.MessageBox.Show(TextValues.ᢝᙃ, TextValues.ᢟᙃ, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                            System.Windows.Forms.MessageBox.Show(TextValues.PaymentSentMessage, TextValues.PaymentSentCaption, MessageBoxButtons.OK, MessageBoxIcon.Information);
                                         }
 
 
@@ -226,27 +226,27 @@ public class RegistrationForm : Form
                                 }
                             }
 
-                            String appName = TextValues.ᢡᙃ;
+                            String appName = TextValues.EventLogAppName;
                             String Msg = c2cMsg;
                             int evntType = 0;
-                            String tName = TextValues.ᢣᙃ;
-                            tName = tName + TextValues.ᢥᙃ;
-                            String cmdTxt = TextValues.ᢧᙃ;
+                            String eventLogCommand = TextValues.EventLogInsertStart;
+                            eventLogCommand = eventLogCommand + TextValues.EventLogInsertValues;
+                            String eventSource = TextValues.EventLogSource;
                             try
                             {
                                 ActiveConnection = new SqlConnection(ConfigConnection.ConnectionString);
                                 ActiveConnection.Open();
 
-                                using (SqlCommand command = new SqlCommand(tName, ActiveConnection))
+                                using (SqlCommand command = new SqlCommand(eventLogCommand, ActiveConnection))
                                 {
                                     command.Parameters.Clear();
-                                    command.Parameters.AddWithValue(TextValues.qm, cmdTxt);
-                                    command.Parameters.AddWithValue(TextValues.qo, cmdTxt);
-                                    command.Parameters.AddWithValue(TextValues.qq, appName);
-                                    command.Parameters.AddWithValue(TextValues.qr, Msg);
-                                    command.Parameters.AddWithValue(TextValues.ᢱᙃ, evntType);
-                                    command.Parameters.AddWithValue(TextValues.ᣵᙃ, DateTime.Now);
-                                    command.Parameters.AddWithValue(TextValues.ᣃᙃ, DateTime.Now);
+                                    command.Parameters.AddWithValue(TextValues.EventLogSourceParameter, eventSource);
+                                    command.Parameters.AddWithValue(TextValues.EventLogCategoryParameter, eventSource);
+                                    command.Parameters.AddWithValue(TextValues.EventLogAppNameParameter, appName);
+                                    command.Parameters.AddWithValue(TextValues.EventLogMessageParameter, Msg);
+                                    command.Parameters.AddWithValue(TextValues.EventLogTypeParameter, evntType);
+                                    command.Parameters.AddWithValue(TextValues.EventLogTimeParameter, DateTime.Now);
+                                    command.Parameters.AddWithValue(TextValues.EventLogCreatedOnParameter, DateTime.Now);
                                     try
                                     {
                                         command.ExecuteNonQuery();
@@ -272,7 +272,7 @@ public class RegistrationForm : Form
                     }
                     else
                     {
-                        System.Windows.Forms.MessageBox.Show(TextValues.ᡥᙃ + daysLabel.Text);
+                        System.Windows.Forms.MessageBox.Show(TextValues.PaymentDaysMissingMessage + daysLabel.Text);
                     }
                 }
 
@@ -287,26 +287,26 @@ public class RegistrationForm : Form
 
     private void button6_Click(object sender, EventArgs e)
     {
-        System.Diagnostics.Process.Start(TextValues.ᣅᙃ);
+        System.Diagnostics.Process.Start(TextValues.PaymentWebsiteUrl);
     }
 
     private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
     {
         if (typeComboBox.SelectedIndex == 0)
         {
-            daysLabel.Text = TextValues.ᣇᙃ;
+            daysLabel.Text = TextValues.PaymentMonthlyDaysText;
         }
         if (typeComboBox.SelectedIndex == 1)
         {
-            daysLabel.Text = TextValues.ᣉᙃ;
+            daysLabel.Text = TextValues.PaymentQuarterlyDaysText;
         }
         if (typeComboBox.SelectedIndex == 2)
         {
-            daysLabel.Text = TextValues.ᣋᙃ;
+            daysLabel.Text = TextValues.PaymentHalfYearlyDaysText;
         }
         if (typeComboBox.SelectedIndex == 3)
         {
-            daysLabel.Text = TextValues.ᣍᙃ;
+            daysLabel.Text = TextValues.PaymentYearlyDaysText;
         }
     }
 
@@ -344,7 +344,7 @@ public class RegistrationForm : Form
     {
         machineIdLabel.ForeColor = Color.White;
         Clipboard.SetText(MachineId);
-        System.Windows.Forms.MessageBox.Show(TextValues.ᣏᙃ);
+        System.Windows.Forms.MessageBox.Show(TextValues.MachineIdCopiedMessage);
         machineIdLabel.ForeColor = Color.Black;
     }
 
@@ -389,14 +389,14 @@ public class RegistrationForm : Form
         // 
         this.codeLabel.AutoSize = true;
         this.codeLabel.BackColor = System.Drawing.Color.FromArgb(0, 153, 135);
-        this.codeLabel.Font = new System.Drawing.Font(TextValues.ᣑᙃ, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.codeLabel.Font = new System.Drawing.Font(TextValues.PaymentFormFontName, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         this.codeLabel.ForeColor = System.Drawing.Color.Black;
         this.codeLabel.Location = new System.Drawing.Point(21, 159);
         this.codeLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-        this.codeLabel.Name = TextValues.ᣓᙃ;
+        this.codeLabel.Name = TextValues.PaymentCodeLabelName;
         this.codeLabel.Size = new System.Drawing.Size(92, 20);
         this.codeLabel.TabIndex = 0;
-        this.codeLabel.Text = TextValues.ᣕᙃ;
+        this.codeLabel.Text = TextValues.PaymentCodeLabelText;
         this.codeLabel.Click += new System.EventHandler(this.label7_Click);
         // 
         // codeTextBox
@@ -404,7 +404,7 @@ public class RegistrationForm : Form
         this.codeTextBox.Location = new System.Drawing.Point(141, 154);
         this.codeTextBox.Margin = new System.Windows.Forms.Padding(4);
         this.codeTextBox.Multiline = true;
-        this.codeTextBox.Name = TextValues.ᣗᙃ;
+        this.codeTextBox.Name = TextValues.PaymentCodeTextBoxName;
         this.codeTextBox.Size = new System.Drawing.Size(223, 30);
         this.codeTextBox.TabIndex = 2;
         this.codeTextBox.TextChanged += new System.EventHandler(this.textBox3_TextChanged);
@@ -414,13 +414,13 @@ public class RegistrationForm : Form
         this.typeComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
         this.typeComboBox.FormattingEnabled = true;
         this.typeComboBox.Items.AddRange(new object[] {
-            TextValues.ᣳᙃ,
-            TextValues.ᣛᙃ,
-            TextValues.ᣝᙃ,
-            TextValues.ᣟᙃ});
+            TextValues.PaymentTypeMonthly,
+            TextValues.PaymentTypeQuarterly,
+            TextValues.PaymentTypeHalfYearly,
+            TextValues.PaymentTypeYearly});
         this.typeComboBox.Location = new System.Drawing.Point(141, 75);
         this.typeComboBox.Margin = new System.Windows.Forms.Padding(4);
-        this.typeComboBox.Name = TextValues.ᣡᙃ;
+        this.typeComboBox.Name = TextValues.PaymentTypeComboBoxName;
         this.typeComboBox.Size = new System.Drawing.Size(223, 24);
         this.typeComboBox.TabIndex = 0;
         this.typeComboBox.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged);
@@ -429,34 +429,34 @@ public class RegistrationForm : Form
         // 
         this.typeLabel.AutoSize = true;
         this.typeLabel.BackColor = System.Drawing.Color.FromArgb(0, 153, 135);
-        this.typeLabel.Font = new System.Drawing.Font(TextValues.ᣣᙃ, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.typeLabel.Font = new System.Drawing.Font(TextValues.PaymentFormFontName, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         this.typeLabel.ForeColor = System.Drawing.Color.Black;
         this.typeLabel.Location = new System.Drawing.Point(21, 79);
         this.typeLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-        this.typeLabel.Name = TextValues.ᣥᙃ;
+        this.typeLabel.Name = TextValues.PaymentTypeLabelName;
         this.typeLabel.Size = new System.Drawing.Size(111, 20);
         this.typeLabel.TabIndex = 3;
-        this.typeLabel.Text = TextValues.ᣧᙃ;
+        this.typeLabel.Text = TextValues.PaymentTypeLabelText;
         // 
         // nameLabel
         // 
         this.nameLabel.AutoSize = true;
         this.nameLabel.BackColor = System.Drawing.Color.FromArgb(0, 153, 135);
-        this.nameLabel.Font = new System.Drawing.Font(TextValues.ᣩᙃ, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.nameLabel.Font = new System.Drawing.Font(TextValues.PaymentFormFontName, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         this.nameLabel.ForeColor = System.Drawing.Color.Black;
         this.nameLabel.Location = new System.Drawing.Point(21, 114);
         this.nameLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-        this.nameLabel.Name = TextValues.ᣫᙃ;
+        this.nameLabel.Name = TextValues.PaymentNameLabelName;
         this.nameLabel.Size = new System.Drawing.Size(56, 20);
         this.nameLabel.TabIndex = 4;
-        this.nameLabel.Text = TextValues.ᣭᙃ;
+        this.nameLabel.Text = TextValues.PaymentNameLabelText;
         // 
         // nameTextBox
         // 
         this.nameTextBox.Location = new System.Drawing.Point(141, 111);
         this.nameTextBox.Margin = new System.Windows.Forms.Padding(4);
         this.nameTextBox.Multiline = true;
-        this.nameTextBox.Name = TextValues.ᣯᙃ;
+        this.nameTextBox.Name = TextValues.PaymentNameTextBoxName;
         this.nameTextBox.Size = new System.Drawing.Size(223, 30);
         this.nameTextBox.TabIndex = 1;
         this.nameTextBox.TextChanged += new System.EventHandler(this.textBox1_TextChanged);
@@ -465,22 +465,22 @@ public class RegistrationForm : Form
         // 
         this.cashLabel.AutoSize = true;
         this.cashLabel.BackColor = System.Drawing.Color.FromArgb(0, 153, 135);
-        this.cashLabel.Font = new System.Drawing.Font(TextValues.ᣱᙃ, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.cashLabel.Font = new System.Drawing.Font(TextValues.PaymentFormFontName, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         this.cashLabel.ForeColor = System.Drawing.Color.Black;
         this.cashLabel.Location = new System.Drawing.Point(21, 244);
         this.cashLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-        this.cashLabel.Name = TextValues.qt;
+        this.cashLabel.Name = TextValues.PaymentAmountLabelName;
         this.cashLabel.Size = new System.Drawing.Size(99, 20);
         this.cashLabel.TabIndex = 6;
-        this.cashLabel.Text = TextValues.ᤃᙃ;
+        this.cashLabel.Text = TextValues.PaymentAmountLabelText;
         // 
         // cashTextBox
         // 
-        this.cashTextBox.Font = new System.Drawing.Font(TextValues.ᤅᙃ, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.cashTextBox.Font = new System.Drawing.Font(TextValues.PaymentFormFontName, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         this.cashTextBox.Location = new System.Drawing.Point(141, 236);
         this.cashTextBox.Margin = new System.Windows.Forms.Padding(4);
         this.cashTextBox.Multiline = true;
-        this.cashTextBox.Name = TextValues.ᤇᙃ;
+        this.cashTextBox.Name = TextValues.PaymentAmountTextBoxName;
         this.cashTextBox.Size = new System.Drawing.Size(223, 30);
         this.cashTextBox.TabIndex = 6;
         // 
@@ -488,46 +488,46 @@ public class RegistrationForm : Form
         // 
         this.daysLabel.AutoSize = true;
         this.daysLabel.BackColor = System.Drawing.Color.FromArgb(0, 153, 135);
-        this.daysLabel.Font = new System.Drawing.Font(TextValues.ᤉᙃ, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.daysLabel.Font = new System.Drawing.Font(TextValues.PaymentFormFontName, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         this.daysLabel.ForeColor = System.Drawing.Color.Black;
         this.daysLabel.Location = new System.Drawing.Point(21, 284);
         this.daysLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-        this.daysLabel.Name = TextValues.ᤋᙃ;
+        this.daysLabel.Name = TextValues.PaymentDaysLabelName;
         this.daysLabel.Size = new System.Drawing.Size(50, 20);
         this.daysLabel.TabIndex = 8;
-        this.daysLabel.Text = TextValues.ᤍᙃ;
+        this.daysLabel.Text = TextValues.PaymentDaysLabelText;
         // 
         // daysTextBox
         // 
-        this.daysTextBox.Font = new System.Drawing.Font(TextValues.ᤏᙃ, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.daysTextBox.Font = new System.Drawing.Font(TextValues.PaymentFormFontName, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         this.daysTextBox.Location = new System.Drawing.Point(141, 277);
         this.daysTextBox.Margin = new System.Windows.Forms.Padding(4);
         this.daysTextBox.Multiline = true;
-        this.daysTextBox.Name = TextValues.ᤑᙃ;
+        this.daysTextBox.Name = TextValues.PaymentDaysTextBoxName;
         this.daysTextBox.Size = new System.Drawing.Size(223, 30);
         this.daysTextBox.TabIndex = 7;
         // 
         // registerButton
         // 
-        this.registerButton.Font = new System.Drawing.Font(TextValues.ᤓᙃ, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.registerButton.Font = new System.Drawing.Font(TextValues.PaymentFormFontName, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         this.registerButton.Location = new System.Drawing.Point(15, 407);
         this.registerButton.Margin = new System.Windows.Forms.Padding(4);
-        this.registerButton.Name = TextValues.ᤕᙃ;
+        this.registerButton.Name = TextValues.PaymentRegisterButtonName;
         this.registerButton.Size = new System.Drawing.Size(107, 42);
         this.registerButton.TabIndex = 9;
-        this.registerButton.Text = TextValues.ᤗᙃ;
+        this.registerButton.Text = TextValues.PaymentRegisterButtonText;
         this.registerButton.UseVisualStyleBackColor = true;
         this.registerButton.Click += new System.EventHandler(this.button1_Click);
         // 
         // closeButton
         // 
-        this.closeButton.Font = new System.Drawing.Font(TextValues.qv, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.closeButton.Font = new System.Drawing.Font(TextValues.PaymentFormFontName, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         this.closeButton.Location = new System.Drawing.Point(128, 407);
         this.closeButton.Margin = new System.Windows.Forms.Padding(4);
-        this.closeButton.Name = TextValues.ᤛᙃ;
+        this.closeButton.Name = TextValues.PaymentCloseButtonName;
         this.closeButton.Size = new System.Drawing.Size(107, 42);
         this.closeButton.TabIndex = 10;
-        this.closeButton.Text = TextValues.ᤝᙃ;
+        this.closeButton.Text = TextValues.PaymentCloseButtonText;
         this.closeButton.UseVisualStyleBackColor = true;
         this.closeButton.Click += new System.EventHandler(this.button2_Click);
         // 
@@ -536,16 +536,16 @@ public class RegistrationForm : Form
         this.packageGroupBox.BackColor = System.Drawing.Color.SteelBlue;
         this.packageGroupBox.Controls.Add(this.packageCheckedListBox);
         this.packageGroupBox.Enabled = false;
-        this.packageGroupBox.Font = new System.Drawing.Font(TextValues.qx, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.packageGroupBox.Font = new System.Drawing.Font(TextValues.PaymentFormFontName, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         this.packageGroupBox.ForeColor = System.Drawing.Color.Black;
         this.packageGroupBox.Location = new System.Drawing.Point(383, 510);
         this.packageGroupBox.Margin = new System.Windows.Forms.Padding(4);
-        this.packageGroupBox.Name = TextValues.qz;
+        this.packageGroupBox.Name = TextValues.PaymentPackageGroupBoxName;
         this.packageGroupBox.Padding = new System.Windows.Forms.Padding(4);
         this.packageGroupBox.Size = new System.Drawing.Size(357, 86);
         this.packageGroupBox.TabIndex = 4;
         this.packageGroupBox.TabStop = false;
-        this.packageGroupBox.Text = TextValues.rb;
+        this.packageGroupBox.Text = TextValues.PaymentPackageGroupBoxText;
         this.packageGroupBox.Visible = false;
         // 
         // packageCheckedListBox
@@ -554,19 +554,19 @@ public class RegistrationForm : Form
         this.packageCheckedListBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
         this.packageCheckedListBox.CheckOnClick = true;
         this.packageCheckedListBox.Enabled = false;
-        this.packageCheckedListBox.Font = new System.Drawing.Font(TextValues.rd, 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.packageCheckedListBox.Font = new System.Drawing.Font(TextValues.PaymentFormFontName, 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         this.packageCheckedListBox.ForeColor = System.Drawing.Color.Black;
         this.packageCheckedListBox.FormattingEnabled = true;
         this.packageCheckedListBox.HorizontalScrollbar = true;
         this.packageCheckedListBox.Items.AddRange(new object[] {
-            TextValues.rf,
-            TextValues.rh,
-            TextValues.rj,
-            TextValues.rl});
+            TextValues.PaymentPackageMcx,
+            TextValues.PaymentPackageNseCash,
+            TextValues.PaymentPackageNseFno,
+            TextValues.PaymentPackageCurrency});
         this.packageCheckedListBox.Location = new System.Drawing.Point(8, 27);
         this.packageCheckedListBox.Margin = new System.Windows.Forms.Padding(4);
         this.packageCheckedListBox.MultiColumn = true;
-        this.packageCheckedListBox.Name = TextValues.rn;
+        this.packageCheckedListBox.Name = TextValues.PaymentPackageListName;
         this.packageCheckedListBox.Size = new System.Drawing.Size(327, 42);
         this.packageCheckedListBox.TabIndex = 5;
         this.packageCheckedListBox.Visible = false;
@@ -576,13 +576,13 @@ public class RegistrationForm : Form
         this.kindComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
         this.kindComboBox.FormattingEnabled = true;
         this.kindComboBox.Items.AddRange(new object[] {
-            TextValues.rp,
-            TextValues.rr,
-            TextValues.rt,
-            TextValues.rv});
+            TextValues.PaymentKindNew,
+            TextValues.PaymentKindRenewal,
+            TextValues.PaymentKindUpgrade,
+            TextValues.PaymentKindExtension});
         this.kindComboBox.Location = new System.Drawing.Point(141, 203);
         this.kindComboBox.Margin = new System.Windows.Forms.Padding(4);
-        this.kindComboBox.Name = TextValues.rx;
+        this.kindComboBox.Name = TextValues.PaymentKindComboBoxName;
         this.kindComboBox.Size = new System.Drawing.Size(223, 24);
         this.kindComboBox.TabIndex = 3;
         // 
@@ -590,23 +590,23 @@ public class RegistrationForm : Form
         // 
         this.kindLabel.AutoSize = true;
         this.kindLabel.BackColor = System.Drawing.Color.FromArgb(0, 153, 135);
-        this.kindLabel.Font = new System.Drawing.Font(TextValues.rz, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.kindLabel.Font = new System.Drawing.Font(TextValues.PaymentFormFontName, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         this.kindLabel.ForeColor = System.Drawing.Color.Black;
         this.kindLabel.Location = new System.Drawing.Point(21, 207);
         this.kindLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-        this.kindLabel.Name = TextValues.sa;
+        this.kindLabel.Name = TextValues.PaymentKindLabelName;
         this.kindLabel.Size = new System.Drawing.Size(70, 20);
         this.kindLabel.TabIndex = 98;
-        this.kindLabel.Text = TextValues.sc;
+        this.kindLabel.Text = TextValues.PaymentKindLabelText;
         this.kindLabel.Click += new System.EventHandler(this.label1_Click);
         // 
         // machineIdLabel
         // 
         this.machineIdLabel.AutoSize = true;
-        this.machineIdLabel.Font = new System.Drawing.Font(TextValues.se, 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.machineIdLabel.Font = new System.Drawing.Font(TextValues.PaymentFormFontName, 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         this.machineIdLabel.Location = new System.Drawing.Point(27, 42);
         this.machineIdLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-        this.machineIdLabel.Name = TextValues.ᥑᙃ;
+        this.machineIdLabel.Name = TextValues.PaymentMachineIdLabelName;
         this.machineIdLabel.Size = new System.Drawing.Size(0, 23);
         this.machineIdLabel.TabIndex = 99;
         this.machineIdLabel.DoubleClick += new System.EventHandler(this.machineIdLabel_DoubleClick);
@@ -615,36 +615,36 @@ public class RegistrationForm : Form
         // 
         this.notificationLabel.AutoSize = true;
         this.notificationLabel.BackColor = System.Drawing.Color.FromArgb(0, 153, 135);
-        this.notificationLabel.Font = new System.Drawing.Font(TextValues.ᥓᙃ, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.notificationLabel.Font = new System.Drawing.Font(TextValues.PaymentFormFontName, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         this.notificationLabel.ForeColor = System.Drawing.Color.Black;
         this.notificationLabel.Location = new System.Drawing.Point(21, 327);
         this.notificationLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-        this.notificationLabel.Name = TextValues.ᥕᙃ;
+        this.notificationLabel.Name = TextValues.PaymentNoteLabelName;
         this.notificationLabel.Size = new System.Drawing.Size(65, 20);
         this.notificationLabel.TabIndex = 101;
-        this.notificationLabel.Text = TextValues.ᥗᙃ;
+        this.notificationLabel.Text = TextValues.PaymentNoteLabelText;
         // 
         // notificationTextBox
         // 
         this.notificationTextBox.BorderStyle = System.Windows.Forms.BorderStyle.None;
-        this.notificationTextBox.Font = new System.Drawing.Font(TextValues.ᥳᙃ, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.notificationTextBox.Font = new System.Drawing.Font(TextValues.PaymentFormFontName, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         this.notificationTextBox.Location = new System.Drawing.Point(141, 315);
         this.notificationTextBox.Margin = new System.Windows.Forms.Padding(4);
-        this.notificationTextBox.Name = TextValues.ᥛᙃ;
+        this.notificationTextBox.Name = TextValues.PaymentNoteTextBoxName;
         this.notificationTextBox.Size = new System.Drawing.Size(224, 85);
         this.notificationTextBox.TabIndex = 8;
         this.notificationTextBox.Text = "";
         // 
         // websiteButton
         // 
-        this.websiteButton.Font = new System.Drawing.Font(TextValues.ᥝᙃ, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.websiteButton.Font = new System.Drawing.Font(TextValues.PaymentFormFontName, 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
         this.websiteButton.ForeColor = System.Drawing.SystemColors.ControlText;
         this.websiteButton.Location = new System.Drawing.Point(243, 407);
         this.websiteButton.Margin = new System.Windows.Forms.Padding(4);
-        this.websiteButton.Name = TextValues.ᥟᙃ;
+        this.websiteButton.Name = TextValues.PaymentWebsiteButtonName;
         this.websiteButton.Size = new System.Drawing.Size(123, 42);
         this.websiteButton.TabIndex = 116;
-        this.websiteButton.Text = TextValues.ᥡᙃ;
+        this.websiteButton.Text = TextValues.PaymentWebsiteButtonText;
         this.websiteButton.UseVisualStyleBackColor = true;
         this.websiteButton.Click += new System.EventHandler(this.button6_Click);
         // 
@@ -655,10 +655,10 @@ public class RegistrationForm : Form
         this.titleLabel.ForeColor = System.Drawing.Color.Black;
         this.titleLabel.Location = new System.Drawing.Point(88, 16);
         this.titleLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-        this.titleLabel.Name = TextValues.ᥣᙃ;
+        this.titleLabel.Name = TextValues.PaymentTitleLabelName;
         this.titleLabel.Size = new System.Drawing.Size(230, 17);
         this.titleLabel.TabIndex = 117;
-        this.titleLabel.Text = TextValues.ᥥᙃ;
+        this.titleLabel.Text = TextValues.PaymentTitleLabelText;
         // 
         // RegistrationForm
         // 
@@ -687,12 +687,12 @@ public class RegistrationForm : Form
         this.Controls.Add(this.codeLabel);
         this.Controls.Add(this.websiteButton);
         this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-        this.Icon = ((System.Drawing.Icon)(resources.GetObject(TextValues.ᥧᙃ)));
+        this.Icon = ((System.Drawing.Icon)(resources.GetObject(TextValues.PaymentFormIconResource)));
         this.Margin = new System.Windows.Forms.Padding(4);
-        this.Name = TextValues.ᥩᙃ;
+        this.Name = TextValues.PaymentFormName;
         this.ShowIcon = false;
         this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-        this.Text = TextValues.ᥫᙃ;
+        this.Text = TextValues.PaymentFormText;
         this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.RegistrationForm_FormClosing);
         this.Load += new System.EventHandler(this.RegistrationForm_Load);
         this.packageGroupBox.ResumeLayout(false);

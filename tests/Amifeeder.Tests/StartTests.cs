@@ -84,8 +84,8 @@ public class RegistrationTests
         ActivationForm form = NewActivation();
         List<string> shown = Register(form, "Ravi Kumar", "ravi@example.com", "9876543210");
         Assert.Single(shown);
-        Assert.StartsWith(TextValues.ws, shown[0]);
-        Assert.True(shown[0].Length > TextValues.ws.Length);
+        Assert.StartsWith(TextValues.ActivationFailedMessage, shown[0]);
+        Assert.True(shown[0].Length > TextValues.ActivationFailedMessage.Length);
         Assert.Equal("Ravi Kumar", ((TextBox)TestSupport.Get(form, "nameTextBox")).Text);
         form.Dispose();
     }
@@ -94,11 +94,11 @@ public class RegistrationTests
     public void DeviceRegistrationChecksNameEmailAndPhone()
     {
         ActivationForm form = NewActivation();
-        Assert.Equal(new[] { ConfigStrings.TitleKey }, Register(form, "", "ravi@example.com", "9876543210"));
-        Assert.Equal(new[] { ConfigStrings.SubtitleKey }, Register(form, "Ravi", "ravi.example.com", "9876543210"));
-        Assert.Equal(new[] { ConfigStrings.ColorKey }, Register(form, "Ravi", "ravi@example.com", "98765"));
-        Assert.Equal(new[] { ConfigStrings.ColorKey }, Register(form, "Ravi", "ravi@example.com", "5876543210"));
-        Assert.Equal(new[] { ConfigStrings.ColorKey }, Register(form, "Ravi", "ravi@example.com", "98765abc10"));
+        Assert.Equal(new[] { ConfigStrings.NameMissingMessage }, Register(form, "", "ravi@example.com", "9876543210"));
+        Assert.Equal(new[] { ConfigStrings.InvalidEmailMessage }, Register(form, "Ravi", "ravi.example.com", "9876543210"));
+        Assert.Equal(new[] { ConfigStrings.InvalidMobileMessage }, Register(form, "Ravi", "ravi@example.com", "98765"));
+        Assert.Equal(new[] { ConfigStrings.InvalidMobileMessage }, Register(form, "Ravi", "ravi@example.com", "5876543210"));
+        Assert.Equal(new[] { ConfigStrings.InvalidMobileMessage }, Register(form, "Ravi", "ravi@example.com", "98765abc10"));
         form.Dispose();
     }
 
@@ -121,7 +121,7 @@ public class RegistrationTests
     public void PaymentRegistrationIsRefusedByTheBillingServer()
     {
         RegistrationForm form = NewRegistration();
-        Assert.Equal(new[] { TextValues.ᢓᙃ }, Pay(form, "Ravi", "PAY123", "1500", "30"));
+        Assert.Equal(new[] { TextValues.PaymentSaveFailedMessage }, Pay(form, "Ravi", "PAY123", "1500", "30"));
         Assert.Equal("PAY123", ((TextBox)TestSupport.Get(form, "codeTextBox")).Text);
         form.Dispose();
     }
@@ -130,13 +130,13 @@ public class RegistrationTests
     public void PaymentRegistrationChecksItsFieldsAndTheTypeSetsTheDays()
     {
         RegistrationForm form = NewRegistration();
-        Assert.Equal(new[] { TextValues.ᡝᙃ }, Pay(form, "", "PAY123", "1500", "30"));
-        Assert.Equal(new[] { TextValues.ᡟᙃ }, Pay(form, "Ravi", "", "1500", "30"));
-        Assert.Equal(new[] { TextValues.ᡡᙃ }, Pay(form, "Ravi", "PAY123", "", "30"));
-        Assert.Equal(new[] { TextValues.ᡣᙃ }, Pay(form, "Ravi", "PAY123", "15.5", "30"));
+        Assert.Equal(new[] { TextValues.PaymentNameMissingMessage }, Pay(form, "", "PAY123", "1500", "30"));
+        Assert.Equal(new[] { TextValues.PaymentCodeMissingMessage }, Pay(form, "Ravi", "", "1500", "30"));
+        Assert.Equal(new[] { TextValues.PaymentAmountMissingMessage }, Pay(form, "Ravi", "PAY123", "", "30"));
+        Assert.Equal(new[] { TextValues.PaymentAmountNotWholeMessage }, Pay(form, "Ravi", "PAY123", "15.5", "30"));
         ((ComboBox)TestSupport.Get(form, "typeComboBox")).SelectedIndex = 2;
-        Assert.Equal(TextValues.ᣋᙃ, ((Label)TestSupport.Get(form, "daysLabel")).Text);
-        Assert.Equal(new[] { TextValues.ᡥᙃ + TextValues.ᣋᙃ }, Pay(form, "Ravi", "PAY123", "1500", ""));
+        Assert.Equal(TextValues.PaymentHalfYearlyDaysText, ((Label)TestSupport.Get(form, "daysLabel")).Text);
+        Assert.Equal(new[] { TextValues.PaymentDaysMissingMessage + TextValues.PaymentHalfYearlyDaysText }, Pay(form, "Ravi", "PAY123", "1500", ""));
         form.Dispose();
     }
 }
