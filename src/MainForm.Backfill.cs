@@ -15,24 +15,24 @@ public partial class MainForm : Form
 {
      void PollPricesLoop()
      {
-         string mcxquery = TextValues.PriceQueryUrl;
+         string priceQuery = TextValues.PriceQuery;
          while (true)
          {
              try
              {
 
-                 DataTable dt = DataAccess.GetTable(mcxquery, Config.PrimaryConnectionString);
+                 DataTable dt = DataAccess.GetTable(priceQuery, Config.PrimaryConnectionString);
                  foreach (DataRow dr in dt.Rows)
                  {
-                     string tkn = dr[TextValues.TokenColumn].ToString();
+                     string token = dr[TextValues.TokenColumn].ToString();
                      double ltp = Convert.ToDouble(dr[TextValues.LastPriceColumn].ToString());
-                     if (latestPrices.Contains(tkn))
+                     if (latestPrices.Contains(token))
                      {
-                         latestPrices[tkn] = ltp;
+                         latestPrices[token] = ltp;
                      }
                      else
                      {
-                         latestPrices.Add(tkn, ltp);
+                         latestPrices.Add(token, ltp);
                      }
                  }
              }
@@ -71,37 +71,37 @@ public partial class MainForm : Form
 
 
      }
-     void UpdateSubscription(ref Hashtable inder, int Flag, string exp, int ExpFlag, string symName)
+     void UpdateSubscription(ref Hashtable subscriptionTable, int Flag, string symbol, int subscribeFlag, string exchange)
      {
-         if (ExpFlag == 0)
+         if (subscribeFlag == 0)
          {
-             if ((subscriptions.Contains(symName)) && ((ArrayList)subscriptions[symName]).Contains(exp))
+             if ((subscriptions.Contains(exchange)) && ((ArrayList)subscriptions[exchange]).Contains(symbol))
              {
-                 ArrayList arr = (ArrayList)subscriptions[symName];
-                 arr.Remove(exp);
-                 subscriptions[symName] = arr;
+                 ArrayList symbols = (ArrayList)subscriptions[exchange];
+                 symbols.Remove(symbol);
+                 subscriptions[exchange] = symbols;
              }
          
          }
-         else if (ExpFlag == 1)
+         else if (subscribeFlag == 1)
          {
-             ArrayList arr;
-             if (subscriptions.Contains(symName) == true)
+             ArrayList symbols;
+             if (subscriptions.Contains(exchange) == true)
              {
-                 arr = (ArrayList)subscriptions[symName];
+                 symbols = (ArrayList)subscriptions[exchange];
                  
-                 if ((arr.Contains(exp)) == false)
-                     arr.Add(exp);
+                 if ((symbols.Contains(symbol)) == false)
+                     symbols.Add(symbol);
 
-                 subscriptions[symName] = arr;
+                 subscriptions[exchange] = symbols;
 
                
              }
              else
              {
-                 ArrayList arrNew = new ArrayList();
-                 arrNew.Add(exp);
-                 subscriptions.Add(symName, arrNew);
+                 ArrayList newSymbols = new ArrayList();
+                 newSymbols.Add(symbol);
+                 subscriptions.Add(exchange, newSymbols);
              }
          }
      }
@@ -113,8 +113,8 @@ public partial class MainForm : Form
    
      void OpenDetailForm(object sender, EventArgs e)
     {
-        PathFileEditorForm ws = new PathFileEditorForm(selectedSymbol);
-        ws.Show();
+        PathFileEditorForm detailForm = new PathFileEditorForm(selectedSymbol);
+        detailForm.Show();
     }
 
     void StartTerminal()
@@ -195,12 +195,12 @@ public partial class MainForm : Form
         System.Diagnostics.Process.Start(TextValues.HomePageUrl);
     }
 
-     object DeserializeCompressed(string Url)
+     object DeserializeCompressed(string encoded)
      {
-         byte[] Storagebyte = Convert.FromBase64String(Url);
-         byte[] bytdecompress = SevenZip.Compression.LZMA.SevenZipHelper.Decompress(Storagebyte);
-         using (MemoryStream mstresm = new MemoryStream(bytdecompress))
-         using (BinaryReader reader = new BinaryReader(mstresm, Encoding.UTF8))
+         byte[] compressed = Convert.FromBase64String(encoded);
+         byte[] decompressed = SevenZip.Compression.LZMA.SevenZipHelper.Decompress(compressed);
+         using (MemoryStream stream = new MemoryStream(decompressed))
+         using (BinaryReader reader = new BinaryReader(stream, Encoding.UTF8))
          {
              // Serialized stream header: record type, root id, header id, major and minor version
              if (reader.ReadByte() != 0)
@@ -231,12 +231,12 @@ public partial class MainForm : Form
          }
      }
    
-     int FetchSymbolList(string Url, int id)
+     int FetchSymbolList(string baseUrl, int days)
      {
          int countNumber = 0;
          string res = "";
-         string url = string.Concat(Url, TextValues.SymbolListPath, id, TextValues.SymbolListExtension);
-         if (id > 1)
+         string url = string.Concat(baseUrl, TextValues.SymbolListPath, days, TextValues.SymbolListExtension);
+         if (days > 1)
          {
              try
              {
@@ -252,8 +252,7 @@ public partial class MainForm : Form
 
              }
          }
-         DateTime now = new DateTime();
-         now = System.DateTime.Now;
+         DateTime now = DateTime.Now;
          string year = now.Year.ToString();
          string month = now.Month.ToString();
          if (month.Length == 1)
@@ -261,7 +260,7 @@ public partial class MainForm : Form
          string day = now.Day.ToString();
          if (day.Length == 1)
              day = "0" + day;
-         url = string.Concat(Url, TextValues.DailyListPath,year, "-", month, "-", day, TextValues.DailyListExtension);
+         url = string.Concat(baseUrl, TextValues.DailyListPath,year, "-", month, "-", day, TextValues.DailyListExtension);
          try
          {
              using (WebClient client = new WebClient())
@@ -277,7 +276,6 @@ public partial class MainForm : Form
          {
              try
              {
-                 string results = res;
                  string[] values;
                  if (res.Length < 5)
                      return 0;
@@ -285,10 +283,10 @@ public partial class MainForm : Form
                  countNumber = values.Length;
                  if (saveCheckBox.Checked || appendCheckBox.Checked)
                  {
-                     res = results.Trim('\n');
-                     string ful_path = Config.AmibrokerFolderPath + TextValues.SymbolListFileName;
-                     File.WriteAllText(ful_path, res);
-                     ImportDatabaseFile(ful_path);
+                     res = res.Trim('\n');
+                     string filePath = Config.AmibrokerFolderPath + TextValues.SymbolListFileName;
+                     File.WriteAllText(filePath, res);
+                     ImportDatabaseFile(filePath);
                  
                  }
 
@@ -302,12 +300,12 @@ public partial class MainForm : Form
          return countNumber;
      }
 
-     int FetchOptionList(string Url, int id)
+     int FetchOptionList(string baseUrl, int days)
      {
          int countNumber = 0;
-         string url = string.Concat(Url, TextValues.OptionListPath, id, TextValues.OptionListExtension);
+         string url = string.Concat(baseUrl, TextValues.OptionListPath, days, TextValues.OptionListExtension);
          string res = "";
-         if (id > 1)
+         if (days > 1)
          {
              try
              {
@@ -326,7 +324,6 @@ public partial class MainForm : Form
          {
              try
              {
-                 string results = res;
                  string[] values;
                  if (res.Length < 5)
                      return 0;
@@ -336,10 +333,10 @@ public partial class MainForm : Form
                      countNumber = values.Length;
                      if (saveCheckBox.Checked || appendCheckBox.Checked)
                      {
-                         res = results.Trim('\n');
-                         string ful_path = Config.AmibrokerFolderPath + TextValues.OptionListFileName;
-                         File.WriteAllText(ful_path, res);
-                         ImportFile(ful_path);
+                         res = res.Trim('\n');
+                         string filePath = Config.AmibrokerFolderPath + TextValues.OptionListFileName;
+                         File.WriteAllText(filePath, res);
+                         ImportFile(filePath);
                      }      
                  }
 
@@ -354,7 +351,6 @@ public partial class MainForm : Form
   
      void RemoveSelectedRows(object sender, EventArgs e)
      {
-         symbolGrid.Rows.GetRowCount(DataGridViewElementStates.Visible);
          if (symbolGrid.Rows.GetRowCount(DataGridViewElementStates.Visible) == 1)
          {
              MessageBox.Show(TextValues.EmptySymbolMessage);
@@ -372,11 +368,11 @@ public partial class MainForm : Form
                          if (!symbolGrid.Rows[i].Cells.Cast<DataGridViewCell>().Any(cell => cell.Selected))
                              continue;
                          string symbol = Convert.ToString(symbolGrid.Rows[i].Cells[TextValues.SymbolColumn].Value);
-                         string exppnn = Convert.ToString(symbolGrid.Rows[i].Cells[TextValues.ExchangeColumn].Value);
-                         string exper = exppnn + "_" + symbol;
-                         if (rowFlags.Contains(exper))
+                         string exchange = Convert.ToString(symbolGrid.Rows[i].Cells[TextValues.ExchangeColumn].Value);
+                         string rowKey = exchange + "_" + symbol;
+                         if (rowFlags.Contains(rowKey))
                          {
-                             rowFlags[exper] = 0;
+                             rowFlags[rowKey] = 0;
                          }
                          this.symbolGrid.Rows[i].Visible = false;
                      }
@@ -416,104 +412,104 @@ public partial class MainForm : Form
          System.Diagnostics.Process.Start(TextValues.ForumUrl);
      }
 
-     public void RefreshSymbols(Hashtable ht_Symbol_Index, bool isTick, bool isIntry, int Flag, int selectedFeed)
+     public void RefreshSymbols(Hashtable exchangeDays, bool connect, bool runBackfill, int Flag, int selectedFeed)
     {
-       if (isTick)
-            getHttpSession(ht_Symbol_Index);
-        if (isIntry)
+       if (connect)
+            getHttpSession(exchangeDays);
+        if (runBackfill)
         {
-            if (ht_Symbol_Index.Count > 0)
+            if (exchangeDays.Count > 0)
             {
                 isUpdating = true;
-                MethodInvoker mi_dropdown = new MethodInvoker(AppendBackfillStarted);
-                this.Invoke(mi_dropdown);
+                MethodInvoker invoker = new MethodInvoker(AppendBackfillStarted);
+                this.Invoke(invoker);
             }
 
-            string textset = "";
-            int ExpCnt = 1;
+            string requestText = "";
+            int maxDays = 1;
             
-            foreach (DictionaryEntry kvp in ht_Symbol_Index)
+            foreach (DictionaryEntry kvp in exchangeDays)
             {
-                string Symbol_Name = (string)kvp.Key;
-                int Exp_Cnt = (int)kvp.Value;
+                string exchange = (string)kvp.Key;
+                int days = (int)kvp.Value;
 
-                if (ExpCnt < Exp_Cnt)
-                    ExpCnt = Exp_Cnt;
+                if (maxDays < days)
+                    maxDays = days;
 
-                if (this.McxEnabled && Symbol_Name.ToLower().IndexOf("mcx") > -1 && activeMarkets.IndexOf("MCX") > -1)
+                if (this.McxEnabled && exchange.ToLower().IndexOf("mcx") > -1 && activeMarkets.IndexOf("MCX") > -1)
                 {
                     string strMCX = GetCheckedSymbols("MCX");
                     if (strMCX.Length > 0)
                     {
-                        string resMCX = "MCX:" + Exp_Cnt.ToString() + ":" + strMCX;
-                        textset = textset + resMCX + "@";
+                        string resMCX = "MCX:" + days.ToString() + ":" + strMCX;
+                        requestText = requestText + resMCX + "@";
                     }
 
                 }
-                if (Symbol_Name.ToLower().IndexOf("fo") > -1 && activeMarkets.IndexOf("NSEFUTURE") > -1)
+                if (exchange.ToLower().IndexOf("fo") > -1 && activeMarkets.IndexOf("NSEFUTURE") > -1)
                 {
                     string strNSEFUTURE = GetCheckedSymbols("FUTURE");
                     if (strNSEFUTURE.Length > 0)
                     {
-                        string resNSEFUTURE = "FO:" + Exp_Cnt.ToString() + ":" + strNSEFUTURE;
-                        textset = textset + resNSEFUTURE + "@";
+                        string resNSEFUTURE = "FO:" + days.ToString() + ":" + strNSEFUTURE;
+                        requestText = requestText + resNSEFUTURE + "@";
                     }
 
                 }
-                if (this.CashEnabled && Symbol_Name.ToLower().IndexOf("cm") > -1 && activeMarkets.IndexOf("NSECASH") > -1)
+                if (this.CashEnabled && exchange.ToLower().IndexOf("cm") > -1 && activeMarkets.IndexOf("NSECASH") > -1)
                 {
                     String strNSECASH = GetCheckedSymbols("CASH");
                     if (strNSECASH.Length > 0)
                     {
-                        String resNSECASH = "CM:" + Exp_Cnt.ToString() + ":" + strNSECASH;
-                        textset = textset + resNSECASH + "@";
+                        String resNSECASH = "CM:" + days.ToString() + ":" + strNSECASH;
+                        requestText = requestText + resNSECASH + "@";
                     }
 
                 }
-                if (NcdexEnabled && Symbol_Name.ToLower().IndexOf("ncdex") > -1 && activeMarkets.IndexOf("NCDEX") > -1)
+                if (NcdexEnabled && exchange.ToLower().IndexOf("ncdex") > -1 && activeMarkets.IndexOf("NCDEX") > -1)
                 {
                     String strNCDEX = GetCheckedSymbols("NCDEX");
                     if (strNCDEX.Length > 0)
                     {
-                        String resNCDEX = "NCDEX:" + Exp_Cnt.ToString() + ":" + strNCDEX;
-                        textset = textset + resNCDEX + "@";
+                        String resNCDEX = "NCDEX:" + days.ToString() + ":" + strNCDEX;
+                        requestText = requestText + resNCDEX + "@";
                     }
 
                 }
-                if (this.OptionsEnabled && Symbol_Name.ToLower().IndexOf("options") > -1 && activeMarkets.IndexOf("OPTIONS") > -1)
+                if (this.OptionsEnabled && exchange.ToLower().IndexOf("options") > -1 && activeMarkets.IndexOf("OPTIONS") > -1)
                 {
                     String strOPTIONS = GetCheckedSymbols("OPTIONS");
                     if (strOPTIONS.Length > 0)
                     {
-                        String resOPTIONS = "OPTIONS:" + Exp_Cnt.ToString() + ":" + strOPTIONS;
-                        textset = textset + resOPTIONS + "@";
+                        String resOPTIONS = "OPTIONS:" + days.ToString() + ":" + strOPTIONS;
+                        requestText = requestText + resOPTIONS + "@";
                     }
 
                 }
                 if (CurrencyEnabled)
                 {
-                    if ((Symbol_Name.ToLower().IndexOf("nsecurr") > -1) || (Symbol_Name.ToLower().IndexOf("currency") > -1))
+                    if ((exchange.ToLower().IndexOf("nsecurr") > -1) || (exchange.ToLower().IndexOf("currency") > -1))
                     {
                         if ((activeMarkets.IndexOf("CURRENCY") > -1) || (activeMarkets.IndexOf("NSECURR") > -1))
                         {
                             String strNSECURR = GetCheckedSymbols("NSECURR");
                             if (strNSECURR.Length > 0)
                             {
-                                String resNSECURR = "CURR:" + Exp_Cnt.ToString() + ":" + strNSECURR;
-                                textset = textset + resNSECURR + "@";
+                                String resNSECURR = "CURR:" + days.ToString() + ":" + strNSECURR;
+                                requestText = requestText + resNSECURR + "@";
                             }
                         }
 
                     }
 
                 }
-                if (SpotIndexEnabled && Symbol_Name.ToLower().IndexOf("spotindex") > -1 && activeMarkets.IndexOf("SPOTINDEX") > -1)
+                if (SpotIndexEnabled && exchange.ToLower().IndexOf("spotindex") > -1 && activeMarkets.IndexOf("SPOTINDEX") > -1)
                 {
                     String strSPOTINDEX = GetCheckedSymbols("SPOTINDEX");
                     if (strSPOTINDEX.Length > 0)
                     {
-                        String resSPOTINDEX = "SPOTINDEX:" + Exp_Cnt.ToString() + ":" + strSPOTINDEX;
-                        textset = textset + resSPOTINDEX + "@";
+                        String resSPOTINDEX = "SPOTINDEX:" + days.ToString() + ":" + strSPOTINDEX;
+                        requestText = requestText + resSPOTINDEX + "@";
                     }
 
 
@@ -523,51 +519,50 @@ public partial class MainForm : Form
 
             try
             {
-                if ((ht_Symbol_Index.Count > 0) && (Flag != 2))
+                if ((exchangeDays.Count > 0) && (Flag != 2))
                 {
-                    string all_symbols = textset;
-                    string[] symbols = all_symbols.Split('@');
-                    string Directory_path = Config.BackfillBaseUrl;
+                    string[] requests = requestText.Split('@');
+                    string baseUrl = Config.BackfillBaseUrl;
 
 
-                    ArrayList arrF = new ArrayList();
-                    for (int cnt = 0; cnt < symbols.Length; cnt++)
+                    ArrayList folders = new ArrayList();
+                    for (int cnt = 0; cnt < requests.Length; cnt++)
                     {
                         SymbolEntry entry = new SymbolEntry();
-                        string field_val = symbols[cnt];
-                        if (field_val.Length >= 5)
+                        string request = requests[cnt];
+                        if (request.Length >= 5)
                         {
-                            string[] val_symb = field_val.Split(':');
-                            string exists_webfile;
-                            string Exp = val_symb[0];
-                            int expcnt = Convert.ToInt32(val_symb[1]);
-                            string ele = val_symb[2];
-                            entry.Values = ele.Split(',');
-                            if (Exp == "OPTIONS")
+                            string[] parts = request.Split(':');
+                            string folderUrl;
+                            string segment = parts[0];
+                            int requestDays = Convert.ToInt32(parts[1]);
+                            string symbolNames = parts[2];
+                            entry.Values = symbolNames.Split(',');
+                            if (segment == "OPTIONS")
                             {
 
-                                exists_webfile = Directory_path + "FO" + "//";
+                                folderUrl = baseUrl + "FO" + "//";
                                 
                             }
                             else
                             {
 
-                                exists_webfile = Directory_path + Exp + "//";
+                                folderUrl = baseUrl + segment + "//";
                             }
 
-                            if (!arrF.Contains(exists_webfile))
-                                arrF.Add(exists_webfile);
+                            if (!folders.Contains(folderUrl))
+                                folders.Add(folderUrl);
                             IndexHolder holder = new IndexHolder();
                             for (holder.Index = 0; holder.Index < entry.Values.Length; holder.Index++)
                             {
-                                ConditionalCompletedHelper fdinfcng_call = new ConditionalCompletedHelper();
-                                fdinfcng_call.Index = holder;
-                                fdinfcng_call.Values = entry;
-                                fdinfcng_call.Owner = this;
-                                fdinfcng_call.Count = FetchSymbolList(exists_webfile + "//" + entry.Values[holder.Index], expcnt);
-                                if (fdinfcng_call.Count > 0)
+                                ConditionalCompletedHelper completed = new ConditionalCompletedHelper();
+                                completed.Index = holder;
+                                completed.Values = entry;
+                                completed.Owner = this;
+                                completed.Count = FetchSymbolList(folderUrl + "//" + entry.Values[holder.Index], requestDays);
+                                if (completed.Count > 0)
                                 {
-                                    MethodInvoker mi = new MethodInvoker(fdinfcng_call.AppendConditionalCompleted);
+                                    MethodInvoker mi = new MethodInvoker(completed.AppendConditionalCompleted);
                                     this.Invoke(mi);
                                 }
                             }
@@ -576,20 +571,20 @@ public partial class MainForm : Form
                    
                 }
             }
-            catch (Exception f)
+            catch (Exception ex)
             {
-                Config.Logger.Log(f.Message, LogSeverity.LogSeverityError);
+                Config.Logger.Log(ex.Message, LogSeverity.LogSeverityError);
             }
             try
             {
-                MethodInvoker mi_dropdown = new MethodInvoker(AppendBackfillFinished);
-                this.Invoke(mi_dropdown);
+                MethodInvoker invoker = new MethodInvoker(AppendBackfillFinished);
+                this.Invoke(invoker);
                 isUpdating = false;
                 feedComboBox.SelectedIndex = 0;
             }
-            catch (Exception n)
+            catch (Exception ex)
             {
-                Config.Logger.Log(n.Message, LogSeverity.LogSeverityError);
+                Config.Logger.Log(ex.Message, LogSeverity.LogSeverityError);
             }
         }
     }

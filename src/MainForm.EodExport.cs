@@ -12,20 +12,20 @@ using Newtonsoft.Json.Linq;
 public partial class MainForm : Form
 {
     // Methods
-    public void ImportFile(string defaylPath)
+    public void ImportFile(string filePath)
     {
         try
         {
-            dynamic application = this.databasePath;
+            dynamic application = this.broker;
             string currentPath = application.DatabasePath;
             if (currentPath != this.Config.DataFolderPath)
             {
                 application.LoadDatabase(this.Config.DataFolderPath);
             }
-            application.Import(0, defaylPath, this.importSuffix);
+            application.Import(0, filePath, this.eodFormatFile);
             application.RefreshAll();
             Thread.Sleep(50);
-            File.Delete(defaylPath);
+            File.Delete(filePath);
         }
         catch (Exception exception)
         {
@@ -37,13 +37,13 @@ public partial class MainForm : Form
     {
         try
         {
-            dynamic application = this.databasePath;
+            dynamic application = this.broker;
             string currentPath = application.DatabasePath;
             if (currentPath != this.Config.DataFolderPath)
             {
                 application.LoadDatabase(this.Config.DataFolderPath);
             }
-            application.Import(0, dataFilePath, this.importSymbolFilter);
+            application.Import(0, dataFilePath, this.intradayFormatFile);
             application.RefreshAll();
             Thread.Sleep(50);
         }
@@ -53,44 +53,32 @@ public partial class MainForm : Form
         }
     }
 
-    private DataTable FetchHistory(string api, string script, DateTime dt_1, DateTime dt_2)
+    private DataTable FetchHistory(string segment, string symbol, DateTime fromDate, DateTime toDate)
     {
         string url = TextValues.HistoryUrlFormat;
-        string obj;
-        if (object.Equals(api, TextValues.HistorySymbolPlaceholder))
+        if (object.Equals(segment, TextValues.HistoryCashSegment))
         {
-            obj = TextValues.DefaultSymbol;
+            segment = TextValues.HistoryCashCode;
         }
-        else
+        if (object.Equals(segment, TextValues.HistoryFnoSegment))
         {
-            obj = api;
+            segment = TextValues.HistoryFnoCode;
         }
-        api = obj;
-        string obj2;
-        if (object.Equals(api, TextValues.HistoryExchangePlaceholder))
-        {
-            obj2 = TextValues.HistoryExchangeReplacement;
-        }
-        else
-        {
-            obj2 = api;
-        }
-        api = obj2;
-        script = script.Replace("&", TextValues.HistoryAmpersandReplacement);
+        symbol = symbol.Replace("&", TextValues.HistoryAmpersandReplacement);
         try
         {
-            HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(string.Format(url, (object)this.Config.PrimaryHost));
-            byte[] bytes = new ASCIIEncoding().GetBytes(TextValues.HistorySymbolKey + api + TextValues.HistoryValueKey + script + TextValues.HistoryDateFromKey + dt_1.ToString(TextValues.HistoryDateFromFormat) + TextValues.DateToKey + dt_2.ToString(TextValues.HistoryDateToFormat));
+            HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(string.Format(url, this.Config.PrimaryHost));
+            byte[] bytes = new ASCIIEncoding().GetBytes(TextValues.HistorySegmentKey + segment + TextValues.HistorySymbolKey + symbol + TextValues.HistoryDateFromKey + fromDate.ToString(TextValues.HistoryDateFromFormat) + TextValues.HistoryDateToKey + toDate.ToString(TextValues.HistoryDateToFormat));
             ServicePointManager.Expect100Continue = false;
-            httpWebRequest.Method = TextValues.RequestMethod;
+            httpWebRequest.Method = TextValues.HistoryRequestMethod;
             httpWebRequest.ContentType = TextValues.HistoryRequestContentType;
-            httpWebRequest.ContentLength = (long)bytes.Length;
+            httpWebRequest.ContentLength = bytes.Length;
             using (Stream requestStream = httpWebRequest.GetRequestStream())
             {
                 requestStream.Write(bytes, 0, bytes.Length);
             }
             using (WebResponse response = httpWebRequest.GetResponse())
-            return JsonConvert.DeserializeObject<DataTable>(JObject.Parse(new JsonSerializer().Deserialize(new JsonTextReader(new StringReader(new StreamReader(response.GetResponseStream()).ReadToEnd()))).ToString())[TextValues.DataJsonKey].ToString());
+            return JsonConvert.DeserializeObject<DataTable>(JObject.Parse(new JsonSerializer().Deserialize(new JsonTextReader(new StringReader(new StreamReader(response.GetResponseStream()).ReadToEnd()))).ToString())[TextValues.HistoryDataKey].ToString());
         }
         catch (Exception exception)
         {
@@ -99,7 +87,7 @@ public partial class MainForm : Form
         return new DataTable();
     }
 
-    public void ExportEodFiles(Hashtable ht_EOD, string symbolType)
+    public void ExportEodFiles(Hashtable dateRanges, string symbolType)
     {
         this.isExporting = true;
         try
@@ -111,30 +99,30 @@ public partial class MainForm : Form
             {
                 if (this.symbolGrid.Rows[i].Cells[1].Visible)
                 {
-                    string strText = (string)this.symbolGrid.Rows[i].Cells[0].Value;
-                    if (strText != null)
+                    string exchange = (string)this.symbolGrid.Rows[i].Cells[0].Value;
+                    if (exchange != null)
                     {
-                        if (object.Equals(strText, "NSE-CM"))
+                        if (object.Equals(exchange, "NSE-CM"))
                         {
-                            strText = "CASH";
+                            exchange = "CASH";
                         }
-                        if (object.Equals(strText, "NSE-FO"))
+                        if (object.Equals(exchange, "NSE-FO"))
                         {
-                            strText = "FNO";
+                            exchange = "FNO";
                         }
-                        if (object.Equals(strText, "FUTURE"))
+                        if (object.Equals(exchange, "FUTURE"))
                         {
-                            strText = "FNO";
+                            exchange = "FNO";
                         }
-                        if (object.Equals(strText, "SPOTINDEX"))
+                        if (object.Equals(exchange, "SPOTINDEX"))
                         {
-                            strText = "FNO";
+                            exchange = "FNO";
                         }
-                        if (ht_EOD.ContainsKey(strText))
+                        if (dateRanges.ContainsKey(exchange))
                         {
                             ProfileNameHolder holder = new ProfileNameHolder();
-                            TimeWindow dataBase = (TimeWindow)ht_EOD[strText];
-                            if (dataBase.Start.Year != 1)
+                            TimeWindow range = (TimeWindow)dateRanges[exchange];
+                            if (range.Start.Year != 1)
                             {
                                 holder.ProfileName = (string)this.symbolGrid.Rows[i].Cells[1].Value;
                                 if (this.symbolGrid.Rows[i].Cells[1].Visible)
@@ -143,26 +131,26 @@ public partial class MainForm : Form
                                     BackfillSummaryHelper summary = new BackfillSummaryHelper();
                                     summary.Profile = holder;
                                     summary.Owner = this;
-                                    DateTime dt_ = new DateTime(dataBase.Start.Year, dataBase.Start.Month, dataBase.Start.Day, 0, 0, 0);
-                                    DateTime dt_2 = new DateTime(dataBase.End.Year, dataBase.End.Month, dataBase.End.Day, 0, 0, 0);
-                                    summary.Table = this.FetchHistory(strText, holder.ProfileName, dt_, dt_2);
-                                    DataRowCollection rows2 = summary.Table.Rows;
+                                    DateTime fromDate = new DateTime(range.Start.Year, range.Start.Month, range.Start.Day, 0, 0, 0);
+                                    DateTime toDate = new DateTime(range.End.Year, range.End.Month, range.End.Day, 0, 0, 0);
+                                    summary.Table = this.FetchHistory(exchange, holder.ProfileName, fromDate, toDate);
+                                    DataRowCollection rows = summary.Table.Rows;
                                     string output = string.Empty;
                                     int index = 0;
-                                    while (index < rows2.Count)
+                                    while (index < rows.Count)
                                     {
-                                        DateTime time = Convert.ToDateTime(rows2[index]["FeedTime"]);
-                                        double closePrice = Convert.ToDouble(rows2[index]["closePrice"]);
-                                        double openPrice = Convert.ToDouble(rows2[index]["openPrice"]);
-                                        double highPrice = Convert.ToDouble(rows2[index]["highPrice"]);
-                                        double lowPrice = Convert.ToDouble(rows2[index]["lowPrice"]);
-                                        double volume = Convert.ToDouble(rows2[index]["volumne"]);
+                                        DateTime time = Convert.ToDateTime(rows[index]["FeedTime"]);
+                                        double closePrice = Convert.ToDouble(rows[index]["closePrice"]);
+                                        double openPrice = Convert.ToDouble(rows[index]["openPrice"]);
+                                        double highPrice = Convert.ToDouble(rows[index]["highPrice"]);
+                                        double lowPrice = Convert.ToDouble(rows[index]["lowPrice"]);
+                                        double volume = Convert.ToDouble(rows[index]["volumne"]);
                                         double refPrice = 0.0;
-                                        if (strText == "FNO")
+                                        if (exchange == "FNO")
                                         {
                                             try
                                             {
-                                                refPrice = Convert.ToDouble(rows2[index]["OI"]);
+                                                refPrice = Convert.ToDouble(rows[index]["OI"]);
                                             }
                                             catch
                                             {
@@ -212,85 +200,85 @@ public partial class MainForm : Form
             {
                 for (int i = 0; i < symbols.Rows.Count; i++)
                 {
-                    MethodInvoker method2 = null;
-                    EodSummaryHelper info2 = new EodSummaryHelper();
-                    info2.Owner = this;
-                    string strText = symbols.Rows[i]["exch"].ToString().Trim();
-                    if (object.Equals(strText, "NSE-CM"))
+                    MethodInvoker method = null;
+                    EodSummaryHelper summary = new EodSummaryHelper();
+                    summary.Owner = this;
+                    string exchange = symbols.Rows[i]["exch"].ToString().Trim();
+                    if (object.Equals(exchange, "NSE-CM"))
                     {
-                        strText = "CASH";
+                        exchange = "CASH";
                     }
-                    if (object.Equals(strText, "NSE-FO"))
+                    if (object.Equals(exchange, "NSE-FO"))
                     {
-                        strText = "FNO";
+                        exchange = "FNO";
                     }
-                    if (object.Equals(strText, "FUTURE"))
+                    if (object.Equals(exchange, "FUTURE"))
                     {
-                        strText = "FNO";
+                        exchange = "FNO";
                     }
-                    if (object.Equals(strText, "SPOTINDEX"))
+                    if (object.Equals(exchange, "SPOTINDEX"))
                     {
-                        strText = "FNO";
+                        exchange = "FNO";
                     }
-                    if (ht_EOD.ContainsKey(strText))
+                    if (dateRanges.ContainsKey(exchange))
                     {
-                        TimeWindow base8 = (TimeWindow)ht_EOD[strText];
-                        if (base8.Start.Year != 1)
+                        TimeWindow range = (TimeWindow)dateRanges[exchange];
+                        if (range.Start.Year != 1)
                         {
-                            info2.ProfileName = symbols.Rows[i]["symbol"].ToString().Trim();
-                            DateTime time2 = new DateTime(base8.Start.Year, base8.Start.Month, base8.Start.Day, 0, 0, 0);
-                            DateTime time3 = new DateTime(base8.End.Year, base8.End.Month, base8.End.Day, 0, 0, 0);
-                            info2.Table = this.FetchHistory(strText, info2.ProfileName, time2, time3);
-                            if (info2.Table.Rows.Count > 0)
+                            summary.ProfileName = symbols.Rows[i]["symbol"].ToString().Trim();
+                            DateTime fromDate = new DateTime(range.Start.Year, range.Start.Month, range.Start.Day, 0, 0, 0);
+                            DateTime toDate = new DateTime(range.End.Year, range.End.Month, range.End.Day, 0, 0, 0);
+                            summary.Table = this.FetchHistory(exchange, summary.ProfileName, fromDate, toDate);
+                            if (summary.Table.Rows.Count > 0)
                             {
-                                DataRowCollection rows3 = info2.Table.Rows;
-                                string str3 = string.Empty;
+                                DataRowCollection rows = summary.Table.Rows;
+                                string output = string.Empty;
                                 int index = 0;
-                                while (index < rows3.Count)
+                                while (index < rows.Count)
                                 {
-                                    DateTime time4 = Convert.ToDateTime(rows3[index]["FeedTime"]);
-                                    double num4 = Convert.ToDouble(rows3[index]["closePrice"]);
-                                    double num5 = Convert.ToDouble(rows3[index]["openPrice"]);
-                                    double num6 = Convert.ToDouble(rows3[index]["highPrice"]);
-                                    double num7 = Convert.ToDouble(rows3[index]["lowPrice"]);
-                                    double num8 = Convert.ToDouble(rows3[index]["volumne"]);
-                                    double num9 = 0.0;
-                                    if (strText == "FNO")
+                                    DateTime time = Convert.ToDateTime(rows[index]["FeedTime"]);
+                                    double closePrice = Convert.ToDouble(rows[index]["closePrice"]);
+                                    double openPrice = Convert.ToDouble(rows[index]["openPrice"]);
+                                    double highPrice = Convert.ToDouble(rows[index]["highPrice"]);
+                                    double lowPrice = Convert.ToDouble(rows[index]["lowPrice"]);
+                                    double volume = Convert.ToDouble(rows[index]["volumne"]);
+                                    double refPrice = 0.0;
+                                    if (exchange == "FNO")
                                     {
                                         try
                                         {
-                                            num9 = Convert.ToDouble(rows3[index]["OI"]);
+                                            refPrice = Convert.ToDouble(rows[index]["OI"]);
                                         }
                                         catch
                                         {
-                                            num9 = 0.0;
+                                            refPrice = 0.0;
                                         }
                                     }
                                     if (this.saveCheckBox.Checked || this.appendCheckBox.Checked)
                                     {
-                                        str3 = string.Concat(new string[] { str3, info2.ProfileName, ",", time4.ToString("yyyy-MM-dd"), ",", num5.ToString(), ",", num6.ToString(), ",", num7.ToString(), ",", num4.ToString(), ",", num8.ToString(), ",", num9.ToString(), "\n" });
+                                        output = string.Concat(new string[] { output, summary.ProfileName, ",", time.ToString("yyyy-MM-dd"), ",", openPrice.ToString(), ",", highPrice.ToString(), ",", lowPrice.ToString(), ",", closePrice.ToString(), ",", volume.ToString(), ",", refPrice.ToString(), "\n" });
                                     }
                                     index++;
                                 }
                                 if (this.saveCheckBox.Checked || this.appendCheckBox.Checked)
                                 {
-                                    str3 = str3.Trim(new char[] { '\n' });
-                                    string str5 = this.Config.AmibrokerFolderPath + "EodData.txt";
-                                    using (StreamWriter writer2 = new StreamWriter(str5))
+                                    output = output.Trim(new char[] { '\n' });
+                                    string path = this.Config.AmibrokerFolderPath + "EodData.txt";
+                                    using (StreamWriter writer = new StreamWriter(path))
                                     {
-                                        writer2.Write(str3);
+                                        writer.Write(output);
                                     }
                                     Thread.Sleep(100);
-                                    this.ImportFile(str5);
+                                    this.ImportFile(path);
                                 }
                             }
                             try
                             {
-                                if (method2 == null)
+                                if (method == null)
                                 {
-                                    method2 = new MethodInvoker(info2.AppendEodSummary);
+                                    method = new MethodInvoker(summary.AppendEodSummary);
                                 }
-                                base.Invoke(method2);
+                                base.Invoke(method);
                             }
                             catch (Exception)
                             {
@@ -302,84 +290,84 @@ public partial class MainForm : Form
         }
         else if (object.Equals(symbolType, "All"))
         {
-            foreach (DictionaryEntry entry2 in ht_EOD)
+            foreach (DictionaryEntry entry in dateRanges)
             {
-                MethodInvoker method4 = null;
-                DictionaryJob _base = new DictionaryJob();
-                _base.Owner = this;
-                string key = (string)entry2.Key;
-                TimeWindow obj3 = (TimeWindow)entry2.Value;
-                _base.Symbol = key;
+                MethodInvoker startedMethod = null;
+                DictionaryJob started = new DictionaryJob();
+                started.Owner = this;
+                string key = (string)entry.Key;
+                TimeWindow range = (TimeWindow)entry.Value;
+                started.Symbol = key;
                 if (object.Equals(key, "FNO"))
                 {
-                    _base.Symbol = "FUTURE";
+                    started.Symbol = "FUTURE";
                 }
                 if (this.watchListSymbols.Contains(key))
                 {
-                    if (method4 == null)
+                    if (startedMethod == null)
                     {
-                        method4 = new MethodInvoker(_base.AppendSegmentStarted);
+                        startedMethod = new MethodInvoker(started.AppendSegmentStarted);
                     }
-                    base.Invoke(method4);
+                    base.Invoke(startedMethod);
                     ArrayList list = (ArrayList)this.watchListSymbols[key];
                     list.Sort();
                     for (int i = 0; i < list.Count; i++)
                     {
-                        MethodInvoker method5 = null;
-                        CompletedHelper _base2 = new CompletedHelper();
-                        _base2.Started = _base;
-                        _base2.ProfileName = (string)list[i];
-                        DateTime time5 = new DateTime(obj3.Start.Year, obj3.Start.Month, obj3.Start.Day, 0, 0, 0);
-                        DateTime time6 = new DateTime(obj3.End.Year, obj3.End.Month, obj3.End.Day, 0, 0, 0);
-                        _base2.Table = this.FetchHistory(key, _base2.ProfileName, time5, time6);
-                        if (_base2.Table.Rows.Count > 0)
+                        MethodInvoker completedMethod = null;
+                        CompletedHelper completed = new CompletedHelper();
+                        completed.Started = started;
+                        completed.ProfileName = (string)list[i];
+                        DateTime fromDate = new DateTime(range.Start.Year, range.Start.Month, range.Start.Day, 0, 0, 0);
+                        DateTime toDate = new DateTime(range.End.Year, range.End.Month, range.End.Day, 0, 0, 0);
+                        completed.Table = this.FetchHistory(key, completed.ProfileName, fromDate, toDate);
+                        if (completed.Table.Rows.Count > 0)
                         {
-                            string text2 = string.Empty;
-                            string str8 = string.Empty;
-                            for (int j = 0; j < _base2.Table.Rows.Count; j++)
+                            string path = string.Empty;
+                            string output = string.Empty;
+                            for (int j = 0; j < completed.Table.Rows.Count; j++)
                             {
-                                DateTime time7 = Convert.ToDateTime(_base2.Table.Rows[j]["FeedTime"]);
-                                double num12 = Convert.ToDouble(_base2.Table.Rows[j]["closePrice"]);
-                                double num13 = Convert.ToDouble(_base2.Table.Rows[j]["openPrice"]);
-                                double num14 = Convert.ToDouble(_base2.Table.Rows[j]["highPrice"]);
-                                double num15 = Convert.ToDouble(_base2.Table.Rows[j]["lowPrice"]);
-                                double num16 = Convert.ToDouble(_base2.Table.Rows[j]["volumne"]);
-                                double num17 = 0.0;
+                                DateTime time = Convert.ToDateTime(completed.Table.Rows[j]["FeedTime"]);
+                                double closePrice = Convert.ToDouble(completed.Table.Rows[j]["closePrice"]);
+                                double openPrice = Convert.ToDouble(completed.Table.Rows[j]["openPrice"]);
+                                double highPrice = Convert.ToDouble(completed.Table.Rows[j]["highPrice"]);
+                                double lowPrice = Convert.ToDouble(completed.Table.Rows[j]["lowPrice"]);
+                                double volume = Convert.ToDouble(completed.Table.Rows[j]["volumne"]);
+                                double refPrice = 0.0;
                                 if (key == "FNO")
                                 {
                                     try
                                     {
-                                        num17 = Convert.ToDouble(_base2.Table.Rows[j]["OI"]);
+                                        refPrice = Convert.ToDouble(completed.Table.Rows[j]["OI"]);
                                     }
                                     catch
                                     {
-                                        num17 = 0.0;
+                                        refPrice = 0.0;
                                     }
                                 }
                                 if (this.saveCheckBox.Checked || this.appendCheckBox.Checked)
                                 {
-                                    str8 = string.Concat(new string[] { str8, _base2.ProfileName, ",", time7.ToString("yyyy-MM-dd"), ",", num13.ToString(), ",", num14.ToString(), ",", num15.ToString(), ",", num12.ToString(), ",", num16.ToString(), ",", num17.ToString(), "\n" });
+                                    output = string.Concat(new string[] { output, completed.ProfileName, ",", time.ToString("yyyy-MM-dd"), ",", openPrice.ToString(), ",", highPrice.ToString(), ",", lowPrice.ToString(), ",", closePrice.ToString(), ",", volume.ToString(), ",", refPrice.ToString(), "\n" });
                                 }
                             }
                             if (this.saveCheckBox.Checked || this.appendCheckBox.Checked)
                             {
-                                str8 = str8.Trim(new char[] { '\n' });
-                                text2 = this.Config.AmibrokerFolderPath + "EodData.txt";
-                                using (StreamWriter writer3 = new StreamWriter(text2))
+                                output = output.Trim(new char[] { '\n' });
+                                path = this.Config.AmibrokerFolderPath + "EodData.txt";
+                                using (StreamWriter writer = new StreamWriter(path))
                                 {
-                                    writer3.Write(str8);
+                                    writer.Write(output);
                                 }
                                 Thread.Sleep(100);
-                                this.ImportFile(text2);
+                                this.ImportFile(path);
                             }
                         }
                         try
                         {
-                            if (method5 == null)
+                            if (completedMethod == null)
                             {
-                                method5 = new MethodInvoker(_base2.AppendEodCompleted);
+                                completedMethod = new MethodInvoker(completed.AppendEodCompleted);
                             }
-                            base.Invoke(method5);
+                            base.Invoke(completedMethod);
                         }
                         catch (Exception)
                         {

@@ -30,9 +30,9 @@ public partial class MainForm : Form
     string selectedSymbol = "";
     string statusTable = TextValues.StatusTableName;
     Process terminalProcess;
-    dynamic databasePath;
-    string importSuffix = TextValues.EodFormatFile;
-    string importSymbolFilter = TextValues.IntradayFormatFile;
+    dynamic broker;
+    string eodFormatFile = TextValues.EodFormatFile;
+    string intradayFormatFile = TextValues.IntradayFormatFile;
 
     bool McxEnabled;
     bool CashEnabled;
@@ -151,7 +151,7 @@ public partial class MainForm : Form
         try
         {
             Type brokerType = string.IsNullOrEmpty(Config.BrokerType) ? Type.GetTypeFromProgID(TextValues.TerminalProgId) : Type.GetType(Config.BrokerType);
-            databasePath = Activator.CreateInstance(brokerType);
+            broker = Activator.CreateInstance(brokerType);
         }
         catch (Exception ex)
         {

@@ -252,7 +252,7 @@ public partial class MainForm : Form
 
             if (saveCheckBox.Checked)
             {
-                databasePath.SaveDatabase();
+                broker.SaveDatabase();
             }
         }
         catch (Exception ex)

@@ -163,7 +163,7 @@ public partial class TextValues
 	public const string RateQuery = "SELECT Symbol, Rate FROM FeedRates";
 	public const string RateSymbolColumn = "Symbol";
 	public const string RateValueColumn = "Rate";
-	public const string PriceQueryUrl = "SELECT Token, LastPrice FROM McxPrices";
+	public const string PriceQuery = "SELECT Token, LastPrice FROM McxPrices";
 	public const string TokenColumn = "Token";
 	public const string LastPriceColumn = "LastPrice";
 
@@ -302,18 +302,18 @@ public partial class TextValues
 
 	// End-of-day history request (FetchHistory)
 	public const string HistoryUrlFormat = "http://{0}/eod/history";
-	public const string HistorySymbolPlaceholder = "CASH";
-	public const string DefaultSymbol = "CM";
-	public const string HistoryExchangePlaceholder = "FNO";
-	public const string HistoryExchangeReplacement = "FO";
+	public const string HistoryCashSegment = "CASH";
+	public const string HistoryCashCode = "CM";
+	public const string HistoryFnoSegment = "FNO";
+	public const string HistoryFnoCode = "FO";
 	public const string HistoryAmpersandReplacement = "%26";
-	public const string HistorySymbolKey = "segment=";
-	public const string HistoryValueKey = "&symbol=";
+	public const string HistorySegmentKey = "segment=";
+	public const string HistorySymbolKey = "&symbol=";
 	public const string HistoryDateFromKey = "&from=";
 	public const string HistoryDateFromFormat = "yyyy-MM-dd";
-	public const string DateToKey = "&to=";
+	public const string HistoryDateToKey = "&to=";
 	public const string HistoryDateToFormat = "yyyy-MM-dd";
-	public const string RequestMethod = "POST";
+	public const string HistoryRequestMethod = "POST";
 	public const string HistoryRequestContentType = "application/x-www-form-urlencoded";
-	public const string DataJsonKey = "data";
+	public const string HistoryDataKey = "data";
 }
