@@ -306,7 +306,7 @@ public partial class MainForm : Form
             string symbol = selectedSymbol;
             string exchange = Convert.ToString(symbolGrid.Rows[e.RowIndex].Cells[0].Value);
             int days = Convert.ToInt32(feedComboBox.SelectedItem);
-            new Thread(delegate () { SendNotificationToUi(symbol, exchange, days); }).Start();
+            new Thread(delegate () { BackfillRow(symbol, exchange, days); }).Start();
         }
     }
 

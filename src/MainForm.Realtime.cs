@@ -192,9 +192,9 @@ public partial class MainForm : System.Windows.Forms.Form
     {
         return System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
     }
-    private void AddOrShowGridRow(string symbol, string exchange)
+    private void AddOrShowGridRow(string exchange, string symbol)
     {
-        string key = symbol + "_" + exchange;
+        string key = exchange + "_" + symbol;
 
         int rowIndex = 0;
         if (rowIndexes.Contains(key) == false)
@@ -202,8 +202,8 @@ public partial class MainForm : System.Windows.Forms.Form
             symbolGrid.Rows.Add();
             rowIndex = symbolGrid.Rows.Count;
             rowIndex = rowIndex - 2;
-            symbolGrid.Rows[rowIndex].Cells[0].Value = symbol;
-            symbolGrid.Rows[rowIndex].Cells[1].Value = exchange;
+            symbolGrid.Rows[rowIndex].Cells[0].Value = exchange;
+            symbolGrid.Rows[rowIndex].Cells[1].Value = symbol;
             symbolGrid.Rows[rowIndex].Cells[2].Value = 0;
             symbolGrid.Rows[rowIndex].Cells[3].Value = 0;
             symbolGrid.Rows[rowIndex].Cells[4].Value = 0;
@@ -607,92 +607,92 @@ public partial class MainForm : System.Windows.Forms.Form
             writer.Write(settings);
         }
     }
-    private void SendNotificationToUi(string profileName, string notificationType, int fetchOption)
+    private void BackfillRow(string symbol, string exchange, int days)
     {
         string prefix;
         string request;
         System.Windows.Forms.MethodInvoker completedInvoker = null;
         MainForm.StartedCompletedHelper helper = new MainForm.StartedCompletedHelper();
-        helper.ProfileName = profileName;
+        helper.ProfileName = symbol;
         helper.Owner = this;
         if (helper.ProfileName == null)
         {
             return;
         }
 
-        if (notificationType == TextValues.CashNotificationType)
+        if (exchange == TextValues.CashRowBackfillType)
         {
-            if (activeMarkets.IndexOf(TextValues.CashNotificationPermission) == -1)
+            if (activeMarkets.IndexOf(TextValues.CashRowBackfillPermission) == -1)
             {
                 return;
             }
 
-            notificationType = TextValues.CashNotificationLabel;
+            exchange = TextValues.CashRowBackfillLabel;
         }
-        else if (notificationType == TextValues.FuturesNotificationType)
+        else if (exchange == TextValues.FuturesRowBackfillType)
         {
-            if (activeMarkets.IndexOf(TextValues.FuturesNotificationPermission) == -1)
+            if (activeMarkets.IndexOf(TextValues.FuturesRowBackfillPermission) == -1)
             {
                 return;
             }
 
-            notificationType = TextValues.FuturesNotificationLabel;
+            exchange = TextValues.FuturesRowBackfillLabel;
         }
-        else if (notificationType == TextValues.McxNotificationType)
+        else if (exchange == TextValues.McxRowBackfillType)
         {
-            if (activeMarkets.IndexOf(TextValues.McxNotificationPermission) == -1)
+            if (activeMarkets.IndexOf(TextValues.McxRowBackfillPermission) == -1)
             {
                 return;
             }
         }
-        else if (notificationType == TextValues.NcdexNotificationType)
+        else if (exchange == TextValues.NcdexRowBackfillType)
         {
-            if (activeMarkets.IndexOf(TextValues.NcdexNotificationPermission) == -1)
+            if (activeMarkets.IndexOf(TextValues.NcdexRowBackfillPermission) == -1)
             {
                 return;
             }
         }
-        else if (notificationType == TextValues.CurrencyNotificationType)
+        else if (exchange == TextValues.CurrencyRowBackfillType)
         {
-            if (activeMarkets.IndexOf(TextValues.CurrencyNotificationPermission) > -1
-                || activeMarkets.IndexOf(TextValues.CurrencyNotificationAltPermission) > -1)
+            if (activeMarkets.IndexOf(TextValues.CurrencyRowBackfillPermission) > -1
+                || activeMarkets.IndexOf(TextValues.CurrencyRowBackfillAltPermission) > -1)
             {
-                notificationType = TextValues.CurrencyNotificationLabel;
+                exchange = TextValues.CurrencyRowBackfillLabel;
             }
             else
             {
                 return;
             }
         }
-        else if (notificationType == TextValues.OptionsNotificationType)
+        else if (exchange == TextValues.OptionsRowBackfillType)
         {
-            if (activeMarkets.IndexOf(TextValues.OptionsNotificationPermission) == -1)
+            if (activeMarkets.IndexOf(TextValues.OptionsRowBackfillPermission) == -1)
             {
                 return;
             }
 
-            notificationType = TextValues.OptionsNotificationLabel;
+            exchange = TextValues.OptionsRowBackfillLabel;
         }
-        else if (notificationType == TextValues.SpotIndexNotificationType)
+        else if (exchange == TextValues.SpotIndexRowBackfillType)
         {
-            if (activeMarkets.IndexOf(TextValues.SpotIndexNotificationPermission) == -1)
+            if (activeMarkets.IndexOf(TextValues.SpotIndexRowBackfillPermission) == -1)
             {
                 return;
             }
         }
-        else if (notificationType == TextValues.CurrencyAliasNotificationType
-            && activeMarkets.IndexOf(TextValues.CurrencyAliasNotificationPermission) == -1)
+        else if (exchange == TextValues.CurrencyAliasRowBackfillType
+            && activeMarkets.IndexOf(TextValues.CurrencyAliasRowBackfillPermission) == -1)
         {
             return;
         }
 
-        string typeLabel = (notificationType == TextValues.RenamedNotificationType) ? TextValues.RenamedNotificationLabel : notificationType;
+        string typeLabel = (exchange == TextValues.RenamedRowBackfillType) ? TextValues.RenamedRowBackfillLabel : exchange;
 
-        prefix = Config.NotificationPrefix + typeLabel + TextValues.NotificationSeparator;
+        prefix = Config.NotificationPrefix + typeLabel + TextValues.RowBackfillSeparator;
         request = prefix + helper.ProfileName;
         this.Invoke(new System.Windows.Forms.MethodInvoker(helper.AppendStartedLine));
 
-        helper.Count = FetchSymbolList(request, fetchOption);
+        helper.Count = FetchSymbolList(request, days);
         try
         {
             if (completedInvoker == null)
@@ -707,11 +707,11 @@ public partial class MainForm : System.Windows.Forms.Form
             Config.Logger.Log(ex.Message, LogSeverity.LogSeverityError);
         }
     }
-    private void WatchStatusForMessage(string profileName)
+    private void WatchStatusForMessage(string machineCode)
     {
         string query = TextValues.StatusQueryStart + statusTable
                     + TextValues.StatusQueryFilter
-                    + (profileName ?? string.Empty).Replace("'", "''")
+                    + (machineCode ?? string.Empty).Replace("'", "''")
                     + "'";
 
         while (statusWatchActive)

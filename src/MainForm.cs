@@ -22,7 +22,7 @@ public partial class MainForm : Form
 
 
 
-    public void LoadQuotes(Hashtable ht_EOD, string symbolType)
+    public void LoadQuotes(Hashtable exchangeDays, string symbolType)
     {
 
         isExporting = true;
@@ -52,7 +52,7 @@ public partial class MainForm : Form
                                 exchange = "FNO";
                                 break;
                         }
-                        if (exchange != null && ht_EOD.ContainsKey(exchange))
+                        if (exchange != null && exchangeDays.ContainsKey(exchange))
                         {
                             var profile = new
                             {
@@ -70,7 +70,7 @@ public partial class MainForm : Form
                                     segment = "CURR";
                                     break;
                             }
-                            CursorPosition position = (CursorPosition)ht_EOD[exchange];
+                            CursorPosition position = (CursorPosition)exchangeDays[exchange];
                             if(symbolGrid.Rows[i].Cells[1].Visible)
                             {
                                 MethodInvoker appendCompleted = null;
@@ -113,7 +113,7 @@ public partial class MainForm : Form
                                 exchange = "FNO";
                                 break;
                         }
-                        if (ht_EOD.ContainsKey(exchange))
+                        if (exchangeDays.ContainsKey(exchange))
                         {
                             MethodInvoker appendCount = null;
                             var entry = new
@@ -132,7 +132,7 @@ public partial class MainForm : Form
                                     segment = "CURR";
                                     break;
                             }
-                            CursorPosition position = (CursorPosition)ht_EOD[exchange];
+                            CursorPosition position = (CursorPosition)exchangeDays[exchange];
 
                             
                             string url = baseUrl + "/" + segment + "/" + entry.symbol + "/";
@@ -155,7 +155,7 @@ public partial class MainForm : Form
 
 
                 this.Invoke(new MethodInvoker(AppendQuotesAllStarted));
-                foreach(DictionaryEntry item in ht_EOD)
+                foreach(DictionaryEntry item in exchangeDays)
                 {
                     string exchange = (string)item.Key;
                     CursorPosition position = (CursorPosition)item.Value;
@@ -290,9 +290,9 @@ public partial class MainForm : Form
 
 
 
-    public void ProcessTick(int tokenId, string exchArr, string symbol1,  string metaExch, double ltp, double vol, int ltq, DateTime ltt, out double volume)
+    public void ProcessTick(int tokenId, string exchange, string symbol,  string metaExch, double ltp, double vol, int ltq, DateTime ltt, out double volume)
     {
-        string key = exchArr + "_" + symbol1.ToString();
+        string key = exchange + "_" + symbol;
   
         DateTime tickTime = ltt;
 
@@ -379,7 +379,7 @@ public partial class MainForm : Form
 
 
 
-            string rowKey = exchArr + "_" + symbol1;
+            string rowKey = exchange + "_" + symbol;
 
             if (rowIndexes.Contains(rowKey))
             {
@@ -388,12 +388,12 @@ public partial class MainForm : Form
                 double lastPrice = Convert.ToDouble(symbolGrid.Rows[rowIndex].Cells[2].Value);
                 if (ltp > lastPrice)
                 {
-                    symbolGrid.Rows[rowIndex].Cells[2].Value = ltp.ToString(exchArr == "NSECURR" ? "0.0000" : "0.00");
+                    symbolGrid.Rows[rowIndex].Cells[2].Value = ltp.ToString(exchange == "NSECURR" ? "0.0000" : "0.00");
                     symbolGrid.Rows[rowIndex].Cells[2].Style.BackColor = Color.LightBlue;
                 }
                 else if (ltp < lastPrice)
                 {
-                    symbolGrid.Rows[rowIndex].Cells[2].Value = ltp.ToString(exchArr == "NSECURR" ? "0.0000" : "0.00");                       
+                    symbolGrid.Rows[rowIndex].Cells[2].Value = ltp.ToString(exchange == "NSECURR" ? "0.0000" : "0.00");                       
                     symbolGrid.Rows[rowIndex].Cells[2].Style.BackColor = Color.Pink;
                 }
                 else

@@ -128,30 +128,30 @@ public partial class TextValues
 	public const string SpotIndexMasterName = "SPOTINDEX";
 
 	// A row's own backfill: the grid's exchange, the account's market and the feed's folder
-	public const string CashNotificationType = "CASH";
-	public const string CashNotificationPermission = "NSECASH";
-	public const string CashNotificationLabel = "CM";
-	public const string FuturesNotificationType = "FUTURE";
-	public const string FuturesNotificationPermission = "NSEFUTURE";
-	public const string FuturesNotificationLabel = "FO";
-	public const string McxNotificationType = "MCX";
-	public const string McxNotificationPermission = "MCX";
-	public const string NcdexNotificationType = "NCDEX";
-	public const string NcdexNotificationPermission = "NCDEX";
-	public const string CurrencyNotificationType = "NSECURR";
-	public const string CurrencyNotificationPermission = "CURRENCY";
-	public const string CurrencyNotificationAltPermission = "NSECURR";
-	public const string CurrencyNotificationLabel = "CURR";
-	public const string OptionsNotificationType = "OPTIONS";
-	public const string OptionsNotificationPermission = "OPTIONS";
-	public const string OptionsNotificationLabel = "FO";
-	public const string SpotIndexNotificationType = "SPOTINDEX";
-	public const string SpotIndexNotificationPermission = "SPOTINDEX";
-	public const string CurrencyAliasNotificationType = "CURRENCY";
-	public const string CurrencyAliasNotificationPermission = "CURRENCY";
-	public const string RenamedNotificationType = "CURRENCY";
-	public const string RenamedNotificationLabel = "CURR";
-	public const string NotificationSeparator = "/";
+	public const string CashRowBackfillType = "CASH";
+	public const string CashRowBackfillPermission = "NSECASH";
+	public const string CashRowBackfillLabel = "CM";
+	public const string FuturesRowBackfillType = "FUTURE";
+	public const string FuturesRowBackfillPermission = "NSEFUTURE";
+	public const string FuturesRowBackfillLabel = "FO";
+	public const string McxRowBackfillType = "MCX";
+	public const string McxRowBackfillPermission = "MCX";
+	public const string NcdexRowBackfillType = "NCDEX";
+	public const string NcdexRowBackfillPermission = "NCDEX";
+	public const string CurrencyRowBackfillType = "NSECURR";
+	public const string CurrencyRowBackfillPermission = "CURRENCY";
+	public const string CurrencyRowBackfillAltPermission = "NSECURR";
+	public const string CurrencyRowBackfillLabel = "CURR";
+	public const string OptionsRowBackfillType = "OPTIONS";
+	public const string OptionsRowBackfillPermission = "OPTIONS";
+	public const string OptionsRowBackfillLabel = "FO";
+	public const string SpotIndexRowBackfillType = "SPOTINDEX";
+	public const string SpotIndexRowBackfillPermission = "SPOTINDEX";
+	public const string CurrencyAliasRowBackfillType = "CURRENCY";
+	public const string CurrencyAliasRowBackfillPermission = "CURRENCY";
+	public const string RenamedRowBackfillType = "CURRENCY";
+	public const string RenamedRowBackfillLabel = "CURR";
+	public const string RowBackfillSeparator = "/";
 
 	// Vendor database: status alert, rates and prices
 	public const string StatusTableName = "FeedStatus";
