@@ -535,8 +535,8 @@ public class ActivationForm : Form
 		s = s + TextValues.OtpMachineCodeField + HardwareId;
 		byte[] bytes = aSCIIEncoding.GetBytes(s);
 		ServicePointManager.Expect100Continue = false;
-		httpWebRequest.Method = TextValues.OtpRequestMethod;
-		httpWebRequest.ContentType = TextValues.OtpContentType;
+		httpWebRequest.Method = TextValues.PostMethod;
+		httpWebRequest.ContentType = TextValues.FormContentType;
 		httpWebRequest.ContentLength = bytes.Length;
 		using (Stream stream = httpWebRequest.GetRequestStream())
 		{
@@ -544,7 +544,7 @@ public class ActivationForm : Form
 		}
 		string s2 = new StreamReader(((HttpWebResponse)httpWebRequest.GetResponse()).GetResponseStream()).ReadToEnd();
 		JObject jObject = JObject.Parse(new JsonSerializer().Deserialize(new JsonTextReader(new StringReader(s2))).ToString());
-		tbOTPData = JsonConvert.DeserializeObject<DataTable>(jObject[TextValues.OtpDataKey].ToString());
+		tbOTPData = JsonConvert.DeserializeObject<DataTable>(jObject[TextValues.ResponseDataKey].ToString());
 	}
 
 	private bool VerifyOtp(bool isNeedAddOtp, int attempt)

@@ -70,15 +70,15 @@ public partial class MainForm : Form
             HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(string.Format(url, this.Config.PrimaryHost));
             byte[] bytes = new ASCIIEncoding().GetBytes(TextValues.HistorySegmentKey + segment + TextValues.HistorySymbolKey + symbol + TextValues.HistoryDateFromKey + fromDate.ToString(TextValues.HistoryDateFromFormat) + TextValues.HistoryDateToKey + toDate.ToString(TextValues.HistoryDateToFormat));
             ServicePointManager.Expect100Continue = false;
-            httpWebRequest.Method = TextValues.HistoryRequestMethod;
-            httpWebRequest.ContentType = TextValues.HistoryRequestContentType;
+            httpWebRequest.Method = TextValues.PostMethod;
+            httpWebRequest.ContentType = TextValues.FormContentType;
             httpWebRequest.ContentLength = bytes.Length;
             using (Stream requestStream = httpWebRequest.GetRequestStream())
             {
                 requestStream.Write(bytes, 0, bytes.Length);
             }
             using (WebResponse response = httpWebRequest.GetResponse())
-            return JsonConvert.DeserializeObject<DataTable>(JObject.Parse(new JsonSerializer().Deserialize(new JsonTextReader(new StringReader(new StreamReader(response.GetResponseStream()).ReadToEnd()))).ToString())[TextValues.HistoryDataKey].ToString());
+            return JsonConvert.DeserializeObject<DataTable>(JObject.Parse(new JsonSerializer().Deserialize(new JsonTextReader(new StringReader(new StreamReader(response.GetResponseStream()).ReadToEnd()))).ToString())[TextValues.ResponseDataKey].ToString());
         }
         catch (Exception exception)
         {

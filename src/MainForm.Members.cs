@@ -353,18 +353,18 @@ public partial class MainForm : Form
         switch (exchange)
         {
             case TextValues.TabCash:
-                cashSymbolList = (cashSymbolList + "'" + symbol + TextValues.CashListSuffix).Trim(',');
+                cashSymbolList = (cashSymbolList + "'" + symbol + TextValues.QuotedListSuffix).Trim(',');
                 CashEnabled = true;
                 break;
             case TextValues.TabFno:
-                fnoSymbolList = (fnoSymbolList + "'" + symbol + TextValues.FnoListSuffix).Trim(',');
+                fnoSymbolList = (fnoSymbolList + "'" + symbol + TextValues.QuotedListSuffix).Trim(',');
                 break;
             case TextValues.TabNcdex:
-                ncdexSymbolList = (ncdexSymbolList + "'" + symbol + TextValues.NcdexListSuffix).Trim(',');
+                ncdexSymbolList = (ncdexSymbolList + "'" + symbol + TextValues.QuotedListSuffix).Trim(',');
                 NcdexEnabled = true;
                 break;
             case TextValues.TabMcx:
-                mcxSymbolList = (mcxSymbolList + "'" + symbol + TextValues.McxListSuffix).Trim(',');
+                mcxSymbolList = (mcxSymbolList + "'" + symbol + TextValues.QuotedListSuffix).Trim(',');
                 McxEnabled = true;
                 break;
             case TextValues.TabOptions:
@@ -375,15 +375,15 @@ public partial class MainForm : Form
                 }
                 else
                 {
-                    optionSymbolList = (optionSymbolList + "'" + symbol + TextValues.OptionsListSuffix).Trim(',');
+                    optionSymbolList = (optionSymbolList + "'" + symbol + TextValues.QuotedListSuffix).Trim(',');
                 }
                 break;
             case TextValues.TabCurrency:
-                currencySymbolList = (currencySymbolList + "'" + symbol + TextValues.CurrencyListSuffix).Trim(',');
+                currencySymbolList = (currencySymbolList + "'" + symbol + TextValues.QuotedListSuffix).Trim(',');
                 CurrencyEnabled = true;
                 break;
             case TextValues.TabSpotIndex:
-                spotIndexSymbolList = (spotIndexSymbolList + "'" + symbol + TextValues.SpotIndexListSuffix).Trim(',');
+                spotIndexSymbolList = (spotIndexSymbolList + "'" + symbol + TextValues.QuotedListSuffix).Trim(',');
                 SpotIndexEnabled = true;
                 break;
         }

@@ -68,13 +68,13 @@ public partial class MainForm : System.Windows.Forms.Form
             body += (optionsSymbols != "") ? TextValues.OptionsMarketParameter + EncodeSymbolList(optionsSymbols) : "";
             body += (cashSymbols != "") ? TextValues.CashMarketParameter + EncodeSymbolList(cashSymbols) : "";
             body += (currencySymbols != "") ? TextValues.CurrencyMarketParameter + EncodeSymbolList(currencySymbols) : "";
-            body += TextValues.FirstRequestTokenParameter + requestToken;
+            body += TextValues.RequestTokenParameter + requestToken;
             byte[] payload = encoding.GetBytes(body);
 
             System.Net.ServicePointManager.Expect100Continue = false;
 
-            request.Method = TextValues.FirstRequestMethod;
-            request.ContentType = TextValues.FirstRequestContentType;
+            request.Method = TextValues.PostMethod;
+            request.ContentType = TextValues.FormContentType;
             request.ContentLength = (long)payload.Length;
             using (System.IO.Stream requestStream = request.GetRequestStream())
             {
@@ -86,7 +86,7 @@ public partial class MainForm : System.Windows.Forms.Form
             response.Close();
 
             JObject json = JObject.Parse(new JsonSerializer().Deserialize(new JsonTextReader(new System.IO.StringReader(responseText))).ToString());
-            records = JsonConvert.DeserializeObject<DataTable>(json[TextValues.FirstResponseDataKey].ToString());
+            records = JsonConvert.DeserializeObject<DataTable>(json[TextValues.ResponseDataKey].ToString());
         }
 
         if (chainSymbols != "" || mcxSymbols != "" || ncdexSymbols != "" || spotIndexSymbols != "")
@@ -97,13 +97,13 @@ public partial class MainForm : System.Windows.Forms.Form
             body += (ncdexSymbols != "") ? TextValues.NcdexMarketParameter + EncodeSymbolList(ncdexSymbols) : "";
             body += (spotIndexSymbols != "") ? TextValues.SpotIndexMarketParameter + EncodeSymbolList(spotIndexSymbols) : "";
             body += (chainSymbols != "") ? TextValues.ChainMarketParameter + EncodeSymbolList(chainSymbols) : "";
-            body += TextValues.SecondRequestTokenParameter + requestToken;
+            body += TextValues.RequestTokenParameter + requestToken;
             byte[] payload = encoding.GetBytes(body);
 
             System.Net.ServicePointManager.Expect100Continue = false;
 
-            request.Method = TextValues.SecondRequestMethod;
-            request.ContentType = TextValues.SecondRequestContentType;
+            request.Method = TextValues.PostMethod;
+            request.ContentType = TextValues.FormContentType;
             request.ContentLength = (long)payload.Length;
             using (System.IO.Stream requestStream = request.GetRequestStream())
             {
@@ -115,7 +115,7 @@ public partial class MainForm : System.Windows.Forms.Form
             response.Close();
 
             JObject json = JObject.Parse(new JsonSerializer().Deserialize(new JsonTextReader(new System.IO.StringReader(responseText))).ToString());
-            records.Merge(JsonConvert.DeserializeObject<DataTable>(json[TextValues.SecondResponseDataKey].ToString()));
+            records.Merge(JsonConvert.DeserializeObject<DataTable>(json[TextValues.ResponseDataKey].ToString()));
         }
 
         if (records.Rows.Count > 0)
@@ -130,11 +130,11 @@ public partial class MainForm : System.Windows.Forms.Form
                 float rate = 0;
                 if (overrideRates.Contains(row[TextValues.OverrideRateKeyColumn].ToString()))
                 {
-                    rate = Convert.ToSingle(overrideRates[row[TextValues.OverrideRateLookupColumn].ToString()]);
+                    rate = Convert.ToSingle(overrideRates[row[TextValues.OverrideRateKeyColumn].ToString()]);
                 }
                 else if (latestPrices.Contains(row[TextValues.LatestPriceKeyColumn].ToString()))
                 {
-                    rate = Convert.ToSingle(latestPrices[row[TextValues.LatestPriceLookupColumn].ToString()]);
+                    rate = Convert.ToSingle(latestPrices[row[TextValues.LatestPriceKeyColumn].ToString()]);
                 }
 
                 if (row[TextValues.SegmentColumn].ToString() == TextValues.PreciseSegment)
@@ -291,7 +291,7 @@ public partial class MainForm : System.Windows.Forms.Form
 
         if (symbolsByView.Contains(TextValues.CashViewKey))
         {
-            System.Collections.ArrayList symbols = (System.Collections.ArrayList)symbolsByView[TextValues.CashViewLookupKey];
+            System.Collections.ArrayList symbols = (System.Collections.ArrayList)symbolsByView[TextValues.CashViewKey];
 
             int i = 0;
             while (i < symbols.Count)
@@ -329,7 +329,7 @@ public partial class MainForm : System.Windows.Forms.Form
 
             if (symbolsByView.Contains(TextValues.FuturesViewKey))
             {
-                System.Collections.ArrayList symbols = (System.Collections.ArrayList)symbolsByView[TextValues.FuturesViewLookupKey];
+                System.Collections.ArrayList symbols = (System.Collections.ArrayList)symbolsByView[TextValues.FuturesViewKey];
 
                 int i = 0;
                 while (i < symbols.Count)
@@ -368,7 +368,7 @@ public partial class MainForm : System.Windows.Forms.Form
 
             if (symbolsByView.Contains(TextValues.OptionsViewKey))
             {
-                System.Collections.ArrayList symbols = (System.Collections.ArrayList)symbolsByView[TextValues.OptionsViewLookupKey];
+                System.Collections.ArrayList symbols = (System.Collections.ArrayList)symbolsByView[TextValues.OptionsViewKey];
 
                 int i = 0;
                 while (i < symbols.Count)
@@ -407,7 +407,7 @@ public partial class MainForm : System.Windows.Forms.Form
 
             if (symbolsByView.Contains(TextValues.CurrencyViewKey))
             {
-                System.Collections.ArrayList symbols = (System.Collections.ArrayList)symbolsByView[TextValues.CurrencyViewLookupKey];
+                System.Collections.ArrayList symbols = (System.Collections.ArrayList)symbolsByView[TextValues.CurrencyViewKey];
 
                 int i = 0;
                 while (i < symbols.Count)
@@ -486,7 +486,7 @@ public partial class MainForm : System.Windows.Forms.Form
 
             if (symbolsByView.Contains(TextValues.NcdexViewKey))
             {
-                System.Collections.ArrayList symbols = (System.Collections.ArrayList)symbolsByView[TextValues.NcdexViewLookupKey];
+                System.Collections.ArrayList symbols = (System.Collections.ArrayList)symbolsByView[TextValues.NcdexViewKey];
 
                 int i = 0;
                 while (i < symbols.Count)
@@ -525,7 +525,7 @@ public partial class MainForm : System.Windows.Forms.Form
 
             if (symbolsByView.Contains(TextValues.SpotIndexViewKey))
             {
-                System.Collections.ArrayList symbols = (System.Collections.ArrayList)symbolsByView[TextValues.SpotIndexViewLookupKey];
+                System.Collections.ArrayList symbols = (System.Collections.ArrayList)symbolsByView[TextValues.SpotIndexViewKey];
 
                 int i = 0;
                 while (i < symbols.Count)
@@ -598,7 +598,7 @@ public partial class MainForm : System.Windows.Forms.Form
     private void SaveCheckboxSettings()
     {
         string path = Config.DataDirectory;
-        path = path + TextValues.CheckboxSettingsSaveFileName;
+        path = path + TextValues.CheckboxSettingsFileName;
         string settings = string.Empty;
         settings = settings + ((saveCheckBox.Checked == false) ? "0" : "1");
         settings = settings + ((appendCheckBox.Checked == false) ? "0" : "1");

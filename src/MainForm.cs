@@ -701,7 +701,7 @@ public partial class MainForm : Form
                                 break;
                             }
                             int token = (int)cashTokens[symbol];
-                            cashSymbolList = cashSymbolList + "'" + symbol + TextValues.CashListSuffix;
+                            cashSymbolList = cashSymbolList + "'" + symbol + TextValues.QuotedListSuffix;
                             CashEnabled = true;
                             UpdateSubscription(ref cashSubscriptions, token, symbol, 1, TextValues.CashSubscribeTag);
                         }
@@ -712,7 +712,7 @@ public partial class MainForm : Form
                         if (cashTokens.Contains(symbol))
                         {
                             int token = (int)cashTokens[symbol];
-                            UpdateSubscription(ref cashSubscriptions, token, symbol, 0, TextValues.CashUnsubscribeTag);
+                            UpdateSubscription(ref cashSubscriptions, token, symbol, 0, TextValues.CashSubscribeTag);
                         }
                     }
                 }
@@ -732,7 +732,7 @@ public partial class MainForm : Form
                                 break;
                             }
                             int token = (int)fnoTokens[symbol];
-                            fnoSymbolList = fnoSymbolList + "'" + symbol + TextValues.FnoListSuffix;
+                            fnoSymbolList = fnoSymbolList + "'" + symbol + TextValues.QuotedListSuffix;
                             UpdateSubscription(ref fnoSubscriptions, token, symbol, 1, TextValues.FnoSubscribeTag);
                         }
                     }
@@ -742,7 +742,7 @@ public partial class MainForm : Form
                         if (fnoTokens.Contains(symbol))
                         {
                             int token = (int)fnoTokens[symbol];
-                            UpdateSubscription(ref fnoSubscriptions, token, symbol, 0, TextValues.FnoUnsubscribeTag);
+                            UpdateSubscription(ref fnoSubscriptions, token, symbol, 0, TextValues.FnoSubscribeTag);
                         }
                     }
                 }
@@ -762,7 +762,7 @@ public partial class MainForm : Form
                                 break;
                             }
                             int token = (int)ncdexTokens[symbol];
-                            ncdexSymbolList = ncdexSymbolList + "'" + symbol + TextValues.NcdexListSuffix;
+                            ncdexSymbolList = ncdexSymbolList + "'" + symbol + TextValues.QuotedListSuffix;
                             NcdexEnabled = true;
                             UpdateSubscription(ref ncdexSubscriptions, token, symbol, 1, TextValues.NcdexSubscribeTag);
                         }
@@ -773,7 +773,7 @@ public partial class MainForm : Form
                         if (ncdexTokens.Contains(symbol))
                         {
                             int token = (int)ncdexTokens[symbol];
-                            UpdateSubscription(ref ncdexSubscriptions, token, symbol, 0, TextValues.NcdexUnsubscribeTag);
+                            UpdateSubscription(ref ncdexSubscriptions, token, symbol, 0, TextValues.NcdexSubscribeTag);
                         }
                     }
                 }
@@ -792,7 +792,7 @@ public partial class MainForm : Form
                             {
                                 break;
                             }
-                            mcxSymbolList = mcxSymbolList + "'" + symbol.ToString() + TextValues.McxListSuffix;
+                            mcxSymbolList = mcxSymbolList + "'" + symbol.ToString() + TextValues.QuotedListSuffix;
                             McxEnabled = true;
                             UpdateSubscription(ref mcxSubscriptions, 0, symbol, 1, TextValues.McxSubscribeTag);
                         }
@@ -802,7 +802,7 @@ public partial class MainForm : Form
                         mcxViewSelections[symbol] = 0;
                         if (mcxTokens.Contains(symbol))
                         {
-                            UpdateSubscription(ref mcxSubscriptions, 0, symbol, 0, TextValues.McxUnsubscribeTag);
+                            UpdateSubscription(ref mcxSubscriptions, 0, symbol, 0, TextValues.McxSubscribeTag);
                         }
                     }
                 }
@@ -837,7 +837,7 @@ public partial class MainForm : Form
                             }
                             else
                             {
-                                optionSymbolList = optionSymbolList + "'" + symbol + TextValues.OptionsListSuffix;
+                                optionSymbolList = optionSymbolList + "'" + symbol + TextValues.QuotedListSuffix;
                             }
                             UpdateSubscription(ref optionSubscriptions, token, symbol, 1, TextValues.OptionsSubscribeTag);
                         }
@@ -848,7 +848,7 @@ public partial class MainForm : Form
                         if (optionTokens.Contains(symbol))
                         {
                             int token = (int)optionTokens[symbol];
-                            UpdateSubscription(ref optionSubscriptions, token, symbol, 0, TextValues.OptionsUnsubscribeTag);
+                            UpdateSubscription(ref optionSubscriptions, token, symbol, 0, TextValues.OptionsSubscribeTag);
                         }
                     }
                 }
@@ -863,7 +863,7 @@ public partial class MainForm : Form
                         if (currencyTokens.Contains(symbol))
                         {
                             int token = (int)currencyTokens[symbol];
-                            currencySymbolList = currencySymbolList + "'" + symbol + TextValues.CurrencyListSuffix;
+                            currencySymbolList = currencySymbolList + "'" + symbol + TextValues.QuotedListSuffix;
                             CurrencyEnabled = true;
                             UpdateSubscription(ref currencySubscriptions, token, symbol, 1, TextValues.CurrencySubscribeTag);
                         }
@@ -874,7 +874,7 @@ public partial class MainForm : Form
                         if (currencyTokens.Contains(symbol))
                         {
                             int token = (int)currencyTokens[symbol];
-                            UpdateSubscription(ref currencySubscriptions, token, symbol, 0, TextValues.CurrencyUnsubscribeTag);
+                            UpdateSubscription(ref currencySubscriptions, token, symbol, 0, TextValues.CurrencySubscribeTag);
                         }
                     }
                 }
@@ -894,7 +894,7 @@ public partial class MainForm : Form
                         if (spotIndexTokens.Contains(symbol))
                         {
                             SpotIndexEnabled = true;
-                            spotIndexSymbolList = spotIndexSymbolList + "'" + symbol + TextValues.SpotIndexListSuffix;
+                            spotIndexSymbolList = spotIndexSymbolList + "'" + symbol + TextValues.QuotedListSuffix;
                             UpdateSubscription(ref currencySubscriptions, 0, symbol, 1, TextValues.SpotIndexSubscribeTag);
                         }
                     }
@@ -903,7 +903,7 @@ public partial class MainForm : Form
                         spotIndexViewSelections[symbol] = 0;
                         if (spotIndexTokens.Contains(symbol))
                         {
-                            UpdateSubscription(ref currencySubscriptions, 0, symbol, 0, TextValues.SpotIndexUnsubscribeTag);
+                            UpdateSubscription(ref currencySubscriptions, 0, symbol, 0, TextValues.SpotIndexSubscribeTag);
                         }
                     }
                 }

@@ -27,14 +27,10 @@ public partial class TextValues
 	public const string SpotIndexMarket = "SPOTINDEX";
 	public const string SpotIndexMarketPermission = "SPOTINDEX";
 	public const string SpotIndexMarketParameter = "&spot=";
-	public const string FirstRequestTokenParameter = "&token=";
-	public const string FirstRequestMethod = "POST";
-	public const string FirstRequestContentType = "application/x-www-form-urlencoded";
-	public const string FirstResponseDataKey = "data";
-	public const string SecondRequestTokenParameter = "&token=";
-	public const string SecondRequestMethod = "POST";
-	public const string SecondRequestContentType = "application/x-www-form-urlencoded";
-	public const string SecondResponseDataKey = "data";
+	public const string RequestTokenParameter = "&token=";
+	public const string PostMethod = "POST";
+	public const string FormContentType = "application/x-www-form-urlencoded";
+	public const string ResponseDataKey = "data";
 	public const string SessionUrlFormat = "http://{0}/feed/session";
 	public const string MasterUrlFormat = "http://{0}/feed/master/{1}";
 	public const string MasterSymbolColumn = "symbol";
@@ -43,9 +39,7 @@ public partial class TextValues
 	// Columns of the feed's records
 	public const string TimestampColumn = "time";
 	public const string OverrideRateKeyColumn = "symbol";
-	public const string OverrideRateLookupColumn = "symbol";
 	public const string LatestPriceKeyColumn = "token";
-	public const string LatestPriceLookupColumn = "token";
 	public const string SegmentColumn = "segment";
 	public const string PreciseSegment = "NSECURR";
 	public const string PreciseTokenColumn = "token";
@@ -85,7 +79,6 @@ public partial class TextValues
 
 	// Monitoring check boxes: save and append, one digit each
 	public const string CheckboxSettingsFileName = "Settings.txt";
-	public const string CheckboxSettingsSaveFileName = "Settings.txt";
 	public const string DefaultCheckboxSettings = "01";
 	public const string CheckboxSettingsNone = "00";
 	public const string CheckboxSettingsAppendOnly = "01";
@@ -96,29 +89,23 @@ public partial class TextValues
 	public const string CashViewTitle = "NSE Cash";
 	public const string CashViewTabTitle = "CASH";
 	public const string CashViewKey = "CASH";
-	public const string CashViewLookupKey = "CASH";
 	public const string FuturesViewTitle = "NSE Futures";
 	public const string FuturesViewTabTitle = "FUTURE";
 	public const string FuturesViewKey = "FUTURE";
-	public const string FuturesViewLookupKey = "FUTURE";
 	public const string OptionsViewTitle = "NSE Options";
 	public const string OptionsViewTabTitle = "OPTIONS";
 	public const string OptionsViewKey = "OPTIONS";
-	public const string OptionsViewLookupKey = "OPTIONS";
 	public const string CurrencyViewTitle = "Currency";
 	public const string CurrencyViewTabTitle = "NSECURR";
 	public const string CurrencyViewKey = "NSECURR";
-	public const string CurrencyViewLookupKey = "NSECURR";
 	public const string McxViewTitle = "MCX";
 	public const string McxViewTabTitle = "MCX";
 	public const string NcdexViewTitle = "NCDEX";
 	public const string NcdexViewTabTitle = "NCDEX";
 	public const string NcdexViewKey = "NCDEX";
-	public const string NcdexViewLookupKey = "NCDEX";
 	public const string SpotIndexViewTitle = "Spot Index";
 	public const string SpotIndexViewTabTitle = "SPOTINDEX";
 	public const string SpotIndexViewKey = "SPOTINDEX";
-	public const string SpotIndexViewLookupKey = "SPOTINDEX";
 	public const string McxMasterName = "MCX";
 	public const string CashMasterName = "CASH";
 	public const string FnoMasterName = "FUTURE";
@@ -188,30 +175,17 @@ public partial class TextValues
 	public const string TabOptions = "OPTIONS";
 	public const string TabCurrency = "NSECURR";
 	public const string TabSpotIndex = "SPOTINDEX";
-	public const string CashListSuffix = "',";
-	public const string FnoListSuffix = "',";
-	public const string NcdexListSuffix = "',";
-	public const string McxListSuffix = "',";
-	public const string OptionsListSuffix = "',";
-	public const string CurrencyListSuffix = "',";
-	public const string SpotIndexListSuffix = "',";
+	public const string QuotedListSuffix = "',";
 	public const string OptionMarkerCall = "CE";
 	public const string OptionMarkerPut = "PE";
 	public const string QuotedListSeparator = ",'";
 	public const string CashSubscribeTag = "CASH";
-	public const string CashUnsubscribeTag = "CASH";
 	public const string FnoSubscribeTag = "FUTURE";
-	public const string FnoUnsubscribeTag = "FUTURE";
 	public const string NcdexSubscribeTag = "NCDEX";
-	public const string NcdexUnsubscribeTag = "NCDEX";
 	public const string McxSubscribeTag = "MCX";
-	public const string McxUnsubscribeTag = "MCX";
 	public const string OptionsSubscribeTag = "OPTIONS";
-	public const string OptionsUnsubscribeTag = "OPTIONS";
 	public const string CurrencySubscribeTag = "NSECURR";
-	public const string CurrencyUnsubscribeTag = "NSECURR";
 	public const string SpotIndexSubscribeTag = "SPOTINDEX";
-	public const string SpotIndexUnsubscribeTag = "SPOTINDEX";
 
 	// Grid columns (the Designer's column names)
 	public const string ExchangeColumn = "hiddenColumn";
@@ -278,8 +252,6 @@ public partial class TextValues
 	public const string QuoteText = "\"";
 	public const string PostUrlFormat = "http://{0}/feed/usage";
 	public const string MachineCodePrefix = "machinecode=";
-	public const string PostMethod = "POST";
-	public const string FormContentType = "application/x-www-form-urlencoded";
 	public const string IntradayFormatFile = "Intraday.format";
 	public const string EodFormatFile = "Eod.format";
 
@@ -313,7 +285,4 @@ public partial class TextValues
 	public const string HistoryDateFromFormat = "yyyy-MM-dd";
 	public const string HistoryDateToKey = "&to=";
 	public const string HistoryDateToFormat = "yyyy-MM-dd";
-	public const string HistoryRequestMethod = "POST";
-	public const string HistoryRequestContentType = "application/x-www-form-urlencoded";
-	public const string HistoryDataKey = "data";
 }

@@ -72,9 +72,6 @@ public partial class TextValues
     public const string OtpEmailField = "&email=";
     public const string OtpMobileField = "&mobile=";
     public const string OtpMachineCodeField = "&machinecode=";
-    public const string OtpRequestMethod = "POST";
-    public const string OtpContentType = "application/x-www-form-urlencoded";
-    public const string OtpDataKey = "data";
     public const string OtpPrompt = "Enter the OTP sent to ";
     public const string OtpWrongPrompt = "Wrong OTP. ";
     public const string OtpAttemptsLeftPrompt = " attempt(s) left. Enter the OTP again:";

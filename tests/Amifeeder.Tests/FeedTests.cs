@@ -34,7 +34,7 @@ public class FeedTests
             save.Checked = false;
             append.Checked = false;
             Assert.False((bool)TestSupport.Get(form, "isConnected"));
-            Assert.Equal("00", File.ReadAllText(config.DataDirectory + TextValues.CheckboxSettingsSaveFileName));
+            Assert.Equal("00", File.ReadAllText(config.DataDirectory + TextValues.CheckboxSettingsFileName));
 
             save.Checked = true; // Save alone feeds again
             Assert.True((bool)TestSupport.Get(form, "isConnected"));

@@ -193,7 +193,7 @@ public class MainWindowTests
         ((CheckBox)TestSupport.Get(form, "appendCheckBox")).Checked = true;
         ImportOneQuote(form, config);
         form.Close();
-        Assert.Equal("11", File.ReadAllText(config.DataDirectory + TextValues.CheckboxSettingsSaveFileName));
+        Assert.Equal("11", File.ReadAllText(config.DataDirectory + TextValues.CheckboxSettingsFileName));
         Assert.False((bool)TestSupport.Get(form, "isConnected"));
         Assert.True(File.Exists(Path.Combine(config.DataFolderPath, "saved.txt")));
 
