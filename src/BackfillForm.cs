@@ -8,34 +8,34 @@ public class BackfillForm : Form
 {
     public MainForm Owner;
     int interval = 1;
-    int Flag = -1;
+    int backfillMode = -1;
     int TrialLicense;
     int MaxInterval = 180;
     int Interval_TrialLicense = 15;
     public string Exchanges = "";
 
-    public BackfillForm(MainForm form, string exch, int interval, int Flag, int trial_license, ComboBox cmbox,int MaxInterval)
+    public BackfillForm(MainForm form, string exch, int interval, int backfillMode, int trial_license, ComboBox feedComboBox,int MaxInterval)
     {
         InitializeComponent();
         this.interval = interval;
         TrialLicense = trial_license;
         this.MaxInterval = MaxInterval;
-        this.Flag = Flag;
-        if (Flag == 1)
+        this.backfillMode = backfillMode;
+        if (backfillMode == 1)
             this.Text = "RT Data Backfill ";
-        if (Flag == 2)
+        if (backfillMode == 2)
             this.Text = "Current Day Backfill ";
-        cmbox1 = cmbox;
+        this.feedComboBox = feedComboBox;
         Owner = form;
         this.Location = new Point(453, 594);
         Exchanges = exch;
-        foreach (string select in Exchanges.Split(','))
+        foreach (string exchangeName in Exchanges.Split(','))
         {
-            string exchange = select.ToLower();
+            string exchange = exchangeName.ToLower();
             if (exchange == "mcx")
             {
                 chkMcx.Enabled = true;
-                if (Flag == 2)
+                if (backfillMode == 2)
                     txtMcxInterval.Enabled = false;
                 else
                     txtMcxInterval.Enabled = true;
@@ -44,7 +44,7 @@ public class BackfillForm : Form
             else if (exchange == "currency")
             {
                 chkCurrency.Enabled = true;
-                if (Flag == 2)
+                if (backfillMode == 2)
                     txtCurrencyInterval.Enabled = false;
                 else
                     txtCurrencyInterval.Enabled = true;
@@ -53,7 +53,7 @@ public class BackfillForm : Form
             else if (exchange == "nsecash")
             {
                 chkNseCash.Enabled = true;
-                if (Flag == 2)
+                if (backfillMode == 2)
                     txtNseCashInterval.Enabled = false;
                 else
                     txtNseCashInterval.Enabled = true;
@@ -62,7 +62,7 @@ public class BackfillForm : Form
             else if (exchange == "nsefuture")
             {
                 chkNseFuture.Enabled = true;
-                if (Flag == 2)
+                if (backfillMode == 2)
                     txtNseFutureInterval.Enabled = false;
                 else
                     txtNseFutureInterval.Enabled = true;
@@ -71,7 +71,7 @@ public class BackfillForm : Form
             if (exchange == "ncdex")
             {
                 chkNcdex.Enabled = true;
-                if (Flag == 2)
+                if (backfillMode == 2)
                     txtNcdexInterval.Enabled = false;
                 else
                     txtNcdexInterval.Enabled = true;
@@ -80,7 +80,7 @@ public class BackfillForm : Form
             else if (exchange == "spotindex")
             {
                 chkSpotIndex.Enabled = true;
-                if (Flag == 2)
+                if (backfillMode == 2)
                     txtSpotIndexInterval.Enabled = false;
                 else
                     txtSpotIndexInterval.Enabled = true;
@@ -89,7 +89,7 @@ public class BackfillForm : Form
             else if (exchange == "options")
             {
                 chkOptions.Enabled = true;
-                if (Flag == 2)
+                if (backfillMode == 2)
                     txtOptionsInterval.Enabled = false;
                 else
                     txtOptionsInterval.Enabled = true;
@@ -98,14 +98,14 @@ public class BackfillForm : Form
         }
     }
 
-    private void Form8_Load(object sender, EventArgs e)
+    private void BackfillForm_Load(object sender, EventArgs e)
     {
 
     }
 
     private void btnok_Click(object sender, EventArgs e)
     {
-        Hashtable hsInstrument = new Hashtable();
+        Hashtable instrumentIntervals = new Hashtable();
         if (chkMcx.Checked == true && chkMcx.Enabled)
         {
             int MCXInterval = interval;
@@ -124,7 +124,7 @@ public class BackfillForm : Form
                     return;
                 }
             }
-            hsInstrument.Add(Instrument.MCX, MCXInterval);
+            instrumentIntervals.Add(Instrument.MCX, MCXInterval);
         }
         if (chkCurrency.Checked == true && chkCurrency.Enabled)
         {
@@ -144,7 +144,7 @@ public class BackfillForm : Form
                     return;
                 }
             }
-            hsInstrument.Add(Instrument.CURRENCY, CurrencyInterval);
+            instrumentIntervals.Add(Instrument.CURRENCY, CurrencyInterval);
         }
         if (chkNseCash.Checked == true && chkNseCash.Enabled)
         {
@@ -164,7 +164,7 @@ public class BackfillForm : Form
                     return;
                 }
             }
-            hsInstrument.Add(Instrument.NSECASH, CashInterval);
+            instrumentIntervals.Add(Instrument.NSECASH, CashInterval);
         }
         if (chkNseFuture.Checked == true && chkNseFuture.Enabled)
         {
@@ -184,7 +184,7 @@ public class BackfillForm : Form
                     return;
                 }
             }
-            hsInstrument.Add(Instrument.NSEFUTURE, FuturesInterval);
+            instrumentIntervals.Add(Instrument.NSEFUTURE, FuturesInterval);
         }
         if (chkSpotIndex.Checked == true && chkSpotIndex.Enabled)
         {
@@ -204,7 +204,7 @@ public class BackfillForm : Form
                     return;
                 }
             }
-            hsInstrument.Add(Instrument.SPOTINDEX, SpotIndexInterval);
+            instrumentIntervals.Add(Instrument.SPOTINDEX, SpotIndexInterval);
         }
         if (chkNcdex.Checked == true && chkNcdex.Enabled)
         {
@@ -224,7 +224,7 @@ public class BackfillForm : Form
                     return;
                 }
             }
-            hsInstrument.Add(Instrument.NCDEXCASH, NCDEXCASHInterval);
+            instrumentIntervals.Add(Instrument.NCDEXCASH, NCDEXCASHInterval);
         }
         if (chkOptions.Checked == true && chkOptions.Enabled)
         {
@@ -244,9 +244,9 @@ public class BackfillForm : Form
                     return;
                 }
             }
-            hsInstrument.Add(Instrument.OPTIONS, OptionsInterval);
+            instrumentIntervals.Add(Instrument.OPTIONS, OptionsInterval);
         }
-        if (hsInstrument.Count > 0)
+        if (instrumentIntervals.Count > 0)
         {
             ThreadStart ts = null;
             int feedType = -1;
@@ -258,12 +258,11 @@ public class BackfillForm : Form
                 ts = delegate
                 {
                     AppGlobals.Shared.CurrentMode = AppMode.Default;
-                    Owner.RefreshSymbols(hsInstrument, cbSkipError.Checked, true, Flag, feedType);
+                    Owner.RefreshSymbols(instrumentIntervals, cbSkipError.Checked, true, backfillMode, feedType);
                 };
             if (rbRTFeed.Checked == true)
             {
-                Thread thread = new Thread(new ThreadStart(ts.Invoke));
-                thread.Start();
+                new Thread(new ThreadStart(ts.Invoke)).Start();
             }
         }
         else
@@ -275,7 +274,7 @@ public class BackfillForm : Form
 
     private void btncancel_Click(object sender, EventArgs e)
     {
-        cmbox1.SelectedIndex = 0;
+        feedComboBox.SelectedIndex = 0;
         this.Close();
     }
 
@@ -284,13 +283,13 @@ public class BackfillForm : Form
 
     }
 
-    private void radioButton1_CheckedChanged(object sender, EventArgs e)
+    private void rbRTFeed_CheckedChanged(object sender, EventArgs e)
     {
         if (rbRTFeed.Checked == true)
             rbChainFeed.Checked = false;
     }
 
-    private void radioButton2_CheckedChanged(object sender, EventArgs e)
+    private void rbChainFeed_CheckedChanged(object sender, EventArgs e)
     {
         if (rbChainFeed.Checked == true)
             rbRTFeed.Checked = false;
@@ -305,11 +304,11 @@ public class BackfillForm : Form
         base.Dispose(disposing);
     }
 
-    private void txtinterval_TextChanged(object sender, EventArgs e)
+    private void txtNseCashInterval_TextChanged(object sender, EventArgs e)
     {
 
     }
-    ComboBox cmbox1;
+    ComboBox feedComboBox;
     #region Windows Form Designer generated code
     private void InitializeComponent()
     {
@@ -500,7 +499,7 @@ public class BackfillForm : Form
         this.txtNseCashInterval.Size = new System.Drawing.Size(43, 26);
         this.txtNseCashInterval.TabIndex = 2;
         this.txtNseCashInterval.Text = "1";
-        this.txtNseCashInterval.TextChanged += new System.EventHandler(this.txtinterval_TextChanged);
+        this.txtNseCashInterval.TextChanged += new System.EventHandler(this.txtNseCashInterval_TextChanged);
         // 
         // txtCurrencyInterval
         // 
@@ -558,7 +557,7 @@ public class BackfillForm : Form
         this.rbChainFeed.Text = "Chain";
         this.rbChainFeed.UseVisualStyleBackColor = true;
         this.rbChainFeed.Visible = false;
-        this.rbChainFeed.CheckedChanged += new System.EventHandler(this.radioButton2_CheckedChanged);
+        this.rbChainFeed.CheckedChanged += new System.EventHandler(this.rbChainFeed_CheckedChanged);
         // 
         // rbRTFeed
         // 
@@ -574,7 +573,7 @@ public class BackfillForm : Form
         this.rbRTFeed.Text = "RT Data";
         this.rbRTFeed.UseVisualStyleBackColor = true;
         this.rbRTFeed.Visible = false;
-        this.rbRTFeed.CheckedChanged += new System.EventHandler(this.radioButton1_CheckedChanged);
+        this.rbRTFeed.CheckedChanged += new System.EventHandler(this.rbRTFeed_CheckedChanged);
         // 
         // cbSkipError
         // 
@@ -615,7 +614,7 @@ public class BackfillForm : Form
         this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
         this.Text = "Full Day Backfill";
         this.TopMost = true;
-        this.Load += new System.EventHandler(this.Form8_Load);
+        this.Load += new System.EventHandler(this.BackfillForm_Load);
         this.grpSegments.ResumeLayout(false);
         this.grpSegments.PerformLayout();
         this.grpIntervals.ResumeLayout(false);

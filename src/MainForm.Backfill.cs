@@ -412,7 +412,7 @@ public partial class MainForm : Form
          System.Diagnostics.Process.Start(TextValues.ForumUrl);
      }
 
-     public void RefreshSymbols(Hashtable exchangeDays, bool connect, bool runBackfill, int Flag, int selectedFeed)
+     public void RefreshSymbols(Hashtable exchangeDays, bool connect, bool runBackfill, int backfillMode, int selectedFeed)
     {
        if (connect)
             getHttpSession(exchangeDays);
@@ -519,7 +519,7 @@ public partial class MainForm : Form
 
             try
             {
-                if ((exchangeDays.Count > 0) && (Flag != 2))
+                if ((exchangeDays.Count > 0) && (backfillMode != 2))
                 {
                     string[] requests = requestText.Split('@');
                     string baseUrl = Config.BackfillBaseUrl;
