@@ -542,7 +542,12 @@ public class ActivationForm : Form
 		{
 			stream.Write(bytes, 0, bytes.Length);
 		}
-		string s2 = new StreamReader(((HttpWebResponse)httpWebRequest.GetResponse()).GetResponseStream()).ReadToEnd();
+		string s2;
+		using (HttpWebResponse response = (HttpWebResponse)httpWebRequest.GetResponse())
+		using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+		{
+			s2 = reader.ReadToEnd();
+		}
 		JObject jObject = JObject.Parse(new JsonSerializer().Deserialize(new JsonTextReader(new StringReader(s2))).ToString());
 		tbOTPData = JsonConvert.DeserializeObject<DataTable>(jObject[TextValues.ResponseDataKey].ToString());
 	}

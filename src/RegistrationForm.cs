@@ -350,7 +350,6 @@ public class RegistrationForm : Form
 
     protected override void Dispose(bool disposing)
     {
-        disposing = true;
         if (disposing && (components != null))
         {
             components.Dispose();

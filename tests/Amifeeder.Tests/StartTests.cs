@@ -123,6 +123,9 @@ public class RegistrationTests
         RegistrationForm form = NewRegistration();
         Assert.Equal(new[] { TextValues.PaymentSaveFailedMessage }, Pay(form, "Ravi", "PAY123", "1500", "30"));
         Assert.Equal("PAY123", ((TextBox)TestSupport.Get(form, "codeTextBox")).Text);
+        // the finalizer's call leaves the controls to their own finalizers
+        typeof(RegistrationForm).GetMethod("Dispose", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(bool) }, null).Invoke(form, new object[] { false });
+        Assert.False(((Button)TestSupport.Get(form, "registerButton")).IsDisposed);
         form.Dispose();
     }
 
