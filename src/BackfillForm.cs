@@ -109,8 +109,8 @@ public class BackfillForm : Form
         if (chkMcx.Checked == true && chkMcx.Enabled)
         {
             int MCXInterval = interval;
-            if (txtMcxInterval.Text.Length > 0)
-                MCXInterval = Convert.ToInt32(txtMcxInterval.Text);
+            if (!int.TryParse(txtMcxInterval.Text, out MCXInterval))
+                MCXInterval = interval;
             if (MCXInterval>MaxInterval)
             {
                 MessageBox.Show("Maximum allowed Time interval for this segment is " + MaxInterval.ToString() + ". Please adjust the interval.", "Alert", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -129,8 +129,8 @@ public class BackfillForm : Form
         if (chkCurrency.Checked == true && chkCurrency.Enabled)
         {
             int CurrencyInterval = interval;
-            if (txtCurrencyInterval.Text.Length > 0)
-                CurrencyInterval = Convert.ToInt32(txtCurrencyInterval.Text);
+            if (!int.TryParse(txtCurrencyInterval.Text, out CurrencyInterval))
+                CurrencyInterval = interval;
             if (CurrencyInterval > MaxInterval)
             {
                 MessageBox.Show("Maximum allowed Time interval for this segment is " + MaxInterval.ToString() + ". Please adjust the interval.", "Alert", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -149,8 +149,8 @@ public class BackfillForm : Form
         if (chkNseCash.Checked == true && chkNseCash.Enabled)
         {
             int CashInterval = interval;
-            if (txtNseCashInterval.Text.Length > 0)
-                CashInterval = Convert.ToInt32(txtNseCashInterval.Text);
+            if (!int.TryParse(txtNseCashInterval.Text, out CashInterval))
+                CashInterval = interval;
             if (CashInterval > MaxInterval)
             {
                 MessageBox.Show("Maximum allowed Time interval for this segment is " + MaxInterval.ToString() + ". Please adjust the interval.", "Alert", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -169,8 +169,8 @@ public class BackfillForm : Form
         if (chkNseFuture.Checked == true && chkNseFuture.Enabled)
         {
             int FuturesInterval = interval;
-            if (txtNseFutureInterval.Text.Length > 0)
-                FuturesInterval = Convert.ToInt32(txtNseFutureInterval.Text);
+            if (!int.TryParse(txtNseFutureInterval.Text, out FuturesInterval))
+                FuturesInterval = interval;
             if (FuturesInterval > MaxInterval)
             {
                 MessageBox.Show("Maximum allowed Time interval for this segment is " + MaxInterval.ToString() + ". Please adjust the interval.", "Alert", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -189,8 +189,8 @@ public class BackfillForm : Form
         if (chkSpotIndex.Checked == true && chkSpotIndex.Enabled)
         {
             int SpotIndexInterval = interval;
-            if (txtSpotIndexInterval.Text.Length > 0)
-                SpotIndexInterval = Convert.ToInt32(txtSpotIndexInterval.Text);
+            if (!int.TryParse(txtSpotIndexInterval.Text, out SpotIndexInterval))
+                SpotIndexInterval = interval;
             if (SpotIndexInterval > MaxInterval)
             {
                 MessageBox.Show("Maximum allowed Time interval for this segment is " + MaxInterval.ToString() + ". Please adjust the interval.", "Alert", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -209,8 +209,8 @@ public class BackfillForm : Form
         if (chkNcdex.Checked == true && chkNcdex.Enabled)
         {
             int NCDEXCASHInterval = interval;
-            if (txtNcdexInterval.Text.Length > 0)
-                NCDEXCASHInterval = Convert.ToInt32(txtNcdexInterval.Text);
+            if (!int.TryParse(txtNcdexInterval.Text, out NCDEXCASHInterval))
+                NCDEXCASHInterval = interval;
             if (NCDEXCASHInterval > MaxInterval)
             {
                 MessageBox.Show("Maximum allowed Time interval for this segment is " + MaxInterval.ToString() + ". Please adjust the interval.", "Alert", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -229,8 +229,8 @@ public class BackfillForm : Form
         if (chkOptions.Checked == true && chkOptions.Enabled)
         {
             int OptionsInterval = interval;
-            if (txtOptionsInterval.Text.Length > 0)
-                OptionsInterval = Convert.ToInt32(txtOptionsInterval.Text);
+            if (!int.TryParse(txtOptionsInterval.Text, out OptionsInterval))
+                OptionsInterval = interval;
             if (OptionsInterval > MaxInterval)
             {
                 MessageBox.Show("Maximum allowed Time interval for this segment is " + MaxInterval.ToString() + ". Please adjust the interval.", "Alert", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -268,6 +268,7 @@ public class BackfillForm : Form
         else
         {
             MessageBox.Show("Please select at least one exchange segment to Backfill the data.", "Information", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            return;
         }
         Close();
     }

@@ -580,7 +580,7 @@ public partial class MainForm : Form
                 MethodInvoker invoker = new MethodInvoker(AppendBackfillFinished);
                 this.Invoke(invoker);
                 isUpdating = false;
-                feedComboBox.SelectedIndex = 0;
+                this.Invoke(new MethodInvoker(delegate { feedComboBox.SelectedIndex = 0; }));
             }
             catch (Exception ex)
             {

@@ -38,7 +38,7 @@ public class BackfillTests
             Assert.Equal(TextValues.BackfillStarted, TestSupport.Activity(form)[0]);
             TestSupport.AssertImportedAndListed(form, config, cash);
             TestSupport.AssertImportedAndListed(form, config, mcx);
-            Assert.Equal(0, days.SelectedIndex);
+            Assert.True(TestSupport.WaitFor(delegate { return days.SelectedIndex == 0; }));
         }
         finally
         {
@@ -62,12 +62,19 @@ public class BackfillTests
             shown = TestSupport.Dialogs(delegate { TestSupport.Call(backfill, "btnok_Click", null, EventArgs.Empty); });
             Assert.StartsWith("Maximum allowed Time interval for Trial License is 15", shown[0]);
 
+            ((TextBox)TestSupport.Get(backfill, "txtNseCashInterval")).Text = "abc"; // not a number: the days box's interval
+            ((TextBox)TestSupport.Get(backfill, "txtNseFutureInterval")).Text = "400";
+            shown = TestSupport.Dialogs(delegate { TestSupport.Call(backfill, "btnok_Click", null, EventArgs.Empty); });
+            Assert.StartsWith("Maximum allowed Time interval for this segment is 365", shown[0]);
+
             foreach (string box in new[] { "chkMcx", "chkCurrency", "chkNseCash", "chkNseFuture", "chkSpotIndex", "chkNcdex", "chkOptions" })
             {
                 ((CheckBox)TestSupport.Get(backfill, box)).Checked = false;
             }
             shown = TestSupport.Dialogs(delegate { TestSupport.Call(backfill, "btnok_Click", null, EventArgs.Empty); });
             Assert.StartsWith("Please select at least one exchange segment", shown[0]);
+            Assert.False(backfill.IsDisposed); // left open to choose one
+            backfill.Close();
         }
         finally
         {
@@ -88,6 +95,7 @@ public class BackfillTests
             ((CheckBox)TestSupport.Get(backfill, "chkNseCash")).Checked = false;
             List<string> shown = TestSupport.Dialogs(delegate { TestSupport.Call(backfill, "btnok_Click", null, EventArgs.Empty); });
             Assert.StartsWith("Please select at least one exchange segment", Assert.Single(shown));
+            backfill.Close();
         }
         finally
         {
