@@ -145,12 +145,12 @@ public partial class MainForm : System.Windows.Forms.Form
                         exportText = exportText + row[TextValues.PreciseExportSymbolColumn].ToString() + ","
                             + timestamp.ToString(TextValues.PreciseDateFormat) + ","
                             + timestamp.ToString(TextValues.PreciseTimeFormat) + ","
-                            + Math.Round(Convert.ToDouble(row[TextValues.PreciseOpenColumn].ToString()), 4).ToString() + ","
-                            + Math.Round(Convert.ToDouble(row[TextValues.PreciseHighColumn].ToString()), 4).ToString() + ","
-                            + Math.Round(Convert.ToDouble(row[TextValues.PreciseLowColumn].ToString()), 4).ToString() + ","
-                            + Math.Round(Convert.ToDouble(row[TextValues.PreciseCloseColumn].ToString()), 4).ToString() + ","
+                            + Math.Round(Convert.ToDouble(row[TextValues.PreciseOpenColumn].ToString()), 4).ToString(culture) + ","
+                            + Math.Round(Convert.ToDouble(row[TextValues.PreciseHighColumn].ToString()), 4).ToString(culture) + ","
+                            + Math.Round(Convert.ToDouble(row[TextValues.PreciseLowColumn].ToString()), 4).ToString(culture) + ","
+                            + Math.Round(Convert.ToDouble(row[TextValues.PreciseCloseColumn].ToString()), 4).ToString(culture) + ","
                             + Convert.ToInt32(row[TextValues.PreciseVolumeColumn].ToString()) + ","
-                            + rate + TextValues.PreciseLineEnd;
+                            + rate.ToString(culture) + TextValues.PreciseLineEnd;
                     }
                 }
                 else
@@ -161,12 +161,12 @@ public partial class MainForm : System.Windows.Forms.Form
                         exportText = exportText + row[TextValues.StandardExportSymbolColumn].ToString() + ","
                             + timestamp.ToString(TextValues.StandardDateFormat) + ","
                             + timestamp.ToString(TextValues.StandardTimeFormat) + ","
-                            + Math.Round(Convert.ToDouble(row[TextValues.StandardOpenColumn].ToString()), 2).ToString() + ","
-                            + Math.Round(Convert.ToDouble(row[TextValues.StandardHighColumn].ToString()), 2).ToString() + ","
-                            + Math.Round(Convert.ToDouble(row[TextValues.StandardLowColumn].ToString()), 2).ToString() + ","
-                            + Math.Round(Convert.ToDouble(row[TextValues.StandardCloseColumn].ToString()), 2).ToString() + ","
+                            + Math.Round(Convert.ToDouble(row[TextValues.StandardOpenColumn].ToString()), 2).ToString(culture) + ","
+                            + Math.Round(Convert.ToDouble(row[TextValues.StandardHighColumn].ToString()), 2).ToString(culture) + ","
+                            + Math.Round(Convert.ToDouble(row[TextValues.StandardLowColumn].ToString()), 2).ToString(culture) + ","
+                            + Math.Round(Convert.ToDouble(row[TextValues.StandardCloseColumn].ToString()), 2).ToString(culture) + ","
                             + Convert.ToInt32(row[TextValues.StandardVolumeColumn].ToString()) + ","
-                            + rate + TextValues.StandardLineEnd;
+                            + rate.ToString(culture) + TextValues.StandardLineEnd;
                     }
                 }
 

@@ -26,6 +26,8 @@ public partial class MainForm : Form
     {
 
         isExporting = true;
+        try
+        {
         string baseUrl = Config.FeedBaseUrl;
 
         switch (symbolType)
@@ -230,6 +232,11 @@ public partial class MainForm : Form
         }
 
 
+        }
+        catch (Exception exception)
+        {
+            Config.Logger.Log(exception.Message, LogSeverity.LogSeverityError);
+        }
         this.Invoke(new MethodInvoker(AppendQuotesFinished));
         isExporting = false;
 
@@ -548,8 +555,10 @@ public partial class MainForm : Form
             {
                 string extractFolder = updaterPath.Replace(TextValues.UpdaterExeName, "");
 
-                ZipFile archive = ZipFile.Read(updaterPath.Replace(TextValues.ExeExtension, TextValues.ZipExtension));
-                archive.ExtractAll(extractFolder);
+                using (ZipFile archive = ZipFile.Read(updaterPath.Replace(TextValues.ExeExtension, TextValues.ZipExtension)))
+                {
+                    archive.ExtractAll(extractFolder);
+                }
 
                 try
                 {

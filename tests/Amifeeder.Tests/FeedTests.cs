@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using Xunit;
@@ -16,6 +17,7 @@ public class FeedTests
     public void MonitoringShowsTicksExportsThemAndStopsWhenBothBoxesAreOff()
     {
         FeedConfig config = TestSupport.NewConfig();
+        CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE"); // the poll's thread writes decimal commas
         MainForm form = TestSupport.OpenMainForm(config);
         try
         {
@@ -30,6 +32,7 @@ public class FeedTests
             Assert.True(Convert.ToInt32(Row(form, 0).Cells[3].Value) > 0);
             Assert.True(TestSupport.WaitFor(delegate { return File.Exists(Path.Combine(config.DataFolderPath, cash + ".txt")) && File.Exists(Path.Combine(config.DataFolderPath, mcx + ".txt")); }));
             Assert.StartsWith(cash + ",", File.ReadAllLines(config.DataDirectory + TextValues.ExportFileName)[0]);
+            Assert.Equal(9, File.ReadAllLines(config.DataDirectory + TextValues.ExportFileName)[0].Split(',').Length);
 
             save.Checked = false;
             append.Checked = false;
@@ -41,6 +44,7 @@ public class FeedTests
         }
         finally
         {
+            CultureInfo.DefaultThreadCurrentCulture = null;
             form.Close();
         }
     }

@@ -33,6 +33,7 @@ public class ToolsTests
             Assert.True(TestSupport.WaitFor(delegate { return File.Exists(marker); }));
             Assert.False((bool)TestSupport.Get(form, "isConnected"));
             Assert.True(form.IsDisposed || !form.Visible);
+            using (new FileStream(zip, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { } // the archive is closed
         }
         finally
         {
